@@ -1,0 +1,71 @@
+using RentaBex.Common.Plugin.Domain;
+using UnityEngine;
+using System;
+using Common;
+
+public class OfflineSyncManager : MonoBehaviour
+{
+    public static OfflineSyncManager Instance;
+
+    private void OnDestroy()
+    {
+        if (Instance == this && PlayRealAPIManager.Instance != null)
+        {
+            PlayRealAPIManager.Instance.OnAuthenticatedCallback -= SynchronizeOfflineData;
+            AchievementsManager.Instance.OnAuthenticated -= SynchronizeOfflineDataNative;
+        }
+    }
+
+    /// <summary>
+    /// Patch to publish offline
+    /// </summary>
+    public void Init()
+    {
+        // Only the first Init registers both callbacks. Later instances stay unsubscribed, and
+        // OnDestroy skips them.
+        if (Instance == null)
+        {
+            Instance = this;
+            PlayRealAPIManager.Instance.OnAuthenticatedCallback += SynchronizeOfflineData;
+            AchievementsManager.Instance.OnAuthenticated += SynchronizeOfflineDataNative;
+        }
+    }
+
+    public void SynchronizeOfflineData()
+    {
+        Debug.Log("publish offline");
+
+        if (!UserStatistics.IsBestScorePublished())
+        {
+            PlayRealAPIManager.Instance.PublishScore("global", UserStatistics.GetBestScore(), UserStatistics.GetBestScoreContextString(), true);
+            PlayRealAPIManager.Instance.PublishScore("global", UserStatistics.GetBestScore(), UserStatistics.GetBestScoreContextString(), false);
+        }
+
+        DateTime lastScoreInsertionDate = UserStatistics.GetLastWinToPublishDate();
+        // Subtracts the day index, counting Sunday as 0, and keeps the time of day. For example,
+        // Wednesday 10:00 UTC gives Sunday 10:00 UTC; on a Sunday the result is now.
+        DateTime mondayOfCurrentWeek = DateTime.UtcNow - TimeSpan.FromTicks((int)DateTime.UtcNow.DayOfWeek * TimeSpan.FromDays(1).Ticks);
+
+        // A last win earlier than that point resets the weekly count before anything is published.
+        if ((mondayOfCurrentWeek - lastScoreInsertionDate).Ticks > 0)
+        {
+            UserStatistics.SetWeeklyWinsToPublish(0);
+        }
+
+        PlayRealAPIManager.Instance.IncrementScore("won-games", UserStatistics.GetWinsToPublish(), UserStatistics.GetWeeklyWinsToPublish());
+    }
+
+    public void SynchronizeOfflineDataNative()
+    {
+        if (!UserStatistics.IsBestScorePublishedNative())
+        {
+            AchievementsManager.Instance.PublishScore(UserStatistics.GetBestScore(), "YOUR_BEST_SCORE_LEADERBOARD_ID");
+        }
+
+        // The native increment is sent only for a positive count.
+        if (UserStatistics.GetWinsToPublishNative() > 0)
+        {
+            AchievementsManager.Instance.IncrementScore(UserStatistics.GetWinsToPublishNative(), "YOUR_WON_GAMES_LEADERBOARD_ID");
+        }
+    }
+}
