@@ -53,11 +53,11 @@ namespace Game {
 		//Returns a string with the name of the card prefab
 		public static string GetPrefabName(CardId specification) {
 			string prefabName = string.Empty;
-			if (specification.Expansion != CardExpansion.Base) {
+			if (specification.Expansion != CardExpansion.Vanilla) {
 				prefabName += specification.Expansion.ToString();
 			}
 			if (specification.Color != CardColor.None && specification.Expansion != CardExpansion.Crossroads) {
-				if (specification.Expansion != CardExpansion.Oniverse || specification.Type != CardType.Blank) {
+				if (specification.Expansion != CardExpansion.Oniverse || specification.Type != CardType.None) {
 					prefabName += specification.Color.ToString();
 				}
 			}

@@ -668,7 +668,7 @@ namespace MainMenu
 		{
 			if (PopupsController.Instance != null)
 			{
-				PopupsController.Instance.ShowMultipleChoicePopup(LocalizationManager.Instance.GetString("APINullResponseTitleId"), LocalizationManager.Instance.GetString("APINullResponseMessageId"), LocalizationManager.Instance.GetString("GenericButtonContinueId"), EPopupQueue.Low, () => { }, true);
+				PopupsController.Instance.ShowMultipleChoicePopup(LocalizationManager.Instance.GetString("APINullResponseTitleId"), LocalizationManager.Instance.GetString("APINullResponseId"), LocalizationManager.Instance.GetString("GenericButtonContinueId"), EPopupQueue.Low, () => { }, true);
 			}
 		}
 

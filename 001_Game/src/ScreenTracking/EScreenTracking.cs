@@ -32,7 +32,9 @@ namespace ScreenTracking
         account_enter_password,
         game,
         tutorial,
-        achievements
+        achievements,
+        onirim_tutorial,
+        onirim_classic_basic
     }
 
 }

@@ -177,7 +177,7 @@ namespace Game.Controllers
                 ResourcesManager.Instance.LoadEverythingDebug();
 
             //android canvasscaler resolution
-            if (DeviceInfo.Instance.Orientation == OrientationType.Portrait)
+            if (DeviceInfo.Instance.Orientation == Orientation.Portrait)
                 SetCanvasScalersResolution();
 
             m_blackScreen.FadeIn();

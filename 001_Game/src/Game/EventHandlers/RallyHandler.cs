@@ -136,7 +136,7 @@ namespace Game.EventHandlers
             var shiftDesc = 0f;
             // Portrait uses wider offsets, 360 above and 360 below the card, against 220 and 240
             // in landscape.
-            if (DeviceInfo.Instance.Orientation == DeviceOrientation.Portrait)
+            if (DeviceInfo.Instance.Orientation == Orientation.Portrait)
             {
                 shiftTitle = 360f;
                 shiftDesc = -360f;

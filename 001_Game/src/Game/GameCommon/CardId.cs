@@ -35,6 +35,14 @@ namespace Game.GameCommon
             TwinIndex      = twinIndex;
         }
 
+        public CardId(CardColor color, CardType type) : this(color, type, CardExpansion.Vanilla, 1)
+        {
+        }
+
+        public CardId(CardColor color, CardType type, CardExpansion expansion) : this(color, type, expansion, 1)
+        {
+        }
+
         public CardId(CardColor color, CardType type, CardExpansion expansion, int twinIndex)
         {
             Color          = color;

@@ -520,7 +520,7 @@ namespace Game.GameCommon
         public static void DispatchUpdateUnderDeck(int count) => OnUpdateUnderDeck.SafeInvoke(count);
         public static void DispatchGameIsUnwinnable() => OnGameIsUnwinnable.SafeInvoke();
         public static void DispatchIncreaseScore(int amount) => OnIncreaseScore.SafeInvoke(amount);
-        public static void DispatchScoreCount(int count, bool animated) => OnScoreCount.SafeInvoke(count, animated);
+        public static void DispatchScoreCount(int count, bool animated = false) => OnScoreCount.SafeInvoke(count, animated);
         /// <summary>
         /// isPreviousMessage defaults to false, so plain calls announce a new message.
         /// </summary>

@@ -1,0 +1,34 @@
+using System;
+
+namespace Common
+{
+    /// <summary>
+    /// Invokes an event or callback only when something is attached to it.
+    /// </summary>
+    public static class ActionExtensions
+    {
+        public static void SafeInvoke(this Action action)
+        {
+            if (action != null)
+                action();
+        }
+
+        public static void SafeInvoke<T1>(this Action<T1> action, T1 arg1)
+        {
+            if (action != null)
+                action(arg1);
+        }
+
+        public static void SafeInvoke<T1, T2>(this Action<T1, T2> action, T1 arg1, T2 arg2)
+        {
+            if (action != null)
+                action(arg1, arg2);
+        }
+
+        public static void SafeInvoke<T1, T2, T3>(this Action<T1, T2, T3> action, T1 arg1, T2 arg2, T3 arg3)
+        {
+            if (action != null)
+                action(arg1, arg2, arg3);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Common
+{
+    public class Trio<T1, T2, T3>
+    {
+        public T1 First;
+        public T2 Second;
+        public T3 Third;
+
+        public Trio(T1 first, T2 second, T3 third)
+        {
+            First = first;
+            Second = second;
+            Third = third;
+        }
+    }
+}
