@@ -191,7 +191,7 @@ namespace Game.Tests.Logic
         }
 
         [Fact]
-        public void PendingDoorLeavesTheHandForTheLimbo()
+        public void PendingDoorLeavesTheHandWithoutGoingToAPile()
         {
             GameState state = Table.EmptyMatch();
             Card door = Table.New(CardColor.Green, CardType.Door);

@@ -80,8 +80,7 @@ namespace Game.Tests.Logic
         }
 
         /// <summary>
-        /// Adds a series of cards to the labyrinth as if they had been played; a series the
-        /// player completed is marked matched through the rules, as GameManager does.
+        /// Adds the cards to the end of the labyrinth; no series is matched.
         /// </summary>
         public static void Play(GameState state, params Card[] cards)
         {
