@@ -61,7 +61,7 @@ public class HandSlots : MonoBehaviour
     {
         foreach (Transform slot in GetSlotTransforms(slotType))
         {
-            if (slot.GetComponentInChildren<CardIdentity>() == null)
+            if (GetCardIn(slot) == null)
             {
                 return slot;
             }
@@ -76,10 +76,26 @@ public class HandSlots : MonoBehaviour
     {
         foreach (DropZone slot in Slots)
         {
-            CardIdentity identity = slot.GetComponentInChildren<CardIdentity>();
+            CardIdentity identity = GetCardIn(slot.transform);
             if (identity != null && identity.Identity == cardId)
             {
                 return identity.transform;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The card a slot holds as its child, found even while the slot is hidden.
+    /// </summary>
+    private static CardIdentity GetCardIn(Transform slot)
+    {
+        foreach (Transform child in slot)
+        {
+            CardIdentity identity = child.GetComponent<CardIdentity>();
+            if (identity != null)
+            {
+                return identity;
             }
         }
         return null;

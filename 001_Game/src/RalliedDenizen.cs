@@ -221,7 +221,7 @@ public class RalliedDenizen : MonoBehaviour
     {
         Transform labyrinth = GameObject.Find("Labyrinth").transform;
         int labyrinthChildCount = labyrinth.childCount;
-        if (labyrinthChildCount == 0) return;
+        if (labyrinthChildCount <= 1) return;
         // The second-to-last child is treated as the top card. Hand cards of the same type also
         // get a glow.
         CardType labyrinthTopCardType = labyrinth.GetChild(labyrinthChildCount - 2).GetComponent<CardIdentity>().Identity.Type;

@@ -53,6 +53,17 @@ namespace Game.Tests.Logic
         }
 
         [Fact]
+        public void HiddenTreasureSlotHoldingACardIsNotEmpty()
+        {
+            // A resumed match puts its treasures back before the treasure slots are shown.
+            m_handSlots.Init(5);
+            Transform treasure = PutCard(5, new CardId(CardColor.Red, CardType.Key));
+
+            Assert.Same(m_slots[6], m_handSlots.GetEmptyHandSlot(HandSlots.SlotType.Treasure));
+            Assert.Same(treasure, m_handSlots.GetCard(new CardId(CardColor.Red, CardType.Key)));
+        }
+
+        [Fact]
         public void SlotsOfAKindAreTheRegularFiveOrTheTwoTreasureSlots()
         {
             Assert.Equal(7, m_handSlots.Slots.Count);
