@@ -61,10 +61,10 @@ namespace Game.Tests.View
         }
 
         /// <summary>
-        /// Waits until the card can be dragged, spreads the window's doors down the column, and
-        /// drops the card at the given point.
+        /// Waits until the card can be dragged, spreads the window's doors down a column, and drops
+        /// the card just past the target element, level with one of the doors.
         /// </summary>
-        private void DropChoiceCard<TDraggable>(string windowName, float x, int doorIndex) where TDraggable : Draggable
+        private void DropChoiceCard<TDraggable>(string windowName, string target, int doorIndex = 0) where TDraggable : Draggable
         {
             RunUntil(() => m_elements.Find(windowName)?.GetComponentInChildren<TDraggable>() != null);
             Step();
@@ -74,8 +74,8 @@ namespace Game.Tests.View
             {
                 doors.GetChild(i).localPosition = new Vector3(0, -150 * i, 0);
             }
-            float targetX = x > 0 ? doors.position.x + x : window.GetChild(0).position.x + x;
-            PointerEventData pointer = new PointerEventData { position = new Vector2(targetX, doors.GetChild(doorIndex).position.y) };
+            float x = target == "Doors" ? doors.position.x + 10 : window.Find(target).position.x - 10;
+            PointerEventData pointer = new PointerEventData { position = new Vector2(x, doors.GetChild(doorIndex).position.y) };
             TDraggable draggable = window.GetComponentInChildren<TDraggable>();
             draggable.OnBeginDrag(pointer);
             Step();
@@ -91,9 +91,9 @@ namespace Game.Tests.View
             List<CardColor> colors = new List<CardColor> { CardColor.Red, CardColor.Blue };
 
             GameEventManager.DispatchChooseToUnlockWithCrossroad(series, colors);
-            DropChoiceCard<UnlockChoiceWithCrossroadDraggable>("UnlockWithCrossroadWindow", 10, 1);
+            DropChoiceCard<UnlockChoiceWithCrossroadDraggable>("UnlockWithCrossroadWindow", "Doors", 1);
             GameEventManager.DispatchChooseToUnlockWithCrossroad(series, colors);
-            DropChoiceCard<UnlockChoiceWithCrossroadDraggable>("UnlockWithCrossroadWindow", -10, 0);
+            DropChoiceCard<UnlockChoiceWithCrossroadDraggable>("UnlockWithCrossroadWindow", "Cancel");
 
             Assert.Equal(new List<string> { "confirm Blue", "reject" }, m_choices);
         }
@@ -105,9 +105,9 @@ namespace Game.Tests.View
             List<CardColor> chromatic = new List<CardColor> { CardColor.Brown };
 
             GameEventManager.DispatchChooseToUnlockWithDeckOniverse(series, CardColor.Green, chromatic);
-            DropChoiceCard<UnlockChoiceWithDeckOniverseDraggable>("UnlockWithDeckOniverseWindow", -10, 0);
+            DropChoiceCard<UnlockChoiceWithDeckOniverseDraggable>("UnlockWithDeckOniverseWindow", "Oniverse");
             GameEventManager.DispatchChooseToUnlockWithDeckOniverse(series, CardColor.Green, chromatic);
-            DropChoiceCard<UnlockChoiceWithDeckOniverseDraggable>("UnlockWithDeckOniverseWindow", 10, 1);
+            DropChoiceCard<UnlockChoiceWithDeckOniverseDraggable>("UnlockWithDeckOniverseWindow", "Doors", 1);
 
             Assert.Equal(new List<string> { "oniverse Crossroad Green", "oniverse Brown Green" }, m_choices);
         }

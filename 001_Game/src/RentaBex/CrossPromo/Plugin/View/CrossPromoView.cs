@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.Plugins.RentaBex.CrossPromo.Code.UI;
 using RentaBex.Common.Plugin.Network;
 using RentaBex.CrossPromo.Plugin.Domain;
 using RentaBex.CrossPromo.Plugin.Manager;
@@ -80,8 +81,28 @@ namespace RentaBex.CrossPromo.Plugin.View
             _productsRequested = true;
 
             CrossPromoManager.Instance.RestAPI.Get<Product[]>(RestAPI.PRODUCTS_ROUTE,
-                (products) => _products = products,
+                (products) =>
+                {
+                    _products = products;
+                    InitBanners();
+                },
                 (error) => Debug.LogWarning("Cross-promotion catalogue not available: " + error));
+        }
+
+        /// <summary>
+        /// Each banner under the view shows the first published game.
+        /// </summary>
+        private void InitBanners()
+        {
+            List<Product> published = GetPublishedProducts();
+            if (published.Count == 0)
+            {
+                return;
+            }
+            foreach (Banner banner in GetComponentsInChildren<Banner>(true))
+            {
+                banner.Init(published[0], this);
+            }
         }
 
         private List<Product> GetPublishedProducts()

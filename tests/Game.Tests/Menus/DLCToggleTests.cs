@@ -1,0 +1,76 @@
+using Common;
+using MainMenu;
+using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests.Menus
+{
+    public class DLCToggleTests : MenuFixture
+    {
+        private static Toggle Press(DLCToggle dlc)
+        {
+            Toggle toggle = dlc.GetComponent<Toggle>();
+            toggle.OnPointerClick(new PointerEventData());
+            return toggle;
+        }
+
+        [Fact]
+        public void ALockedPaidExpansionStaysOffAndOffersThePurchaseUntilItIsBoughtThenSavesItsChoice()
+        {
+            MainMenuController menu = BuildMainMenu();
+            DLCToggle crossroads = Get<DLCToggle>(menu, "m_crossroadsToggle");
+
+            Toggle toggle = Press(crossroads);
+
+            Assert.False(toggle.isOn);
+            Assert.False(crossroads.IsEnabled());
+            Assert.True(Get<Image>(crossroads, "locked").enabled);
+            Assert.Equal(EPopup.DLCDescription, Popups.CurrentPopupType);
+            Assert.Equal(Localization.LocalizationManager.Instance.GetString("CrossroadsActivateTitleId"), PopupTitle);
+            Assert.False(PopupButton(1).gameObject.activeSelf);
+
+            Click(PopupButton(0));
+            Assert.False(UserPreferences.GetCrossroadsUnlocked());
+            Assert.Null(Popups.CurrentPopup);
+
+            Press(crossroads);
+            BillingStandIn.AnswerNextPurchasePaid("onirim_iap_1_crossroads");
+            Click(PopupButton(0));
+            Assert.True(UserPreferences.GetCrossroadsUnlocked());
+            Assert.False(Get<Image>(crossroads, "locked").enabled);
+
+            Press(crossroads);
+            Assert.True(crossroads.IsEnabled());
+            Assert.True(Get<Image>(crossroads, "checkmark").enabled);
+            Assert.True(UserPreferences.GetCrossroadsEnabled());
+            Assert.Null(Popups.CurrentPopup);
+
+            Press(crossroads);
+            Assert.False(crossroads.IsEnabled());
+            Assert.False(UserPreferences.GetCrossroadsEnabled());
+        }
+
+        [Fact]
+        public void LockedGlyphsAskForTheSignInWhichUnlocksThemForTheToggle()
+        {
+            MainMenuController menu = BuildMainMenu();
+            DLCToggle glyphs = Get<DLCToggle>(menu, "m_glyphsToggle");
+
+            Toggle toggle = Press(glyphs);
+            Assert.False(toggle.isOn);
+            Assert.Equal(Localization.LocalizationManager.Instance.GetString("GlyphsActivateTitleId"), PopupTitle);
+
+            Click(PopupButton(0));
+            Frames(0.1f);
+
+            Assert.True(PlayRealAPIManager.Instance.Authenticated);
+            Assert.True(UserPreferences.GetGlyphsUnlocked());
+            Assert.False(Get<Image>(glyphs, "locked").enabled);
+            Press(glyphs);
+            Assert.True(glyphs.IsEnabled());
+            Assert.True(UserPreferences.GetGlyphsEnabled());
+        }
+    }
+}
