@@ -1,8 +1,6 @@
 using System.Collections;
 using Common.Sound;
-using Game.GameCommon;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Game.EventHandlers {
     /// <summary>
@@ -44,19 +42,7 @@ namespace Game.EventHandlers {
         /// </summary>
         private IEnumerator Draw() {
             if (this.m_fromDeck) {
-                Sprite front = this.m_card.GetComponent<Image>().sprite;
-                yield return this.StartCoroutine(this.ShowCardBackOnDeck(this.m_card, this.m_isLastCard, SHOW_CARD_BACK_TIME));
-
-                GameEventManager.DispatchIncrementDeckCount(false);
-                if (CardHelper.IsNightmare(this.m_card)) {
-                    GameEventManager.DispatchIncrementNightmareCount(false);
-                }
-                if (CardHelper.IsDeadEnd(this.m_card)) {
-                    GameEventManager.DispatchIncrementDeadEndCount(false);
-                }
-
-                SoundManager.Instance.PlaySound(SoundId.CardDraw);
-                this.StartCoroutine(this.SwitchCardSideToFront(this.m_card, front));
+                yield return this.StartCoroutine(this.DrawFromDeck(this.m_card, this.m_isLastCard, SoundId.CardDraw));
             }
             yield return this.StartCoroutine(this.MoveCardToDestination(this.m_card, this.m_slot, DRAW_ANIMATION_TIME));
 

@@ -1,4 +1,6 @@
 using System.Collections;
+using Common.Sound;
+using Game.GameCommon;
 using ResourceManagement;
 using UnityEngine;
 using UnityEngine.UI;
@@ -80,6 +82,27 @@ public abstract class EventHandler {
         while ((Time.time - startTime) <= AnimationSpeedManager.GetModifiedTime(time)) {
             yield return null;
         }
+    }
+
+    /// <summary>
+    /// Draws the card, which lies on the deck as its parent: it shows its back there, leaves the
+    /// deck counters, and starts turning face up as the draw sound plays. The caller then flies it
+    /// on.
+    /// </summary>
+    protected IEnumerator DrawFromDeck(Transform card, bool isLastCard, SoundId drawSound) {
+        Sprite front = card.GetComponent<Image>().sprite;
+        yield return this.StartCoroutine(this.ShowCardBackOnDeck(card, isLastCard, SHOW_CARD_BACK_TIME));
+
+        GameEventManager.DispatchIncrementDeckCount(false);
+        if (CardHelper.IsNightmare(card)) {
+            GameEventManager.DispatchIncrementNightmareCount(false);
+        }
+        if (CardHelper.IsDeadEnd(card)) {
+            GameEventManager.DispatchIncrementDeadEndCount(false);
+        }
+
+        SoundManager.Instance.PlaySound(drawSound);
+        this.StartCoroutine(this.SwitchCardSideToFront(card, front));
     }
 
     /// <summary>

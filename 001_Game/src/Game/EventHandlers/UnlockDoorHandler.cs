@@ -1,6 +1,5 @@
 using System.Collections;
 using Common.Sound;
-using Game.GameCommon;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -44,12 +43,7 @@ namespace Game.EventHandlers {
         /// </summary>
         private IEnumerator UnlockDoor() {
             if (this.m_door.parent == this.m_deck) {
-                Sprite front = this.m_door.GetComponent<Image>().sprite;
-                yield return this.StartCoroutine(this.ShowCardBackOnDeck(this.m_door, this.m_isLastCard, SHOW_CARD_BACK_TIME));
-
-                GameEventManager.DispatchIncrementDeckCount(false);
-                SoundManager.Instance.PlaySound(SoundId.DoorDraw);
-                this.StartCoroutine(this.SwitchCardSideToFront(this.m_door, front));
+                yield return this.StartCoroutine(this.DrawFromDeck(this.m_door, this.m_isLastCard, SoundId.DoorDraw));
             }
 
             if (this.m_doorSlot != null) {
