@@ -74,6 +74,7 @@ namespace Game.Controllers.Tutorial
         {
             // Assumes the back arrow is the second child of the discard window.
             m_eventWindow.GetChild(1).GetComponent<Button>().enabled = enable;
+            OnEventHandled();
         }
     }
 }
