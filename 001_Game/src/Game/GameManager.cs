@@ -199,11 +199,9 @@ namespace Game
             m_nightmaresCount = m_gameState.Deck.CountNightmares();
             m_deadEndsCount = m_gameState.Deck.CountDeadEnds();
 
-            // While a door unlock is pending, the drawn door sits outside both deck and prophecy,
+            // While a drawn door waits for the key choice, it sits outside both deck and prophecy,
             // so one is added to keep the shown deck count equal to the cards still to come.
-            int i_DrawnCardsNum = m_gameState.Flow == FlowState.UnlockDoorState ||
-                                    m_gameState.Flow == FlowState.UnlockDoorWithCrossroadsState ||
-                                    m_gameState.Flow == FlowState.UnlockDoorWithDeckOniverseState ?
+            int i_DrawnCardsNum = m_gameState.Flow == FlowState.UnlockDoorState ?
                                     1 :
                                     0;
             // Cards in the prophecy were taken from the deck and will go back to it, so they count

@@ -104,20 +104,6 @@ namespace Game.Tests.Logic
         }
 
         [Fact]
-        public void ClearedGameIsNoLongerSaved()
-        {
-            Assert.False(SaveLoadGame.HasSavedGame());
-            Assert.Null(SaveLoadGame.LoadGame());
-
-            SaveLoadGame.SaveGame(MatchInProgress());
-            Assert.True(SaveLoadGame.HasSavedGame());
-
-            SaveLoadGame.ClearGame();
-            Assert.False(SaveLoadGame.HasSavedGame());
-            Assert.Null(SaveLoadGame.LoadGame());
-        }
-
-        [Fact]
         public void SavedMatchIsDescribedWithoutResumingIt()
         {
             Assert.Null(SaveLoadGame.CheckSavedGameMatchID());

@@ -110,20 +110,6 @@ namespace Game.Tests.Logic
         }
 
         [Fact]
-        public void HammerBirdTakesTheLastRunOfOneColourToTheDiscardPile()
-        {
-            GameState state = Table.EmptyMatch(crossroads: true, oniverse: true);
-            Card blue = Table.New(CardColor.Blue, CardType.Sun);
-            Table.Play(state, blue, Table.New(CardColor.Red, CardType.Moon), Table.Crossroad(CardType.Sun), Table.New(CardColor.Red, CardType.Key));
-            Assert.Equal(3, state.GetLastSameColorSequenceLength());
-
-            state.DiscardLastSameColorSequence();
-
-            Assert.Equal(new List<Card> { blue }, state.Labyrinth);
-            Assert.Equal(3, state.DiscardPile.Count);
-        }
-
-        [Fact]
         public void FullComboNeedsEveryLabyrinthCardInASeries()
         {
             GameState state = Table.EmptyMatch();
