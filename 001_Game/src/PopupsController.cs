@@ -68,11 +68,6 @@ public class PopupsController : MonoBehaviour
         get { return m_currentRequest != null ? m_currentRequest.Popup : (EPopup?)null; }
     }
 
-    public int WaitingPopupsCount
-    {
-        get { return m_waitingPopups.Count; }
-    }
-
     private void Awake()
     {
         m_instance = this;

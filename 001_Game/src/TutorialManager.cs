@@ -589,15 +589,7 @@ namespace Game
             Stack(Kind(CardColor.None, CardType.Nightmare));
             Card nightmare = m_gameState.DrawCard();
             GameEventManager.DispatchDraw(nightmare.ID);
-
-            // Key in hand, opened door, five cards in the deck, other cards in hand, mirror.
-            List<bool> conditions = new List<bool>();
-            conditions.Add(m_gameState.Hand.HasKey());
-            conditions.Add(m_gameState.OpenedDoors.Count > 0);
-            conditions.Add(m_gameState.Deck.Count() >= 5);
-            conditions.Add(!m_gameState.Hand.IsEmpty(true, true));
-            conditions.Add(m_gameState.HasMirrorRallied());
-            GameEventManager.DispatchNightmareDrawn(nightmare.ID, conditions, false);
+            GameEventManager.DispatchNightmareDrawn(nightmare.ID, m_gameState.GetNightmareResolutions(), false);
             m_gameState.SetFlow(FlowState.NightmareState);
         }
 

@@ -21,6 +21,7 @@ public class Amplitude
 
     private static Amplitude s_instance;
     private readonly List<LoggedEvent> m_events = new List<LoggedEvent>();
+    private string m_apiKey;
 
     public static Amplitude Instance
     {
@@ -34,9 +35,6 @@ public class Amplitude
         }
     }
 
-    /// <summary>Not an Amplitude name: the API key of the last init, or null.</summary>
-    public string ApiKey { get; private set; }
-
     /// <summary>Not an Amplitude name: the events kept, oldest first.</summary>
     public IReadOnlyList<LoggedEvent> Events
     {
@@ -45,12 +43,12 @@ public class Amplitude
 
     public void init(string apiKey)
     {
-        ApiKey = apiKey;
+        m_apiKey = apiKey;
     }
 
     public void logEvent(string evt, IDictionary<string, object> properties)
     {
-        if (ApiKey == null)
+        if (m_apiKey == null)
         {
             Debug.LogWarning("Amplitude: event " + evt + " dropped, init was not called");
             return;

@@ -21,7 +21,6 @@ namespace CrossPromoBackend
 
     public static class CrossPromoServer
     {
-        private static readonly object s_lock = new object();
         private static readonly Dictionary<string, byte[]> s_content = new Dictionary<string, byte[]>();
         private static readonly List<string> s_requests = new List<string>();
 
@@ -34,47 +33,32 @@ namespace CrossPromoBackend
         /// <summary>Publishes a file at an address.</summary>
         public static void Put(string url, byte[] data)
         {
-            lock (s_lock)
-            {
-                s_content[url] = (byte[])data.Clone();
-            }
+            s_content[url] = (byte[])data.Clone();
         }
 
         /// <summary>Answers what was put at the address (200), or 404.</summary>
         public static CrossPromoResponse Get(string url)
         {
-            lock (s_lock)
+            s_requests.Add(url);
+            byte[] data;
+            if (url != null && s_content.TryGetValue(url, out data))
             {
-                s_requests.Add(url);
-                byte[] data;
-                if (url != null && s_content.TryGetValue(url, out data))
-                {
-                    return new CrossPromoResponse { StatusCode = 200, Data = (byte[])data.Clone() };
-                }
-                return new CrossPromoResponse { StatusCode = 404 };
+                return new CrossPromoResponse { StatusCode = 200, Data = (byte[])data.Clone() };
             }
+            return new CrossPromoResponse { StatusCode = 404 };
         }
 
         /// <summary>The addresses asked for, in order.</summary>
         public static List<string> Requests
         {
-            get
-            {
-                lock (s_lock)
-                {
-                    return new List<string>(s_requests);
-                }
-            }
+            get { return new List<string>(s_requests); }
         }
 
         /// <summary>Forgets all content and requests.</summary>
         public static void Reset()
         {
-            lock (s_lock)
-            {
-                s_content.Clear();
-                s_requests.Clear();
-            }
+            s_content.Clear();
+            s_requests.Clear();
         }
     }
 }

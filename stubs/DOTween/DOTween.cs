@@ -28,35 +28,23 @@ namespace DG.Tweening
         FastBeyond360 = 1
     }
 
-    public abstract class Tween
+    /// <summary>One tween: begin takes the start value when the tween starts, apply sets the value at eased
+    /// time t (DOTween's Tween and Tweener in one; the game never names either).</summary>
+    public sealed class Tweener
     {
         internal object m_Id;
-        internal object m_Target;
+        internal readonly object m_Target;
         internal float m_Delay;
-        internal float m_Duration;
+        internal readonly float m_Duration;
         internal float m_Elapsed;
         internal bool m_Started;
         internal bool m_Killed;
         internal bool m_Linear;
         internal TweenCallback m_OnComplete;
-
-        internal abstract void Begin();
-        internal abstract void Apply(float t);
-
-        internal float Ease(float t) => m_Linear ? t : t * (2f - t);
-    }
-
-    public abstract class Tweener : Tween
-    {
-    }
-
-    /// <summary>A tween given as "take the start value" and "set the value at eased time t".</summary>
-    internal sealed class ValueTweener : Tweener
-    {
         readonly Action m_Begin;
         readonly Action<float> m_Apply;
 
-        internal ValueTweener(object target, float duration, Action begin, Action<float> apply)
+        internal Tweener(object target, float duration, Action begin, Action<float> apply)
         {
             m_Target = target;
             m_Duration = duration;
@@ -64,19 +52,28 @@ namespace DG.Tweening
             m_Apply = apply;
         }
 
-        internal override void Begin() => m_Begin();
-        internal override void Apply(float t) => m_Apply(t);
+        /// <summary>Takes the start value the first time only.</summary>
+        internal void Start()
+        {
+            if (m_Started)
+                return;
+            m_Started = true;
+            m_Begin();
+        }
+
+        internal void Apply(float t) => m_Apply(t);
+        internal float Ease(float t) => m_Linear ? t : t * (2f - t);
     }
 
     /// <summary>The hidden behaviour that advances the tweens every frame.</summary>
     internal sealed class DOTweenDriver : MonoBehaviour
     {
-        internal readonly List<Tween> m_Tweens = new List<Tween>();
+        internal readonly List<Tweener> m_Tweens = new List<Tweener>();
 
         void Update()
         {
             float dt = Time.deltaTime;
-            foreach (Tween t in m_Tweens.ToArray())
+            foreach (Tweener t in m_Tweens.ToArray())
             {
                 if (t.m_Killed)
                     continue;
@@ -91,11 +88,7 @@ namespace DG.Tweening
                 float p = t.m_Duration <= 0f ? 1f : Math.Min(1f, (t.m_Elapsed - t.m_Delay) / t.m_Duration);
                 try
                 {
-                    if (!t.m_Started)
-                    {
-                        t.m_Started = true;
-                        t.Begin();
-                    }
+                    t.Start();
                     t.Apply(t.Ease(p));
                 }
                 catch (Exception e)
@@ -110,7 +103,7 @@ namespace DG.Tweening
         }
 
         /// <summary>Removes the tween; with complete, first sets its end value and fires OnComplete.</summary>
-        internal void Kill(Tween t, bool complete)
+        internal void Kill(Tweener t, bool complete)
         {
             t.m_Killed = true;
             m_Tweens.Remove(t);
@@ -118,11 +111,7 @@ namespace DG.Tweening
                 return;
             try
             {
-                if (!t.m_Started)
-                {
-                    t.m_Started = true;
-                    t.Begin();
-                }
+                t.Start();
                 t.Apply(1f);
                 t.m_OnComplete?.Invoke();
             }
@@ -151,37 +140,40 @@ namespace DG.Tweening
             }
         }
 
-        internal static Tweener Add(Tween t)
+        internal static Tweener Add(object target, float duration, Action begin, Action<float> apply)
         {
+            var t = new Tweener(target, duration, begin, apply);
             Driver.m_Tweens.Add(t);
-            return (Tweener)t;
+            return t;
         }
 
-        internal static Tweener Add(object target, float duration, Action begin, Action<float> apply) =>
-            Add(new ValueTweener(target, duration, begin, apply));
-
-        /// <summary>Kills the tweens whose id equals targetOrId or whose target is targetOrId; with complete,
-        /// each first jumps to its end value and fires OnComplete. Returns how many were killed.</summary>
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            if (s_Driver == null || targetOrId == null)
-                return 0;
-            int n = 0;
-            foreach (Tween t in s_Driver.m_Tweens.ToArray())
-            {
-                if (t.m_Killed || !(Equals(t.m_Id, targetOrId) || ReferenceEquals(t.m_Target, targetOrId)))
-                    continue;
-                s_Driver.Kill(t, complete);
-                n++;
-            }
-            return n;
-        }
-
-        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        /// <summary>A float tween from the value get gives when the tween starts to endValue.</summary>
+        internal static Tweener AddFloat(object target, Func<float> get, Action<float> set, float endValue, float duration)
         {
             float start = 0f;
-            return Add(null, duration, () => start = getter(), t => setter(start + (endValue - start) * t));
+            return Add(target, duration, () => start = get(), t => set(start + (endValue - start) * t));
         }
+
+        /// <summary>A Vector3 tween from the value get gives when the tween starts to endValue.</summary>
+        internal static Tweener AddVector3(object target, Func<Vector3> get, Action<Vector3> set, Vector3 endValue, float duration)
+        {
+            Vector3 start = default(Vector3);
+            return Add(target, duration, () => start = get(), t => set(Vector3.Lerp(start, endValue, t)));
+        }
+
+        /// <summary>Kills the tweens whose id equals targetOrId or whose target is targetOrId; with complete,
+        /// each first jumps to its end value and fires OnComplete.</summary>
+        public static void Kill(object targetOrId, bool complete = false)
+        {
+            if (s_Driver == null || targetOrId == null)
+                return;
+            foreach (Tweener t in s_Driver.m_Tweens.ToArray())
+                if (!t.m_Killed && (Equals(t.m_Id, targetOrId) || ReferenceEquals(t.m_Target, targetOrId)))
+                    s_Driver.Kill(t, complete);
+        }
+
+        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
+            AddFloat(null, () => getter(), v => setter(v), endValue, duration);
 
         public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
         {
@@ -193,19 +185,19 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetId<T>(this T t, object objectId) where T : Tween
+        public static Tweener SetId(this Tweener t, object objectId)
         {
             t.m_Id = objectId;
             return t;
         }
 
-        public static T SetDelay<T>(this T t, float delay) where T : Tween
+        public static Tweener SetDelay(this Tweener t, float delay)
         {
             t.m_Delay = delay;
             return t;
         }
 
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+        public static Tweener OnComplete(this Tweener t, TweenCallback action)
         {
             t.m_OnComplete = action;
             return t;
@@ -214,59 +206,28 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
-        {
-            Vector3 start = default(Vector3);
-            return DOTween.Add(target, duration, () => start = target.position,
-                               t => target.position = Snap(Vector3.Lerp(start, endValue, t), snapping));
-        }
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
+            DOTween.AddVector3(target, () => target.position, v => target.position = Snap(v, snapping), endValue, duration);
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
-        {
-            Vector3 start = default(Vector3);
-            return DOTween.Add(target, duration, () => start = target.localPosition,
-                               t => target.localPosition = Snap(Vector3.Lerp(start, endValue, t), snapping));
-        }
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
+            DOTween.AddVector3(target, () => target.localPosition, v => target.localPosition = Snap(v, snapping), endValue, duration);
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            float start = 0f;
-            return DOTween.Add(target, duration, () => start = target.localPosition.y, t =>
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false) =>
+            DOTween.AddFloat(target, () => target.localPosition.y, y =>
             {
                 Vector3 p = target.localPosition;
-                p.y = start + (endValue - start) * t;
-                if (snapping)
-                    p.y = (float)Math.Round(p.y);
+                p.y = snapping ? (float)Math.Round(y) : y;
                 target.localPosition = p;
-            });
-        }
+            }, endValue, duration);
 
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
-        {
-            Vector3 start = default(Vector3);
-            return DOTween.Add(target, duration, () => start = target.localScale,
-                               t => target.localScale = Vector3.Lerp(start, endValue, t));
-        }
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
+            DOTween.AddVector3(target, () => target.localScale, v => target.localScale = v, endValue, duration);
 
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-        {
-            Vector3 start = default(Vector3), change = default(Vector3);
-            return DOTween.Add(target, duration, () =>
-            {
-                start = target.eulerAngles;
-                change = Change(start, endValue, mode);
-            }, t => target.eulerAngles = start + change * t);
-        }
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+            Rotate(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration, mode);
 
-        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-        {
-            Vector3 start = default(Vector3), change = default(Vector3);
-            return DOTween.Add(target, duration, () =>
-            {
-                start = target.localEulerAngles;
-                change = Change(start, endValue, mode);
-            }, t => target.localEulerAngles = start + change * t);
-        }
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+            Rotate(target, () => target.localEulerAngles, v => target.localEulerAngles = v, endValue, duration, mode);
 
         /// <summary>Shakes the scale out by punch and back, vibrato times, ending at the start scale.</summary>
         public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
@@ -283,11 +244,17 @@ namespace DG.Tweening
             return tw;
         }
 
-        static Vector3 Change(Vector3 from, Vector3 to, RotateMode mode)
+        /// <summary>Turns the angles get gives when the tween starts by the change that mode takes to endValue.</summary>
+        static Tweener Rotate(Transform target, Func<Vector3> get, Action<Vector3> set, Vector3 endValue, float duration, RotateMode mode)
         {
-            if (mode == RotateMode.FastBeyond360)
-                return new Vector3(to.x - from.x, to.y - from.y, to.z - from.z);
-            return new Vector3(Shortest(to.x - from.x), Shortest(to.y - from.y), Shortest(to.z - from.z));
+            Vector3 start = default(Vector3), change = default(Vector3);
+            return DOTween.Add(target, duration, () =>
+            {
+                start = get();
+                change = mode == RotateMode.FastBeyond360
+                    ? new Vector3(endValue.x - start.x, endValue.y - start.y, endValue.z - start.z)
+                    : new Vector3(Shortest(endValue.x - start.x), Shortest(endValue.y - start.y), Shortest(endValue.z - start.z));
+            }, t => set(start + change * t));
         }
 
         static float Shortest(float d)
@@ -304,29 +271,18 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions46
     {
-        public static Tweener DOFade(this Image target, float endValue, float duration)
-        {
-            float start = 0f;
-            return DOTween.Add(target, duration, () => start = target.color.a, t =>
+        public static Tweener DOFade(this Image target, float endValue, float duration) =>
+            DOTween.AddFloat(target, () => target.color.a, a =>
             {
                 Color c = target.color;
-                c.a = start + (endValue - start) * t;
+                c.a = a;
                 target.color = c;
-            });
-        }
+            }, endValue, duration);
 
-        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
-        {
-            float start = 0f;
-            return DOTween.Add(target, duration, () => start = target.alpha,
-                               t => target.alpha = start + (endValue - start) * t);
-        }
+        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration) =>
+            DOTween.AddFloat(target, () => target.alpha, a => target.alpha = a, endValue, duration);
 
-        public static Tweener DOPivotX(this RectTransform target, float endValue, float duration)
-        {
-            float start = 0f;
-            return DOTween.Add(target, duration, () => start = target.pivot.x,
-                               t => target.pivot = new Vector2(start + (endValue - start) * t, target.pivot.y));
-        }
+        public static Tweener DOPivotX(this RectTransform target, float endValue, float duration) =>
+            DOTween.AddFloat(target, () => target.pivot.x, x => target.pivot = new Vector2(x, target.pivot.y), endValue, duration);
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for NordadexNet.Foundation, the publisher's core library. The game calls only its ad
 // display analytics (CoreApplication.Instance.AnalyticsManager.TrackAdDisplay); this sends
-// nothing and keeps every item it was given.
+// nothing and keeps each ad display it was told of (its type and time on screen).
 using System.Collections.Generic;
 
 namespace NordadexNet.Foundation
@@ -27,27 +27,18 @@ namespace NordadexNet.Foundation
         private readonly List<AnalyticsAdDisplayItem> m_adDisplays = new List<AnalyticsAdDisplayItem>();
 
         /// <summary>
-        /// The two flags are kept as given: their meaning is not visible from the game's only call
-        /// (Banner.Hide passes false, false).
+        /// The two flags are not kept: their meaning is not visible from the game's only call
+        /// (Banner.Hide passes false, false), and nothing reads them.
         /// </summary>
         public void TrackAdDisplay(AnalyticsAdDisplayItem.AdTypes adType, bool firstFlag, bool secondFlag, float displayTime)
         {
-            lock (m_adDisplays)
-            {
-                m_adDisplays.Add(new AnalyticsAdDisplayItem { AdType = adType, FirstFlag = firstFlag, SecondFlag = secondFlag, DisplayTime = displayTime });
-            }
+            m_adDisplays.Add(new AnalyticsAdDisplayItem { AdType = adType, DisplayTime = displayTime });
         }
 
         /// <summary>Every ad display tracked, in order.</summary>
         public List<AnalyticsAdDisplayItem> AdDisplays
         {
-            get
-            {
-                lock (m_adDisplays)
-                {
-                    return new List<AnalyticsAdDisplayItem>(m_adDisplays);
-                }
-            }
+            get { return new List<AnalyticsAdDisplayItem>(m_adDisplays); }
         }
     }
 
@@ -59,8 +50,6 @@ namespace NordadexNet.Foundation
         }
 
         public AdTypes AdType;
-        public bool FirstFlag;
-        public bool SecondFlag;
         /// <summary>Seconds the ad was on screen.</summary>
         public float DisplayTime;
     }

@@ -1,19 +1,13 @@
 // Stand-in for the OneSignal Unity SDK (push notifications): the members the game calls. No push
 // service is reachable here; it keeps what it was sent (the app id it was started with, the
-// subscription, the tags, whether push permission was asked) so it can be read back.
+// subscription, the tags) so it can be read back.
 using System.Collections.Generic;
 
 public static class OneSignal
 {
+    /// <summary>Only named by the game's OneSignalPlatform interface; no level is ever set.</summary>
     public enum LOG_LEVEL
     {
-        NONE,
-        FATAL,
-        ERROR,
-        WARN,
-        INFO,
-        DEBUG,
-        VERBOSE
     }
 
     public delegate void NotificationOpened(OSNotificationOpenedResult result);
@@ -40,8 +34,6 @@ public static class OneSignal
     public static string AppId { get; private set; }
     /// <summary>Not a OneSignal name: the subscription last set (OneSignal subscribes by default).</summary>
     public static bool Subscribed { get; private set; } = true;
-    /// <summary>Not a OneSignal name: true once push permission was asked for.</summary>
-    public static bool PushRegistrationRequested { get; private set; }
     /// <summary>Not a OneSignal name: the tags sent, by key.</summary>
     public static IReadOnlyDictionary<string, string> Tags
     {
@@ -63,9 +55,9 @@ public static class OneSignal
         s_tags[tagName] = tagValue;
     }
 
+    /// <summary>There is no device to ask for push permission here.</summary>
     public static void RegisterForPushNotifications()
     {
-        PushRegistrationRequested = true;
     }
 
     /// <summary>Not a OneSignal name: forgets everything (for tests).</summary>
@@ -74,7 +66,6 @@ public static class OneSignal
         s_tags.Clear();
         AppId = null;
         Subscribed = true;
-        PushRegistrationRequested = false;
     }
 }
 

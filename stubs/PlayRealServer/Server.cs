@@ -1,7 +1,8 @@
 // Stand-in for the publisher's account, leaderboard and cloud-save server that the game's
 // PlayRealAPI client talks to. It runs in-process and speaks plain requests and JSON, as a REST
 // server would: it keeps the accounts it created (one per device), the tokens it issued, the game
-// data it was sent and the scores it was sent, and answers only from them.
+// data it was sent and the scores it was sent, and answers only from them (no route sets an
+// avatar, so every account's avatar is empty).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,7 +49,6 @@ namespace PlayRealServer
             public long Id;
             public string LoginName;
             public string Email = string.Empty;
-            public string Avatar = string.Empty;
             public string DeviceId;
             public string SteamId;
             public readonly Dictionary<string, string> GameData = new Dictionary<string, string>();
@@ -68,7 +68,6 @@ namespace PlayRealServer
             public readonly Dictionary<long, Entry> Week = new Dictionary<long, Entry>();
         }
 
-        private static readonly object s_lock = new object();
         private static readonly List<Account> s_accounts = new List<Account>();
         private static readonly Dictionary<string, long> s_accessTokens = new Dictionary<string, long>();
         private static readonly Dictionary<string, long> s_refreshTokens = new Dictionary<string, long>();
@@ -79,80 +78,74 @@ namespace PlayRealServer
         /// <summary>The addresses a password-reset mail was sent to, oldest first.</summary>
         public static IReadOnlyList<string> PasswordResetMails
         {
-            get { lock (s_lock) { return s_passwordResetMails.ToList(); } }
+            get { return s_passwordResetMails.ToList(); }
         }
 
         /// <summary>Not part of the server's API: forgets everything (for tests).</summary>
         public static void Reset()
         {
-            lock (s_lock)
-            {
-                s_accounts.Clear();
-                s_accessTokens.Clear();
-                s_refreshTokens.Clear();
-                s_leaderboards.Clear();
-                s_passwordResetMails.Clear();
-                s_order = 0;
-            }
+            s_accounts.Clear();
+            s_accessTokens.Clear();
+            s_refreshTokens.Clear();
+            s_leaderboards.Clear();
+            s_passwordResetMails.Clear();
+            s_order = 0;
         }
 
         public static Response Send(Request request)
         {
-            lock (s_lock)
+            string[] pathAndQuery = request.Path.Split('?');
+            string[] segments = pathAndQuery[0].Trim('/').Split('/');
+            Dictionary<string, string> query = ParseQuery(pathAndQuery.Length > 1 ? pathAndQuery[1] : string.Empty);
+            JsonObject body = string.IsNullOrEmpty(request.Body) ? new JsonObject() : JsonNode.Parse(request.Body).AsObject();
+            string route = request.Method + " " + string.Join("/", segments.Select((s, i) => i >= 1 && segments[0] == "leaderboards" && (i == 1 || i == 3) ? "*" : s));
+
+            switch (route)
             {
-                string[] pathAndQuery = request.Path.Split('?');
-                string[] segments = pathAndQuery[0].Trim('/').Split('/');
-                Dictionary<string, string> query = ParseQuery(pathAndQuery.Length > 1 ? pathAndQuery[1] : string.Empty);
-                JsonObject body = string.IsNullOrEmpty(request.Body) ? new JsonObject() : JsonNode.Parse(request.Body).AsObject();
-                string route = request.Method + " " + string.Join("/", segments.Select((s, i) => i >= 1 && segments[0] == "leaderboards" && (i == 1 || i == 3) ? "*" : s));
-
-                switch (route)
-                {
-                    case "POST auth/device": return SignInDevice((string)body["device_id"]);
-                    case "POST auth/refresh": return Refresh((long?)body["user_id"], (string)body["refresh_token"]);
-                }
-
-                Account account = Authenticate(request.AccessToken);
-                if (account == null) return Error(401, "Invalid or expired access token.");
-
-                switch (route)
-                {
-                    case "POST auth/logout":
-                        s_accessTokens.Remove(request.AccessToken);
-                        if (body["refresh_token"] != null) s_refreshTokens.Remove((string)body["refresh_token"]);
-                        return new Response(204, string.Empty);
-                    case "GET users/me":
-                        return new Response(200, UserJson(account).ToJsonString());
-                    case "PATCH users/me":
-                        if (body["email"] != null) account.Email = (string)body["email"];
-                        if (body["steam_id"] != null) account.SteamId = (string)body["steam_id"];
-                        return new Response(200, UserJson(account).ToJsonString());
-                    case "POST users/me/password-reset":
-                        if (string.IsNullOrEmpty(account.Email)) return Error(400, "This account has no email address.");
-                        s_passwordResetMails.Add(account.Email);
-                        return new Response(200, "{}");
-                    case "DELETE users/me/steam":
-                        if (account.SteamId == null) return Error(404, "No Steam account is linked to this account.");
-                        account.SteamId = null;
-                        return new Response(204, string.Empty);
-                    case "GET gamedata":
-                        JsonObject data = new JsonObject();
-                        foreach (KeyValuePair<string, string> pair in account.GameData) data[pair.Key] = pair.Value;
-                        return new Response(200, data.ToJsonString());
-                    case "PUT gamedata":
-                        foreach (KeyValuePair<string, JsonNode> pair in body) account.GameData[pair.Key] = pair.Value == null ? null : pair.Value.ToString();
-                        return new Response(204, string.Empty);
-                    case "POST leaderboards/*/scores":
-                        return PublishScore(GetLeaderboard(segments[1]), account, (long)body["score"], (string)body["context"], (bool)body["weekly"]);
-                    case "POST leaderboards/*/increment":
-                        return IncrementScore(GetLeaderboard(segments[1]), account, (long)body["total"], (long)body["weekly"]);
-                    case "GET leaderboards/*/scores":
-                        return GetScores(segments[1], query);
-                    case "GET leaderboards/*/users/*":
-                        return GetUserScore(segments[1], long.Parse(segments[3]), query);
-                }
-                return Error(404, "No such resource: " + request.Method + " " + pathAndQuery[0]);
+                case "POST auth/device": return SignInDevice((string)body["device_id"]);
+                case "POST auth/refresh": return Refresh((long?)body["user_id"], (string)body["refresh_token"]);
             }
+
+            Account account = Authenticate(request.AccessToken);
+            if (account == null) return Error(401, "Invalid or expired access token.");
+
+            switch (route)
+            {
+                case "POST auth/logout":
+                    s_accessTokens.Remove(request.AccessToken);
+                    if (body["refresh_token"] != null) s_refreshTokens.Remove((string)body["refresh_token"]);
+                    return new Response(204, string.Empty);
+                case "GET users/me":
+                    return new Response(200, UserJson(account).ToJsonString());
+                case "PATCH users/me":
+                    if (body["email"] != null) account.Email = (string)body["email"];
+                    if (body["steam_id"] != null) account.SteamId = (string)body["steam_id"];
+                    return new Response(200, UserJson(account).ToJsonString());
+                case "POST users/me/password-reset":
+                    if (string.IsNullOrEmpty(account.Email)) return Error(400, "This account has no email address.");
+                    s_passwordResetMails.Add(account.Email);
+                    return new Response(200, "{}");
+                case "DELETE users/me/steam":
+                    if (account.SteamId == null) return Error(404, "No Steam account is linked to this account.");
+                    account.SteamId = null;
+                    return new Response(204, string.Empty);
+                case "GET gamedata":
+                    JsonObject data = new JsonObject();
+                    foreach (KeyValuePair<string, string> pair in account.GameData) data[pair.Key] = pair.Value;
+                    return new Response(200, data.ToJsonString());
+                case "PUT gamedata":
+                    foreach (KeyValuePair<string, JsonNode> pair in body) account.GameData[pair.Key] = pair.Value == null ? null : pair.Value.ToString();
+                    return new Response(204, string.Empty);
+                case "POST leaderboards/*/scores":
+                    return PublishScore(GetLeaderboard(segments[1]), account, (long)body["score"], (string)body["context"], (bool)body["weekly"]);
+                case "POST leaderboards/*/increment":
+                    return IncrementScore(GetLeaderboard(segments[1]), account, (long)body["total"], (long)body["weekly"]);
+                case "GET leaderboards/*/scores":
+                    return GetScores(segments[1], query);
+                case "GET leaderboards/*/users/*":
+                    return GetUserScore(segments[1], long.Parse(segments[3]), query);
+            }
+            return Error(404, "No such resource: " + request.Method + " " + pathAndQuery[0]);
         }
 
         private static Response SignInDevice(string deviceId)
@@ -269,7 +262,7 @@ namespace PlayRealServer
                 {
                     ["user_id"] = account.Id,
                     ["name"] = account.LoginName,
-                    ["avatar"] = account.Avatar,
+                    ["avatar"] = string.Empty,
                     ["rank"] = i + 1,
                     ["score"] = entry.Score,
                     ["context"] = entry.Context
@@ -323,7 +316,7 @@ namespace PlayRealServer
                 ["user_id"] = account.Id,
                 ["login_name"] = account.LoginName,
                 ["email"] = account.Email,
-                ["avatar"] = account.Avatar
+                ["avatar"] = string.Empty
             };
         }
 

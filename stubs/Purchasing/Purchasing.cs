@@ -10,34 +10,23 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
-        Subscription
+        NonConsumable
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
         ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        PaymentDeclined
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
+        NoProductsAvailable
     }
 
     public interface IPurchasingModule
@@ -65,12 +54,10 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; private set; }
-        public ProductType type { get; private set; }
 
-        public ProductDefinition(string id, ProductType type)
+        internal ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
     }
 
@@ -133,25 +120,21 @@ namespace UnityEngine.Purchasing
 
     public class ConfigurationBuilder
     {
-        private readonly List<ProductDefinition> m_products = new List<ProductDefinition>();
+        internal readonly List<ProductDefinition> Definitions = new List<ProductDefinition>();
 
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
         {
             return new ConfigurationBuilder();
         }
 
+        /// <summary>Lists the product once; its type is not kept, nothing here depends on it.</summary>
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            if (!m_products.Any(p => p.id == id))
+            if (!Definitions.Any(p => p.id == id))
             {
-                m_products.Add(new ProductDefinition(id, type));
+                Definitions.Add(new ProductDefinition(id));
             }
             return this;
-        }
-
-        internal List<ProductDefinition> Definitions
-        {
-            get { return m_products; }
         }
     }
 

@@ -8,12 +8,10 @@ namespace ToJ
 {
     public class Mask : MonoBehaviour
     {
-        /// <summary>The pair of world axes the mask texture is laid along.</summary>
+        /// <summary>The pair of world axes the mask texture is laid along (the game uses only X_Y).</summary>
         public enum MappingAxis
         {
-            X_Y = 0,
-            X_Z = 1,
-            Y_Z = 2
+            X_Y = 0
         }
 
         public MappingAxis maskMappingWorldAxis = MappingAxis.X_Y;
@@ -21,7 +19,7 @@ namespace ToJ
         public bool clampAlphaVertically;
         public bool useMaskAlphaChannel;
 
-        /// <summary>Stores the axis pair in the material as the float _MaskMappingWorldAxis (0, 1 or 2).</summary>
+        /// <summary>Stores the axis pair in the material as the float _MaskMappingWorldAxis (its enum value).</summary>
         public void SetMaskMappingAxisInMaterial(MappingAxis mappingAxis, Material material)
         {
             material.SetFloat("_MaskMappingWorldAxis", (float)(int)mappingAxis);

@@ -28,19 +28,9 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) => Log(methodName, args);
 
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) => Answer<ReturnType>(methodName, args);
-
-        public void CallStatic(string methodName, params object[] args) => Log(methodName, args);
-
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => Answer<ReturnType>(methodName, args);
 
-        public FieldType Get<FieldType>(string fieldName) => Answer<FieldType>(fieldName, new object[0]);
-
-        public void Set<FieldType>(string fieldName, FieldType val) => Log(fieldName, new object[] { val });
-
         public FieldType GetStatic<FieldType>(string fieldName) => Answer<FieldType>(fieldName, new object[0]);
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val) => Log(fieldName, new object[] { val });
 
         public void Dispose()
         {
@@ -90,9 +80,8 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className, true)
+        public AndroidJavaClass(string className) : base(className)
         {
-            Debug.Log("[Android] new " + className + "()");
         }
     }
 }

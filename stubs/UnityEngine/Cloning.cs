@@ -37,30 +37,12 @@ namespace UnityEngine
             }
         }
 
-        internal static Object Clone(Object original, Transform parent, bool withParent)
+        /// <summary>The copy is a root object at the original's world pose.</summary>
+        internal static GameObject Clone(GameObject original)
         {
             if ((object)original == null)
                 throw new ArgumentException("The Object you want to instantiate is null.");
-            if (original is GameObject go)
-                return CloneGameObject(go, parent, withParent, out _);
-            if (original is Component comp)
-            {
-                CloneGameObject(comp.gameObject, parent, withParent, out Dictionary<Object, Object> map);
-                return map[comp];
-            }
-            var copy = (Object)CreateInstance(original.GetType());
-            var single = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance) { { original, copy } };
-            CopyFields(original, copy, single, 0);
-            copy.name = original.name + "(Clone)";
-            if (copy is ScriptableObject so)
-                ScriptableObject.Start(so);
-            return copy;
-        }
-
-        static GameObject CloneGameObject(GameObject original, Transform parent, bool withParent,
-                                          out Dictionary<Object, Object> map)
-        {
-            map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var created = new List<Component>();
             GameObject root = CreateTree(original, map, created);
             foreach (KeyValuePair<Object, Object> pair in map)
@@ -68,24 +50,15 @@ namespace UnityEngine
                     CopyFields(pair.Key, pair.Value, map, 0);
             root.name = original.name + "(Clone)";
 
-            if (withParent && (object)parent != null)
+            Transform o = original.m_Transform, t = root.m_Transform;
+            if ((object)o.m_Parent != null)
             {
-                root.m_Transform.m_Parent = parent;
-                parent.m_Children.Add(root.m_Transform);
+                Vector3 ws = o.lossyScale;
+                t.localRotation = o.rotation;
+                t.localPosition = o.position;
+                t.localScale = ws;
             }
-            else
-            {
-                // A copy made without a parent is a root at the original's world pose.
-                Transform o = original.m_Transform, t = root.m_Transform;
-                if ((object)o.m_Parent != null)
-                {
-                    Vector3 ws = o.lossyScale;
-                    t.localRotation = o.rotation;
-                    t.localPosition = o.position;
-                    t.localScale = ws;
-                }
-                SceneObjects.AddRoot(root);
-            }
+            SceneObjects.AddRoot(root);
             foreach (Component c in created)
                 Lifecycle.Register(c);
             if (root.activeInHierarchy)

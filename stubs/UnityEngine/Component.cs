@@ -1,8 +1,6 @@
 // Stands in for UnityEngine.Component and UnityEngine.Behaviour: a component belongs to one GameObject and
 // shares its name; a Behaviour can be enabled or disabled (a disabled one gets no Update, and toggling
 // `enabled` on an active object runs OnEnable / OnDisable).
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -30,14 +28,10 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-        public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
+        public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
         public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_GameObject.GetComponentsInParent<T>(includeInactive);
     }
 
     public class Behaviour : Component

@@ -1,4 +1,4 @@
-// Stands in for Unity's coroutines: YieldInstruction, WaitForSeconds, WaitForEndOfFrame, Coroutine, and the
+// Stands in for Unity's coroutines: WaitForSeconds, WaitForEndOfFrame, Coroutine, and the
 // scheduler behind MonoBehaviour.StartCoroutine. `yield return null` (or any other value) resumes in the
 // next frame after Update; WaitForSeconds resumes in the first later frame whose game time has reached the
 // wait; WaitForEndOfFrame resumes after LateUpdate; yielding a Coroutine or an IEnumerator (run as a child
@@ -9,11 +9,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
 
@@ -23,11 +19,11 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
+    public sealed class WaitForEndOfFrame
     {
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal enum Wait { None, Frame, Seconds, EndOfFrame, Child }
 

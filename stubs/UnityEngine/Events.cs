@@ -25,8 +25,6 @@ namespace UnityEngine.Events
                 Calls.Add(call);
         }
 
-        internal void Remove(Delegate call) => Calls.RemoveAll(d => d.Equals(call));
-
         internal Delegate[] Snapshot() => Calls.ToArray();
     }
 
@@ -34,7 +32,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
 
         public void Invoke()
         {
@@ -47,7 +44,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
 
         public void Invoke(T0 arg0)
         {

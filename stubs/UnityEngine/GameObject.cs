@@ -105,9 +105,8 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent req in componentType.GetCustomAttributes<RequireComponent>(true))
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (t != null && GetComponent(t) == null)
-                        AddComponent(t);
+                if (req.m_Type != null && GetComponent(req.m_Type) == null)
+                    AddComponent(req.m_Type);
 
             Component c = (Component)Cloning.CreateInstance(componentType);
             c.m_GameObject = this;
@@ -128,21 +127,10 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
+        public T GetComponentInChildren<T>()
         {
             var found = new List<T>();
-            foreach (Component c in m_Components)
-                if (!c.m_Destroyed && c is T t)
-                    found.Add(t);
-            return found.ToArray();
-        }
-
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            var found = new List<T>();
-            CollectInChildren(this, includeInactive, found, true);
+            CollectInChildren(this, false, found, true);
             return found.Count > 0 ? found[0] : default(T);
         }
 
@@ -179,23 +167,16 @@ namespace UnityEngine
         /// <summary>This object first, then up through the parents; only active objects are searched.</summary>
         public T GetComponentInParent<T>()
         {
-            T[] all = GetComponentsInParent<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var found = new List<T>();
             for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
             {
                 GameObject go = t.m_GameObject;
-                if (!includeInactive && !go.ActiveInTree)
+                if (!go.ActiveInTree)
                     continue;
                 foreach (Component c in go.m_Components)
                     if (!c.m_Destroyed && c is T item)
-                        found.Add(item);
+                        return item;
             }
-            return found.ToArray();
+            return default(T);
         }
 
         /// <summary>The first active object in the loaded scenes with this name; a name containing '/' is

@@ -21,30 +21,28 @@ namespace UnityEngine
         static readonly Dictionary<Type, Messages> s_Messages = new Dictionary<Type, Messages>();
         static readonly List<Component> s_Components = new List<Component>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
-        static readonly List<KeyValuePair<double, Object>> s_TimedDestroys = new List<KeyValuePair<double, Object>>();
 
-        /// <summary>The magic methods of a script type: for each name, the most derived declaration, of
-        /// any visibility.</summary>
+        /// <summary>The magic methods of a script type (a MonoBehaviour or ScriptableObject): for each name,
+        /// the most derived declaration, of any visibility.</summary>
         internal static Messages For(Type type)
         {
             if (s_Messages.TryGetValue(type, out Messages m))
                 return m;
-            m = new Messages();
-            if (typeof(MonoBehaviour).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type))
+            m = new Messages
             {
-                m.Awake = Find(type, "Awake");
-                m.OnEnable = Find(type, "OnEnable");
-                m.Start = Find(type, "Start");
-                m.Update = Find(type, "Update");
-                m.LateUpdate = Find(type, "LateUpdate");
-                m.OnDisable = Find(type, "OnDisable");
-                m.OnDestroy = Find(type, "OnDestroy");
-                m.OnApplicationQuit = Find(type, "OnApplicationQuit");
-                m.OnApplicationPause = Find(type, "OnApplicationPause", typeof(bool));
-                m.PauseTakesBool = m.OnApplicationPause != null;
-                if (m.OnApplicationPause == null)
-                    m.OnApplicationPause = Find(type, "OnApplicationPause");
-            }
+                Awake = Find(type, "Awake"),
+                OnEnable = Find(type, "OnEnable"),
+                Start = Find(type, "Start"),
+                Update = Find(type, "Update"),
+                LateUpdate = Find(type, "LateUpdate"),
+                OnDisable = Find(type, "OnDisable"),
+                OnDestroy = Find(type, "OnDestroy"),
+                OnApplicationQuit = Find(type, "OnApplicationQuit"),
+                OnApplicationPause = Find(type, "OnApplicationPause", typeof(bool))
+            };
+            m.PauseTakesBool = m.OnApplicationPause != null;
+            if (m.OnApplicationPause == null)
+                m.OnApplicationPause = Find(type, "OnApplicationPause");
             s_Messages[type] = m;
             return m;
         }
@@ -111,11 +109,20 @@ namespace UnityEngine
             }
             if (c.m_Destroyed || !c.m_GameObject.activeInHierarchy)
                 return;
-            if (c is Behaviour b && b.enabled && !b.m_EnabledState)
+            if (c is Behaviour b && b.enabled)
+                SetEnabledState(b, true);
+        }
+
+        /// <summary>OnEnable or OnDisable when the behaviour's enabled state really changes.</summary>
+        static void SetEnabledState(Behaviour b, bool enabled)
+        {
+            if (b.m_EnabledState == enabled)
+                return;
+            b.m_EnabledState = enabled;
+            if (b is MonoBehaviour)
             {
-                b.m_EnabledState = true;
-                if (c is MonoBehaviour)
-                    Send(c, For(c.GetType()).OnEnable);
+                Messages m = For(b.GetType());
+                Send(b, enabled ? m.OnEnable : m.OnDisable);
             }
         }
 
@@ -150,44 +157,21 @@ namespace UnityEngine
         {
             if (c is MonoBehaviour mb)
                 Coroutines.StopAll(mb);
-            if (c is Behaviour b && b.m_EnabledState)
-            {
-                b.m_EnabledState = false;
-                if (c is MonoBehaviour)
-                    Send(c, For(c.GetType()).OnDisable);
-            }
+            if (c is Behaviour b)
+                SetEnabledState(b, false);
         }
 
         internal static void EnabledChanged(Behaviour b)
         {
-            if (!b.m_Awoken || b.m_Destroyed || !b.m_GameObject.activeInHierarchy)
-                return;
-            if (b.enabled && !b.m_EnabledState)
-            {
-                b.m_EnabledState = true;
-                if (b is MonoBehaviour)
-                    Send(b, For(b.GetType()).OnEnable);
-            }
-            else if (!b.enabled && b.m_EnabledState)
-            {
-                b.m_EnabledState = false;
-                if (b is MonoBehaviour)
-                    Send(b, For(b.GetType()).OnDisable);
-            }
+            if (b.m_Awoken && !b.m_Destroyed && b.m_GameObject.activeInHierarchy)
+                SetEnabledState(b, b.enabled);
         }
 
         // ---- destruction ----
 
-        internal static void ScheduleDestroy(Object obj, float t)
+        internal static void ScheduleDestroy(Object obj)
         {
-            if (IsAsset(obj))
-            {
-                Debug.LogError("Destroying assets is not permitted to avoid data loss.");
-                return;
-            }
-            if (t > 0f)
-                s_TimedDestroys.Add(new KeyValuePair<double, Object>(Time.s_Time + t, obj));
-            else if (!s_DestroyQueue.Contains(obj))
+            if (!s_DestroyQueue.Contains(obj))
                 s_DestroyQueue.Add(obj);
         }
 
@@ -195,20 +179,6 @@ namespace UnityEngine
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.m_GameObject;
             return (object)go != null && go.RootObject.m_IsAsset;
-        }
-
-        /// <summary>Moves the timed destroys that are due into the end-of-frame queue.</summary>
-        internal static void DueTimedDestroys()
-        {
-            for (int i = 0; i < s_TimedDestroys.Count; i++)
-            {
-                if (s_TimedDestroys[i].Key <= Time.s_Time + 1e-5)
-                {
-                    if (!s_DestroyQueue.Contains(s_TimedDestroys[i].Value))
-                        s_DestroyQueue.Add(s_TimedDestroys[i].Value);
-                    s_TimedDestroys.RemoveAt(i--);
-                }
-            }
         }
 
         /// <summary>The end of the frame: destroys everything Destroy was called on (and what their
@@ -225,11 +195,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void ClearPending()
-        {
-            s_DestroyQueue.Clear();
-            s_TimedDestroys.Clear();
-        }
+        internal static void ClearPending() => s_DestroyQueue.Clear();
 
         internal static void DestroyNow(Object obj)
         {

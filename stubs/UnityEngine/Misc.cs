@@ -1,8 +1,8 @@
 // Stands in for the smaller UnityEngine types the game uses: the attributes SerializeField, HideInInspector
-// and RequireComponent; Screen (750 x 1334 unless the host sets another size); Input (no pointer held down,
-// no touches, no keys: the host delivers input through the event handler interfaces); Shader and Material
-// (opaque handles; a material keeps the values set on it; Shader.Find answers null: there are no shaders
-// here); Renderer, ParticleSystem, RectOffset and the enums TextAnchor, DeviceOrientation and KeyCode.
+// and RequireComponent; Screen (a 750 x 1334 portrait window); Input (no pointer held down, no touches, no
+// keys: the host delivers input through the event handler interfaces); Shader and Material (opaque
+// handles; a material keeps the values set on it; Shader.Find answers null: there are no shaders here);
+// Renderer, ParticleSystem, RectOffset and the enums TextAnchor and KeyCode.
 using System;
 using System.Collections.Generic;
 
@@ -22,28 +22,15 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        internal readonly Type m_Type0, m_Type1, m_Type2;
+        internal readonly Type m_Type;
 
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-            : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
+        public RequireComponent(Type requiredComponent) { m_Type = requiredComponent; }
     }
 
     public sealed class Screen
     {
-        static int s_Width = 750;
-        static int s_Height = 1334;
-
-        public static int width => s_Width;
-        public static int height => s_Height;
-
-        /// <summary>For the host: the size of the window the game is drawn in.</summary>
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            s_Width = width;
-            s_Height = height;
-        }
+        public static int width => 750;
+        public static int height => 1334;
     }
 
     public sealed class Input
@@ -57,7 +44,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -71,11 +57,10 @@ namespace UnityEngine
         public static Shader Find(string name) => null;
     }
 
-    /// <summary>A shader with named float, colour and texture values.</summary>
+    /// <summary>A shader with named float and texture values.</summary>
     public class Material : Object
     {
         readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
 
         /// <summary>A copy of source: its shader, name and values.</summary>
@@ -84,7 +69,6 @@ namespace UnityEngine
             shader = source.shader;
             name = source.name;
             foreach (KeyValuePair<string, float> kv in source.m_Floats) m_Floats[kv.Key] = kv.Value;
-            foreach (KeyValuePair<string, Color> kv in source.m_Colors) m_Colors[kv.Key] = kv.Value;
             foreach (KeyValuePair<string, Texture> kv in source.m_Textures) m_Textures[kv.Key] = kv.Value;
         }
 
@@ -98,7 +82,8 @@ namespace UnityEngine
 
         public float GetFloat(string name) => m_Floats.TryGetValue(name, out float f) ? f : 0f;
         public void SetFloat(string name, float value) => m_Floats[name] = value;
-        public Color GetColor(string name) => m_Colors.TryGetValue(name, out Color c) ? c : default(Color);
+        /// <summary>The game sets no colour on a material, so every colour is the unset default.</summary>
+        public Color GetColor(string name) => default(Color);
         public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out Texture t) ? t : null;
         public void SetTexture(string name, Texture value) => m_Textures[name] = value;
     }
@@ -148,30 +133,14 @@ namespace UnityEngine
     [Serializable]
     public class RectOffset
     {
-        [SerializeField] int m_Left, m_Right, m_Top, m_Bottom;
+        [SerializeField] int m_Left;
 
         public int left { get => m_Left; set => m_Left = value; }
-        public int right { get => m_Right; set => m_Right = value; }
-        public int top { get => m_Top; set => m_Top = value; }
-        public int bottom { get => m_Bottom; set => m_Bottom = value; }
     }
 
     public enum TextAnchor
     {
         UpperLeft = 0,
-        UpperCenter = 1,
-        UpperRight = 2,
-        MiddleLeft = 3,
-        MiddleCenter = 4,
-        MiddleRight = 5,
-        LowerLeft = 6,
-        LowerCenter = 7,
-        LowerRight = 8
-    }
-
-    public enum DeviceOrientation
-    {
-        Unknown = 0,
-        Portrait = 1
+        MiddleCenter = 4
     }
 }

@@ -42,7 +42,11 @@ namespace UnityEngine
                 return null;
             }
             var so = (ScriptableObject)Cloning.CreateInstance(type);
-            Start(so);
+            s_Live.Add(so);
+            Lifecycle.Messages m = Lifecycle.For(type);
+            Lifecycle.Send(so, m.Awake);
+            if (!so.m_Destroyed)
+                Lifecycle.Send(so, m.OnEnable);
             return so;
         }
 
@@ -57,15 +61,6 @@ namespace UnityEngine
             }
             Debug.LogWarning("Instance of " + className + " couldn't be created because there is no script with that name.");
             return null;
-        }
-
-        internal static void Start(ScriptableObject so)
-        {
-            s_Live.Add(so);
-            Lifecycle.Messages m = Lifecycle.For(so.GetType());
-            Lifecycle.Send(so, m.Awake);
-            if (!so.m_Destroyed)
-                Lifecycle.Send(so, m.OnEnable);
         }
     }
 }

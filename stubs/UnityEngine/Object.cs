@@ -63,35 +63,32 @@ namespace UnityEngine
         public static implicit operator bool(Object exists) => !CompareBaseObjects(exists, null);
 
         /// <summary>Destroys the object at the end of the current frame.</summary>
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-
-        /// <summary>Destroys the object at the end of the first frame at least t seconds of game time later.</summary>
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
-            if ((object)obj == null || obj.m_Destroyed)
-                return;
-            Lifecycle.ScheduleDestroy(obj, t);
+            if (CanDestroy(obj))
+                Lifecycle.ScheduleDestroy(obj);
         }
 
         public static void DestroyImmediate(Object obj)
         {
-            if ((object)obj == null || obj.m_Destroyed)
-                return;
-            if (Lifecycle.IsAsset(obj))
-            {
-                Debug.LogError("Destroying assets is not permitted to avoid data loss.");
-                return;
-            }
-            Lifecycle.DestroyNow(obj);
+            if (CanDestroy(obj))
+                Lifecycle.DestroyNow(obj);
         }
 
-        /// <summary>Copies a GameObject with its children and components (or the GameObject of a component,
-        /// returning the copy's matching component). The copy is a root object at the original's world pose.</summary>
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloning.Clone(original, null, false);
+        /// <summary>A live object that is not an asset (destroying an asset is refused with an error).</summary>
+        static bool CanDestroy(Object obj)
+        {
+            if ((object)obj == null || obj.m_Destroyed)
+                return false;
+            if (!Lifecycle.IsAsset(obj))
+                return true;
+            Debug.LogError("Destroying assets is not permitted to avoid data loss.");
+            return false;
+        }
 
-        /// <summary>Copies as Instantiate(original) does, as a child of parent keeping the original's local values.</summary>
-        public static T Instantiate<T>(T original, Transform parent) where T : Object =>
-            (T)Cloning.Clone(original, parent, true);
+        /// <summary>Copies a GameObject with its children and components (the game copies nothing else). The
+        /// copy is a root object at the original's world pose.</summary>
+        public static GameObject Instantiate(GameObject original) => Cloning.Clone(original);
 
         /// <summary>Keeps a root GameObject (or the GameObject of a component) through scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
@@ -109,16 +106,13 @@ namespace UnityEngine
             go.m_DontDestroyOnLoad = true;
         }
 
-        /// <summary>Every live object of the type in the loaded scenes whose GameObject is active (no assets).</summary>
+        /// <summary>Every live component of the type in the loaded scenes whose GameObject is active (no
+        /// assets; the game looks for components only).</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
             var result = new List<Object>();
             foreach (GameObject root in SceneObjects.Roots())
                 Collect(root, type, result);
-            if (typeof(ScriptableObject).IsAssignableFrom(type))
-                foreach (ScriptableObject so in ScriptableObject.s_Live)
-                    if (!so.m_Destroyed && type.IsInstanceOfType(so))
-                        result.Add(so);
             return result.ToArray();
         }
 
@@ -126,8 +120,6 @@ namespace UnityEngine
         {
             if (go.m_Destroyed || !go.activeInHierarchy)
                 return;
-            if (type.IsInstanceOfType(go))
-                result.Add(go);
             foreach (Component c in go.m_Components)
                 if (!c.m_Destroyed && type.IsInstanceOfType(c))
                     result.Add(c);

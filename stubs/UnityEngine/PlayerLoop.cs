@@ -10,7 +10,7 @@
 //                             work and the unsaved PlayerPrefs, sets time to 0 and the active scene to "".
 // Also here: UnityEngine.Time, which the loop advances.
 using System;
-using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -38,16 +38,11 @@ namespace UnityEngine
             {
                 FrameCount++;
                 Time.Advance(seconds);
-                Lifecycle.DueTimedDestroys();
 
                 RunStarts();
-                foreach (MonoBehaviour mb in Lifecycle.LiveBehaviours())
-                    if (mb.m_Started && mb.isActiveAndEnabled)
-                        Lifecycle.Send(mb, Lifecycle.For(mb.GetType()).Update);
+                SendToRunning(m => m.Update);
                 Coroutines.ResumeAfterUpdate();
-                foreach (MonoBehaviour mb in Lifecycle.LiveBehaviours())
-                    if (mb.m_Started && mb.isActiveAndEnabled)
-                        Lifecycle.Send(mb, Lifecycle.For(mb.GetType()).LateUpdate);
+                SendToRunning(m => m.LateUpdate);
                 Coroutines.ResumeEndOfFrame();
                 s_PastEndOfFrame = true;
 
@@ -61,6 +56,14 @@ namespace UnityEngine
             {
                 s_InFrame = false;
             }
+        }
+
+        /// <summary>Update or LateUpdate to every started, enabled component on an active object.</summary>
+        static void SendToRunning(Func<Lifecycle.Messages, MethodInfo> pick)
+        {
+            foreach (MonoBehaviour mb in Lifecycle.LiveBehaviours())
+                if (mb.m_Started && mb.isActiveAndEnabled)
+                    Lifecycle.Send(mb, pick(Lifecycle.For(mb.GetType())));
         }
 
         /// <summary>Start, before the first Update, for every enabled component on an active object that

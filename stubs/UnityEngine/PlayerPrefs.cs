@@ -2,7 +2,6 @@
 // file PlayerPrefs.json in Application.persistentDataPath. It is read on first use and read again when
 // persistentDataPath changes; Save() (and quitting) writes it. A Get of a key holding another type answers
 // the default, as Unity does.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -13,7 +12,6 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         const string FileName = "PlayerPrefs.json";
-        static readonly object s_Lock = new object();
         static Dictionary<string, object> s_Values;
         static string s_LoadedFrom;
 
@@ -25,78 +23,44 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
 
-        public static bool HasKey(string key)
-        {
-            lock (s_Lock)
-                return Values().ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            lock (s_Lock)
-                Values().Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            lock (s_Lock)
-                Values().Clear();
-        }
-
         /// <summary>Writes every key to the file, creating the folder if needed.</summary>
         public static void Save()
         {
-            lock (s_Lock)
+            Dictionary<string, object> values = Values();
+            Directory.CreateDirectory(s_LoadedFrom);
+            using (var stream = new MemoryStream())
             {
-                Dictionary<string, object> values = Values();
-                Directory.CreateDirectory(s_LoadedFrom);
-                using (var stream = new MemoryStream())
+                using (var w = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = true }))
                 {
-                    using (var w = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = true }))
+                    w.WriteStartObject();
+                    foreach (KeyValuePair<string, object> kv in values)
                     {
-                        w.WriteStartObject();
-                        foreach (KeyValuePair<string, object> kv in values)
+                        w.WriteStartObject(kv.Key);
+                        switch (kv.Value)
                         {
-                            w.WriteStartObject(kv.Key);
-                            switch (kv.Value)
-                            {
-                                case int i: w.WriteNumber("int", i); break;
-                                case float f: w.WriteString("float", f.ToString("R", CultureInfo.InvariantCulture)); break;
-                                default: w.WriteString("string", (string)kv.Value); break;
-                            }
-                            w.WriteEndObject();
+                            case int i: w.WriteNumber("int", i); break;
+                            case float f: w.WriteString("float", f.ToString("R", CultureInfo.InvariantCulture)); break;
+                            default: w.WriteString("string", (string)kv.Value); break;
                         }
                         w.WriteEndObject();
                     }
-                    string path = Path.Combine(s_LoadedFrom, FileName);
-                    string tmp = path + ".tmp";
-                    File.WriteAllBytes(tmp, stream.ToArray());
-                    File.Move(tmp, path, true);
+                    w.WriteEndObject();
                 }
+                File.WriteAllBytes(Path.Combine(s_LoadedFrom, FileName), stream.ToArray());
             }
         }
 
         /// <summary>Forgets what is in memory; the next use reads the file again (PlayerLoop.Reset).</summary>
         internal static void Unload()
         {
-            lock (s_Lock)
-            {
-                s_Values = null;
-                s_LoadedFrom = null;
-            }
+            s_Values = null;
+            s_LoadedFrom = null;
         }
 
-        static T Get<T>(string key, T defaultValue)
-        {
-            lock (s_Lock)
-                return Values().TryGetValue(key, out object v) && v is T t ? t : defaultValue;
-        }
+        static T Get<T>(string key, T defaultValue) =>
+            Values().TryGetValue(key, out object v) && v is T t ? t : defaultValue;
 
-        static void Set(string key, object value)
-        {
-            lock (s_Lock)
-                Values()[key] = value;
-        }
+        static void Set(string key, object value) => Values()[key] = value;
 
         static Dictionary<string, object> Values()
         {

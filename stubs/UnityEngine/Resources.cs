@@ -23,8 +23,7 @@ namespace UnityEngine
             if (s_Cache.TryGetValue((path, systemTypeInstance), out Object cached) && !cached.m_Destroyed)
                 return cached;
             Object placeholder = MakePlaceholder(systemTypeInstance, FileName(path));
-            if ((object)placeholder != null)
-                s_Cache[(path, systemTypeInstance)] = placeholder;
+            s_Cache[(path, systemTypeInstance)] = placeholder;
             return placeholder;
         }
 
@@ -36,24 +35,11 @@ namespace UnityEngine
             return slash < 0 ? path : path.Substring(slash + 1);
         }
 
+        /// <summary>The game loads prefabs (GameObject), sprites and plain Objects (`as AudioClip`) only.</summary>
         static Object MakePlaceholder(Type type, string name)
         {
             if (type == typeof(GameObject))
                 return new GameObject(name, true);
-            if (typeof(Component).IsAssignableFrom(type))
-            {
-                var asset = new GameObject(name, true);
-                return asset.AddComponent(type);
-            }
-            if (typeof(ScriptableObject).IsAssignableFrom(type))
-            {
-                ScriptableObject so = ScriptableObject.CreateInstance(type);
-                if ((object)so != null)
-                    so.name = name;
-                return so;
-            }
-            if (type.IsAbstract)
-                return null;
             var o = (Object)Cloning.CreateInstance(type);
             o.name = name;
             return o;
@@ -63,11 +49,8 @@ namespace UnityEngine
         internal static void Clear()
         {
             foreach (Object o in s_Cache.Values)
-            {
-                Object target = o is Component c ? c.m_GameObject : o;
-                if (!target.m_Destroyed)
-                    Lifecycle.DestroyNow(target);
-            }
+                if (!o.m_Destroyed)
+                    Lifecycle.DestroyNow(o);
             s_Cache.Clear();
         }
     }

@@ -1,7 +1,7 @@
 // Stands in for UnityEngine.Social and UnityEngine.SocialPlatforms: no native game service (Game Center,
 // Google Play Games) is here. The default platform's local user is never authenticated: Authenticate and
-// the reports answer false; ShowLeaderboardUI / ShowAchievementsUI only log. A stand-in for a game service
-// can replace it through Social.Active.
+// the reports answer false; ShowLeaderboardUI only logs. A stand-in for a game service can replace it
+// through Social.Active.
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -78,8 +78,6 @@ namespace UnityEngine
 
         public static void ReportScore(long score, string board, Action<bool> callback) =>
             Active.ReportScore(score, board, callback);
-
-        public static void ShowAchievementsUI() => Active.ShowAchievementsUI();
 
         public static void ShowLeaderboardUI() => Active.ShowLeaderboardUI();
     }

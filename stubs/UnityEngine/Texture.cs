@@ -1,8 +1,6 @@
 // Stands in for UnityEngine's images: Texture, Texture2D, Sprite and ImageConversion.LoadImage. Nothing is
 // drawn, so no pixels are decoded: LoadImage reads the size from a PNG or JPEG header and answers false for
 // anything else, as Unity does for data that is not an image.
-using System;
-
 namespace UnityEngine
 {
     public class Texture : Object
@@ -95,16 +93,12 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        internal Texture2D m_Texture;
-        internal Rect m_Rect;
-        internal Vector2 m_Pivot;
-
         internal Sprite()
         {
         }
 
-        /// <summary>A sprite showing the given part of the texture, with its pivot relative to that part.</summary>
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { m_Texture = texture, m_Rect = rect, m_Pivot = pivot };
+        /// <summary>A sprite showing the given part of the texture. Nothing is drawn and nothing reads a
+        /// sprite's texture, rect or pivot back, so none is kept.</summary>
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
     }
 }

@@ -30,17 +30,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while ((object)t.m_Parent != null)
-                    t = t.m_Parent;
-                return t;
-            }
-        }
-
         public int childCount => m_Children.Count;
 
         public Transform GetChild(int index)

@@ -18,14 +18,14 @@ namespace UnityEngine.UI
         [SerializeField] Material m_Material;
         [SerializeField] bool m_RaycastTarget = true;
 
-        public virtual Color color
+        public Color color
         {
             get => m_Color;
             set => m_Color = value;
         }
 
         /// <summary>The material set on this graphic, else the shared default UI material.</summary>
-        public virtual Material material
+        public Material material
         {
             get
             {
@@ -38,7 +38,7 @@ namespace UnityEngine.UI
             set => m_Material = value;
         }
 
-        public virtual bool raycastTarget
+        public bool raycastTarget
         {
             get => m_RaycastTarget;
             set => m_RaycastTarget = value;
@@ -47,11 +47,7 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => (RectTransform)transform;
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] Sprite m_Sprite;
         [SerializeField] float m_FillAmount = 1f;
@@ -76,7 +72,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         [SerializeField] Texture m_Texture;
 
@@ -87,11 +83,11 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] string m_Text = "";
 
-        public virtual string text
+        public string text
         {
             get => m_Text;
             set => m_Text = value ?? "";
@@ -169,7 +165,7 @@ namespace UnityEngine.UI
         }
 
         /// <summary>A click invokes onClick when the button is active and interactable.</summary>
-        public virtual void OnPointerClick(PointerEventData eventData)
+        public void OnPointerClick(PointerEventData eventData)
         {
             if (isActiveAndEnabled && IsInteractable())
                 m_OnClick.Invoke();
@@ -200,7 +196,7 @@ namespace UnityEngine.UI
             }
         }
 
-        public virtual void OnPointerClick(PointerEventData eventData)
+        public void OnPointerClick(PointerEventData eventData)
         {
             if (isActiveAndEnabled && IsInteractable())
                 isOn = !isOn;
@@ -213,10 +209,6 @@ namespace UnityEngine.UI
         public class OptionData
         {
             [SerializeField] string m_Text;
-
-            public OptionData()
-            {
-            }
 
             public OptionData(string text)
             {
@@ -238,12 +230,6 @@ namespace UnityEngine.UI
         [SerializeField] List<OptionData> m_Options = new List<OptionData>();
         [SerializeField] int m_Value;
         [SerializeField] DropdownEvent m_OnValueChanged = new DropdownEvent();
-
-        public List<OptionData> options
-        {
-            get => m_Options;
-            set => m_Options = value;
-        }
 
         /// <summary>Setting a different value (clamped to the options) raises onValueChanged; with no
         /// options nothing changes.</summary>
@@ -316,37 +302,29 @@ namespace UnityEngine.UI
         [SerializeField] float m_PreferredWidth = -1f;
         [SerializeField] float m_PreferredHeight = -1f;
 
-        public virtual bool ignoreLayout { get => m_IgnoreLayout; set => m_IgnoreLayout = value; }
-        public virtual float minWidth { get => m_MinWidth; set => m_MinWidth = value; }
-        public virtual float preferredWidth { get => m_PreferredWidth; set => m_PreferredWidth = value; }
-        public virtual float preferredHeight { get => m_PreferredHeight; set => m_PreferredHeight = value; }
+        public bool ignoreLayout { get => m_IgnoreLayout; set => m_IgnoreLayout = value; }
+        public float minWidth { get => m_MinWidth; set => m_MinWidth = value; }
+        public float preferredWidth { get => m_PreferredWidth; set => m_PreferredWidth = value; }
+        public float preferredHeight { get => m_PreferredHeight; set => m_PreferredHeight = value; }
     }
 
-    public abstract class LayoutGroup : UIBehaviour
+    public class HorizontalLayoutGroup : UIBehaviour
     {
         [SerializeField] RectOffset m_Padding = new RectOffset();
         [SerializeField] TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
+        [SerializeField] float m_Spacing;
 
         public RectOffset padding { get => m_Padding; set => m_Padding = value; }
         public TextAnchor childAlignment { get => m_ChildAlignment; set => m_ChildAlignment = value; }
-    }
-
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
-    {
-        [SerializeField] float m_Spacing;
-
         public float spacing { get => m_Spacing; set => m_Spacing = value; }
     }
 
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
+    /// <summary>The game only looks it up to find the object it lays out.</summary>
+    public class VerticalLayoutGroup : UIBehaviour
     {
     }
 
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-    }
-
-    public class GridLayoutGroup : LayoutGroup
+    public class GridLayoutGroup : UIBehaviour
     {
         [SerializeField] Vector2 m_CellSize = new Vector2(100f, 100f);
         [SerializeField] Vector2 m_Spacing;

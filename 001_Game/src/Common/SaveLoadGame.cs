@@ -62,38 +62,41 @@ namespace Common
         /// </summary>
         public static string CheckSavedGameMatchID()
         {
-            GameState gameState = LoadGame();
-            return gameState != null ? gameState.MatchID : null;
+            return ReadSavedGame(gameState => gameState.MatchID);
         }
 
         public static bool CheckIfSavedGameWasGlyphs()
         {
-            GameState gameState = LoadGame();
-            return gameState != null && gameState.IsGlyphGame;
+            return ReadSavedGame(gameState => gameState.IsGlyphGame);
         }
 
         public static bool CheckIfSavedGameWasCrossroads()
         {
-            GameState gameState = LoadGame();
-            return gameState != null && gameState.IsCrossroadsGame;
+            return ReadSavedGame(gameState => gameState.IsCrossroadsGame);
         }
 
         public static bool CheckIfSavedGameWasIntersection()
         {
-            GameState gameState = LoadGame();
-            return gameState != null && gameState.IsIntersectionGame;
+            return ReadSavedGame(gameState => gameState.IsIntersectionGame);
         }
 
         public static bool CheckIfSavedGameWasOniverse()
         {
-            GameState gameState = LoadGame();
-            return gameState != null && gameState.IsOniverseGame;
+            return ReadSavedGame(gameState => gameState.IsOniverseGame);
         }
 
         public static bool CheckIfSavedGameWasScoreAttack()
         {
+            return ReadSavedGame(gameState => gameState.IsScoreAttack);
+        }
+
+        /// <summary>
+        /// What read takes from the saved match; null or false when there is none.
+        /// </summary>
+        private static T ReadSavedGame<T>(Func<GameState, T> read)
+        {
             GameState gameState = LoadGame();
-            return gameState != null && gameState.IsScoreAttack;
+            return gameState != null ? read(gameState) : default(T);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ namespace Logic
     public class Deck
     {
         private const int DENIZENS_IN_DECK = 8;
+        private static readonly CardColor[] COLORS = { CardColor.Red, CardColor.Blue, CardColor.Green, CardColor.Brown };
 
         public List<Card> cardList = new List<Card>();
 
@@ -28,7 +29,7 @@ namespace Logic
             AddLocations(CardColor.Blue, 8);
             AddLocations(CardColor.Green, 7);
             AddLocations(CardColor.Brown, 6);
-            foreach (CardColor color in new[] { CardColor.Red, CardColor.Blue, CardColor.Green, CardColor.Brown })
+            foreach (CardColor color in COLORS)
             {
                 AddCards(color, CardType.Door, CardExpansion.Vanilla, 2);
             }
@@ -36,7 +37,7 @@ namespace Logic
 
             if (isGlyphGame)
             {
-                foreach (CardColor color in new[] { CardColor.Red, CardColor.Blue, CardColor.Green, CardColor.Brown })
+                foreach (CardColor color in COLORS)
                 {
                     AddCards(color, CardType.Glyph, CardExpansion.Glyphs, 2);
                     AddCards(color, CardType.Door, CardExpansion.Glyphs, 1);

@@ -7,8 +7,8 @@ namespace Logic
 {
     /// <summary>
     /// One match: its settings, its piles and the rules that move cards between them. GameManager
-    /// is its only writer; the view reads it and learns of changes through GameEventManager. The
-    /// whole object is saved by SaveLoadGame.
+    /// (TutorialManager in the tutorial) is its only writer; the view reads it and learns of
+    /// changes through GameEventManager. The whole object is saved by SaveLoadGame.
     /// </summary>
     [Serializable]
     public class GameState
@@ -34,7 +34,6 @@ namespace Logic
         private static readonly CardColor[] DOOR_COLORS = { CardColor.Red, CardColor.Blue, CardColor.Green, CardColor.Brown };
 
         private string m_matchId;
-        private bool m_isTutorial;
         private bool m_isTutorialFreePlay;
         private bool m_isGlyphGame;
         private bool m_isCrossroadsGame;
@@ -77,12 +76,12 @@ namespace Logic
 
         /// <summary>
         /// A new match: its unshuffled deck, an empty hand and empty piles, in BeginState.
+        /// isTutorial is not kept: nothing reads it back.
         /// </summary>
         public GameState(string matchId, bool isTutorial, bool isTutorialFreePlay, bool isGlyphGame, bool isCrossroadsGame,
                          bool isIntersectionGame, bool isOniverseGame, bool isScoreAttack)
         {
             m_matchId = matchId;
-            m_isTutorial = isTutorial;
             m_isTutorialFreePlay = isTutorialFreePlay;
             m_isGlyphGame = isGlyphGame;
             m_isCrossroadsGame = isCrossroadsGame;
@@ -96,7 +95,6 @@ namespace Logic
 
         #region Match
         public string MatchID { get { return m_matchId; } }
-        public bool IsTutorial { get { return m_isTutorial; } }
         public bool IsTutorialFreePlay { get { return m_isTutorialFreePlay; } }
         public bool IsGlyphGame { get { return m_isGlyphGame; } }
         public bool IsCrossroadsGame { get { return m_isCrossroadsGame; } }
@@ -259,8 +257,8 @@ namespace Logic
         }
 
         /// <summary>
-        /// Takes the pending door, dream or denizen out of the hand; the caller decides its pile.
-        /// Returns a blank card when there is none.
+        /// Takes the pending door, nightmare or denizen out of the hand; the caller decides its
+        /// pile. Returns a blank card when there is none.
         /// </summary>
         public Card RemoveInvalidCardFromHand()
         {
@@ -509,26 +507,18 @@ namespace Logic
 
             m_achievementsHelpfulData.OpenedWithSequence++;
             OpenDoor(door, OPENED_BY_SEQUENCE);
-            IncreaseScore(MatchTopThree(matchColor));
+            IncreaseScore(ConsiderTopThreeCardsAsMatched(matchColor));
             return door;
         }
 
         /// <summary>
-        /// The last three cards become a series of matchColor without a door (none is left).
-        /// Returns the points of the series for the caller to add.
+        /// Marks the last three cards as a series, with a door or without one (none is left),
+        /// morphs its crossroads to matchColor and returns its points for the caller to add: 10 a
+        /// sun, 20 a moon, 50 a key, 70 a glyph, 30 more with a crossroad in the Intersection
+        /// variant, 100 per series chained before it with no card in between and 100 per chained
+        /// series of the same colour.
         /// </summary>
         public int ConsiderTopThreeCardsAsMatched(CardColor matchColor)
-        {
-            return MatchTopThree(matchColor);
-        }
-
-        /// <summary>
-        /// Marks the last three cards as a series, morphs its crossroads to matchColor and returns
-        /// its points: 10 a sun, 20 a moon, 50 a key, 70 a glyph, 30 more with a crossroad in the
-        /// Intersection variant, 100 per series chained before it with no card in between and 100
-        /// per chained series of the same colour.
-        /// </summary>
-        private int MatchTopThree(CardColor matchColor)
         {
             bool chained = m_labyrinth.Count > 3 && m_labyrinth[m_labyrinth.Count - 4].Matched;
             m_colorChain = chained && m_lastSeriesColor == matchColor ? m_colorChain + 1 : 0;
@@ -704,16 +694,17 @@ namespace Logic
 
         #region Nightmares
         /// <summary>
-        /// True when one of the ways to resolve a nightmare is open: a key in hand, an opened door,
-        /// five cards in the deck, another card in hand, or a rallied Mirror.
+        /// Which ways to resolve a nightmare are open, in the order of the nightmare window: a key
+        /// in hand, an opened door, five cards in the deck, another card in hand, a rallied Mirror.
         /// </summary>
+        public List<bool> GetNightmareResolutions()
+        {
+            return new List<bool> { m_hand.HasKey(), m_openedDoors.Count > 0, m_deck.Count() >= 5, !m_hand.IsEmpty(true, true), HasMirrorRallied() };
+        }
+
         public bool CanResolveNightmare()
         {
-            return m_hand.HasKey()
-                || m_openedDoors.Count > 0
-                || m_deck.Count() >= 5
-                || !m_hand.IsEmpty(true, true)
-                || HasMirrorRallied();
+            return GetNightmareResolutions().Contains(true);
         }
 
         /// <summary>

@@ -62,32 +62,30 @@ namespace ResourceManagement
             }
         }
 
-        /// <summary>
-        /// A name that was not loaded with the others, or whose object is gone, is looked up in the
-        /// prefab folder and kept.
-        /// </summary>
         public GameObject GetPrefabByName(string name)
         {
-            GameObject prefab;
-            m_prefabs.TryGetValue(name, out prefab);
-            if (prefab == null)
-            {
-                prefab = Resources.Load<GameObject>(PREFABS_PATH + "/" + name);
-                m_prefabs[name] = prefab;
-            }
-            return prefab;
+            return GetByName(m_prefabs, PREFABS_PATH, name);
         }
 
         public Sprite GetSpriteByName(string name)
         {
-            Sprite sprite;
-            m_sprites.TryGetValue(name, out sprite);
-            if (sprite == null)
+            return GetByName(m_sprites, SPRITES_PATH, name);
+        }
+
+        /// <summary>
+        /// A name that was not loaded with the others, or whose object is gone, is looked up in the
+        /// folder and kept.
+        /// </summary>
+        private static T GetByName<T>(Dictionary<string, T> loaded, string folder, string name) where T : Object
+        {
+            T asset;
+            loaded.TryGetValue(name, out asset);
+            if (asset == null)
             {
-                sprite = Resources.Load<Sprite>(SPRITES_PATH + "/" + name);
-                m_sprites[name] = sprite;
+                asset = Resources.Load<T>(folder + "/" + name);
+                loaded[name] = asset;
             }
-            return sprite;
+            return asset;
         }
     }
 }

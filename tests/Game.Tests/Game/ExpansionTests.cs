@@ -60,6 +60,28 @@ namespace Game.Tests.GameFlow
         }
 
         [Fact]
+        public void GlyphMatchIsWonOnlyOnceItsFourGlyphDoorsAreOpenedToo()
+        {
+            NewGame(glyphs: true);
+            List<Card> doors = State.Deck.cardList.FindAll(c => c.IsDoor());
+            State.Deck.cardList.RemoveAll(c => c.IsDoor());
+            State.OpenedDoors.AddRange(doors.FindAll(c => c.ID.Expansion != CardExpansion.Glyphs));
+            Host.Run(2);
+
+            Assert.Equal(8, State.OpenedDoors.Count);
+            Assert.Empty(Sent(nameof(GameEventManager.OnVictory)));
+            Assert.Equal(FlowState.InitialState, State.Flow);
+
+            State.OpenedDoors.AddRange(doors.FindAll(c => c.ID.Expansion == CardExpansion.Glyphs));
+            Host.Run(1);
+
+            Assert.Equal(12, State.OpenedDoors.Count);
+            Assert.Single(Sent(nameof(GameEventManager.OnVictory)));
+            Assert.Equal(FlowState.VictoryState, State.Flow);
+            Assert.True(Unlocked(AchievementType.NoGlyphs));
+        }
+
+        [Fact]
         public void SeriesWithACrossroadOpensTheDoorOfTheColourChosen()
         {
             NewGame(crossroads: true);

@@ -1,9 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Common;
+using Game.Controllers;
 using Game.EventHandlers;
 using Game.GameCommon;
 using Logic;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.GameFlow
@@ -243,6 +247,29 @@ namespace Game.Tests.GameFlow
             Assert.Equal(deck, State.Deck.Count());
             Assert.Single(Sent(nameof(GameEventManager.OnAddLimboInDeck)));
             Assert.Single(Sent(nameof(GameEventManager.OnShuffleDeck)));
+        }
+
+        [Fact]
+        public void TableThatCanNoLongerBeWonTurnsTheLogoRedOnceTheHandIsFullAgain()
+        {
+            UserPreferences.SetLostDetection(true);
+            NewGame();
+            Image logo = new GameObject("OnirimLogo").AddComponent<Image>();
+            GameInfoController info = new GameObject("GameInfoController").AddComponent<GameInfoController>();
+            typeof(GameInfoController).GetField("m_onirimLogo", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(info, logo);
+
+            State.Deck.cardList.RemoveAll(c => c.IsDoor() && c.Color == CardColor.Red);
+            Host.Run(2);
+
+            Assert.Empty(Sent(nameof(GameEventManager.OnGameIsUnwinnable)));
+            Assert.Equal(Color.white, logo.color);
+
+            OnTop(Take(CardColor.Blue, CardType.Moon));
+            GameEventManager.DispatchDiscard(State.Hand.GetCardAt(0).ID);
+            Host.Run(2);
+
+            Assert.Single(Sent(nameof(GameEventManager.OnGameIsUnwinnable)));
+            Assert.Equal(Color.red, logo.color);
         }
 
         [Fact]

@@ -108,6 +108,26 @@ namespace Game.Tests.Menus
         }
 
         [Fact]
+        public void QuitAsksAndOnlyYesQuitsTheApp()
+        {
+            MainMenuController menu = BuildMainMenu();
+
+            menu.OnQuitGame();
+            Assert.Equal(Localization.LocalizationManager.Instance.GetString("QuitGamePopupTitleId"), PopupTitle);
+            Click(PopupButton(1));
+            Frames(0.1f);
+
+            Assert.Null(Popups.CurrentPopup);
+            Assert.False(PlayerLoop.HasQuit);
+
+            menu.OnQuitGame();
+            Click(PopupButton(0));
+            Frames(Host.FRAME);
+
+            Assert.True(PlayerLoop.HasQuit);
+        }
+
+        [Fact]
         public void ResettingTheStatisticsAsksAndYesZeroesThemAndTheirRows()
         {
             UserStatistics.UpdateStatistics(0, true, 4);

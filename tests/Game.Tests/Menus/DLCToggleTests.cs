@@ -72,5 +72,31 @@ namespace Game.Tests.Menus
             Assert.True(glyphs.IsEnabled());
             Assert.True(UserPreferences.GetGlyphsEnabled());
         }
+
+        [Fact]
+        public void TheIntersectionSwitchOfTheExpansionsInfoTurnsOnlyOnceCrossroadsIsOwnedAndItsChoiceGoesToTheNextGame()
+        {
+            MainMenuController menu = BuildMainMenu();
+            menu.OnDLCInfoClicked();
+            Toggle intersection = Popups.CurrentPopup.Find("Crossroads/" + PopupsController.INTERSECTION_TOGGLE_NAME).GetComponent<Toggle>();
+
+            intersection.OnPointerClick(new PointerEventData());
+
+            Assert.False(intersection.isOn);
+            Assert.False(UserPreferences.GetCrossroadsIntersection());
+            Click(PopupButton(0));
+
+            BillingStandIn.AnswerNextPurchasePaid("onirim_iap_1_crossroads");
+            InAppPurchaseManager.Instance.BuyProductID("onirim_iap_1_crossroads", () => { });
+            menu.OnDLCInfoClicked();
+            intersection = Popups.CurrentPopup.Find("Crossroads/" + PopupsController.INTERSECTION_TOGGLE_NAME).GetComponent<Toggle>();
+            intersection.OnPointerClick(new PointerEventData());
+            Click(PopupButton(0));
+
+            Assert.True(UserPreferences.GetCrossroadsIntersection());
+            UserPreferences.SetTutorialPlayedOrSkipped(true);
+            menu.OnNewGameClicked();
+            Assert.True(GameSettings.Instance.IsIntersectionGame);
+        }
     }
 }

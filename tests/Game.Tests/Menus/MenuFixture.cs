@@ -50,6 +50,7 @@ namespace Game.Tests.Menus
             GameSettings.Instance.IsTutorial = false;
             GameSettings.Instance.IsTutorialFreePlay = false;
             GameSettings.Instance.IsScoreAttack = false;
+            GameSettings.Instance.IsIntersectionGame = false;
             Host.LoadFirstScene();
             // The loading screen's Awake starts the analytics; the menu objects are built by the tests.
             AmplitudeOnirim.Init();
@@ -128,9 +129,10 @@ namespace Game.Tests.Menus
 
         /// <summary>
         /// The main menu as the MainMenu scene holds it: inactive until the loading screen is done,
-        /// then activated with its panels, toggles and statistics panel in place.
+        /// then activated with its panels, toggles and statistics panel in place (left inactive
+        /// when the test's loading screen is to activate it).
         /// </summary>
-        protected static MainMenuController BuildMainMenu(CrossPromoView crossPromoView = null)
+        protected static MainMenuController BuildMainMenu(CrossPromoView crossPromoView = null, bool active = true)
         {
             Transform canvas = new GameObject("Canvas").transform;
             GameObject menuObject = new GameObject("MainMenuController");
@@ -176,8 +178,11 @@ namespace Game.Tests.Menus
             menu.m_statisticsController = statisticsObject.AddComponent<StatisticsController>();
             menu.m_statisticsController.m_statisticsPanel = statisticsPanel;
 
-            menuObject.SetActive(true);
-            Frames(Host.FRAME);
+            if (active)
+            {
+                menuObject.SetActive(true);
+                Frames(Host.FRAME);
+            }
             return menu;
         }
 

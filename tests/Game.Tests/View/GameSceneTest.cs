@@ -6,7 +6,10 @@ using Common.Sound;
 using Game.Controllers;
 using Game.GameCommon;
 using Game.Tests.Logic;
+using Localization;
+using Logic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
@@ -16,7 +19,8 @@ namespace Game.Tests.View
     /// <summary>
     /// A hand-built game scene run by a real GameSceneController: deck, discard pile, the seven
     /// hand slots, limbo, labyrinth, eight door slots, denizen panel and the prefabs its handlers
-    /// instantiate. Records what the view sends back to the game.
+    /// instantiate. Records what the view sends back to the game. StartMatch adds the scene's
+    /// GameManager.
     /// </summary>
     public abstract class GameSceneTest : RulesTest
     {
@@ -56,6 +60,7 @@ namespace Game.Tests.View
             Listen(a => GameEventManager.OnPlay += a, a => GameEventManager.OnPlay -= a, (Action<CardId>)m_played.Add);
 
             new GameObject("Sound").AddComponent<SoundManager>().Init();
+            new GameObject("Localization").AddComponent<LocalizationManager>().Init();
             MakePrefabs();
 
             Canvas canvas = new GameObject("Canvas").AddComponent<Canvas>();
@@ -100,11 +105,20 @@ namespace Game.Tests.View
             panelObject.SetActive(false);
             panelObject.transform.SetParent(m_elements);
             DenizenPanelController panel = panelObject.AddComponent<DenizenPanelController>();
-            Set(panel, "m_denizensSlots", Child("Slots", panelObject.transform));
+            Transform denizenSlots = Child("Slots", panelObject.transform);
+            for (int i = 0; i < 2; i++)
+            {
+                Child("Holder", Child("Slot" + i, denizenSlots));
+            }
+            Set(panel, "m_denizensSlots", denizenSlots);
+            Set(panel, "m_denizenFocusPoint", Child("FocusPoint", panelObject.transform));
             Set(panel, "m_background", Child("Background", panelObject.transform));
             Set(panel, "m_showButton", Child("Show", panelObject.transform).gameObject);
             GameObject description = Child("Description", panelObject.transform).gameObject;
-            description.AddComponent<CanvasGroup>();
+            description.AddComponent<CanvasGroup>().alpha = 0f;
+            Transform descriptionText = Child("Text", description.transform);
+            Set(panel, "m_denizenDescriptionText", descriptionText.gameObject.AddComponent<Text>());
+            descriptionText.gameObject.AddComponent<LocalizeText>();
             Set(panel, "m_denizenDescriptionObject", description);
             Set(panel, "m_canvasGroup", panelObject.AddComponent<CanvasGroup>());
             panelObject.SetActive(true);
@@ -136,7 +150,21 @@ namespace Game.Tests.View
             CardEvent onPlay = new CardEvent();
             onPlay.AddListener(m_controller.OnPlay);
             Set(m_labyrinth.GetComponent<DropZone>(), "OnDropCard", onPlay);
+            UnityEvent onDiscardClicked = new UnityEvent();
+            onDiscardClicked.AddListener(m_controller.OnDiscardClicked);
+            Set(m_discardZone, "OnClick", onDiscardClicked);
             RunUntilIdle();
+        }
+
+        /// <summary>
+        /// Adds the game scene's GameManager, which deals a new match into this view (or resumes
+        /// the saved one), and runs until the view has shown it.
+        /// </summary>
+        protected GameState StartMatch()
+        {
+            new GameObject("GameManager").AddComponent<GameManager>();
+            RunUntilIdle();
+            return GameManager.Instance.GameState;
         }
 
         public override void Dispose()
@@ -207,7 +235,7 @@ namespace Game.Tests.View
             return child;
         }
 
-        private static void Set(object target, string field, object value)
+        protected static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(target, value);
         }
@@ -268,7 +296,7 @@ namespace Game.Tests.View
             oniverse.doorSprites = doorSprites;
         }
 
-        private static void CardPrefab(string name)
+        protected static void CardPrefab(string name)
         {
             GameObject prefab = Resources.Load<GameObject>("Prefabs/" + name);
             prefab.AddComponent<CanvasRenderer>();

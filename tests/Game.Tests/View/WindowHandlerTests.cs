@@ -1,7 +1,17 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Common;
+using Common.Music;
+using Game.Controllers;
 using Game.GameCommon;
+using Game.Tests.Logic;
+using Localization;
+using Logic;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.View
@@ -110,6 +120,183 @@ namespace Game.Tests.View
             DropChoiceCard<UnlockChoiceWithDeckOniverseDraggable>("UnlockWithDeckOniverseWindow", "Doors", 1);
 
             Assert.Equal(new List<string> { "oniverse Crossroad Green", "oniverse Brown Green" }, m_choices);
+        }
+
+        /// <summary>
+        /// The discard window's prefabs: the window with its digit sprites and its grid of cells, a
+        /// cell per symbol whose second child shows the count, and the back arrow. Returns the digits.
+        /// </summary>
+        private static Sprite[] DiscardWindowPrefabs()
+        {
+            Sprite[] digits = Enumerable.Range(0, 10).Select(i => Resources.Load<Sprite>("Sprites/Digit" + i)).ToArray();
+            GameObject window = Resources.Load<GameObject>("Prefabs/DiscardWindow");
+            window.AddComponent<CanvasRenderer>();
+            window.AddComponent<NumbersSprites>().Numbers = digits;
+            Transform cells = Child("Cells", window.transform);
+            cells.gameObject.AddComponent<CanvasGroup>();
+            cells.gameObject.AddComponent<GridLayoutGroup>();
+            foreach (CardType type in new[] { CardType.Sun, CardType.Moon, CardType.Key })
+            {
+                GameObject cell = Resources.Load<GameObject>("Prefabs/DiscardCell" + type);
+                cell.AddComponent<Image>();
+                Child("Symbol", cell.transform).gameObject.AddComponent<Image>();
+                Child("Count", cell.transform).gameObject.AddComponent<Image>();
+            }
+            GameObject back = Resources.Load<GameObject>("Prefabs/BackArrow");
+            back.AddComponent<CanvasGroup>();
+            back.AddComponent<Button>();
+            return digits;
+        }
+
+        [Fact]
+        public void ClickedDiscardPileShowsHowManyCardsOfEachKindTheMatchDiscardedUntilBackIsClicked()
+        {
+            Sprite[] digits = DiscardWindowPrefabs();
+            List<CardId> shown = null;
+            Listen(a => GameEventManager.OnShowDiscardPile += a, a => GameEventManager.OnShowDiscardPile -= a, (Action<List<CardId>>)(ids => shown = ids));
+            GameState state = StartMatch();
+            foreach (Card location in state.Deck.cardList.FindAll(c => c.IsLocation()).Take(2).ToList())
+            {
+                state.Deck.cardList.Remove(location);
+                state.Deck.AddTop(location);
+            }
+            List<CardId> discarded = new List<CardId>();
+            for (int i = 0; i < 2; i++)
+            {
+                // Not a key, which would open the reveal of the top five.
+                CardIdentity card = m_handSlots.GetComponentsInChildren<CardIdentity>().First(c => c.Identity.Type != CardType.Key);
+                discarded.Add(card.Identity);
+                DragTo(card.transform, m_discardZone);
+                RunUntilIdle();
+            }
+            // A card of type None is left out of the window.
+            state.DiscardPile.Add(new Card(CardColor.None, CardType.None));
+
+            m_discardZone.OnPointerClick(new PointerEventData());
+            RunUntil(() => m_elements.Find("DiscardWindow")?.GetComponent<CanvasRenderer>().GetAlpha() == 1f);
+
+            Assert.Equal(discarded, shown);
+            Transform cells = m_elements.Find("DiscardWindow/Cells");
+            Assert.Equal(12, cells.childCount);
+            foreach (CardColor color in new[] { CardColor.Red, CardColor.Blue, CardColor.Green, CardColor.Brown })
+            {
+                foreach (CardType type in new[] { CardType.Sun, CardType.Moon, CardType.Key })
+                {
+                    int count = discarded.Count(id => id.Color == color && id.Type == type);
+                    Assert.Same(digits[count], cells.Find(color.ToString() + type + "Cell").GetChild(1).GetComponent<Image>().sprite);
+                }
+            }
+
+            m_elements.Find("DiscardWindow/Back").GetComponent<Button>().OnPointerClick(new PointerEventData());
+            RunUntilIdle();
+
+            Assert.Null(m_elements.Find("DiscardWindow"));
+        }
+
+        /// <summary>
+        /// The in-game menu object the end windows find by name, with its black screen, and the
+        /// music they fade out.
+        /// </summary>
+        private static GameMenuController InGameMenu()
+        {
+            new GameObject("Music").AddComponent<MusicManager>().Init();
+            GameObject menuObject = new GameObject("GameMenuController");
+            menuObject.SetActive(false);
+            GameMenuController menu = menuObject.AddComponent<GameMenuController>();
+            Transform panel = Child("UIMenuPanel", menuObject.transform);
+            Child("Window", panel);
+            Set(menu, "m_UIMenuPanel", panel);
+            Set(menu, "m_panelParent", Child("PanelParent", menuObject.transform));
+            GameObject blackScreen = Child("BlackScreen", menuObject.transform).gameObject;
+            blackScreen.AddComponent<Image>();
+            Set(menu, "m_blackScreen", blackScreen.AddComponent<SceneFader>());
+            menuObject.SetActive(true);
+            return menu;
+        }
+
+        private static Transform Shown(Transform window)
+        {
+            return window != null && window.gameObject.activeSelf && window.GetComponent<CanvasRenderer>().GetAlpha() == 1f ? window : null;
+        }
+
+        [Fact]
+        public void ScoreAttackVictoryShowsTheScoreBreakdownAndItsRestartStartsANewMatch()
+        {
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/VictoryWindowScore");
+            prefab.AddComponent<CanvasRenderer>();
+            VictoryWindow victoryWindow = prefab.AddComponent<VictoryWindow>();
+            foreach (string label in new[] { "baseScoreLabel", "timeLabel", "timeBonusLabel", "cardsBonusLabel", "finalScoreLabel", "bestScoreLabel" })
+            {
+                Transform text = Child(label, prefab.transform);
+                text.gameObject.AddComponent<Text>();
+                Set(victoryWindow, label, text.gameObject.AddComponent<AnimatedIncreaseCounter>());
+            }
+            Set(victoryWindow, "bestScoreSection", Child("BestScore", prefab.transform).gameObject);
+            Set(victoryWindow, "finalScoreFrame", Child("FinalScoreFrame", prefab.transform).gameObject.AddComponent<Image>());
+            foreach (string title in new[] { "finalScoreTitle", "bestScoreTitle" })
+            {
+                Transform text = Child(title, prefab.transform);
+                Set(victoryWindow, title, text.gameObject.AddComponent<Text>());
+                text.gameObject.AddComponent<LocalizeText>();
+            }
+            foreach (string button in new[] { "nextButton", "restartButton", "quitButton" })
+            {
+                Set(victoryWindow, button, Child(button, prefab.transform).gameObject.AddComponent<Button>());
+            }
+            Resources.Load<GameObject>("Prefabs/StarsParticles").AddComponent<ParticleSystem>();
+            InGameMenu();
+            GameSettings.Instance.IsScoreAttack = true;
+            GameState state = Table.EmptyMatch();
+            for (int i = 0; i < 10; i++)
+            {
+                Table.OnTop(state, Table.New(CardColor.Red, CardType.Sun));
+            }
+            state.IncreaseScore(2400);
+            state.IncreaseTime(200);
+            string match = GameSettings.Instance.MatchID;
+
+            GameEventManager.DispatchVictory(state, 0);
+            RunUntil(() => Shown(m_elements.Find("VictoryWindowScore")) != null);
+            Transform window = m_elements.Find("VictoryWindowScore");
+            Step(140);
+
+            Assert.NotNull(m_elements.Find("DarkBackground/StarsParticles"));
+            Assert.Equal(new[] { "2400", "00:03:20", "500", "1000", "3900", "0" },
+                new[] { "baseScoreLabel", "timeLabel", "timeBonusLabel", "cardsBonusLabel", "finalScoreLabel", "bestScoreLabel" }.Select(label => window.Find(label).GetComponent<Text>().text));
+            Assert.Equal(LocalizationManager.Instance.GetString("ResultsNewHighscoreId"), window.Find("finalScoreTitle").GetComponent<Text>().text);
+            Assert.Equal(Color.yellow, window.Find("FinalScoreFrame").GetComponent<Image>().color);
+            Assert.True(window.Find("nextButton").gameObject.activeSelf);
+
+            window.Find("restartButton").GetComponent<Button>().OnPointerClick(new PointerEventData());
+            RunUntil(() => m_controller == null);
+
+            Assert.Equal("Game" + DeviceInfo.Instance.Orientation, SceneManager.GetActiveScene().name);
+            Assert.NotEqual(match, GameSettings.Instance.MatchID);
+        }
+
+        [Fact]
+        public void DefeatWindowTellsTheMatchIsLostAndItsQuitGoesBackToTheMainMenu()
+        {
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/DefeatWindow");
+            prefab.AddComponent<CanvasRenderer>();
+            foreach (string button in new[] { "Restart", "Quit" })
+            {
+                Child(button, prefab.transform).gameObject.AddComponent<Button>();
+            }
+            Child("Message", prefab.transform).gameObject.AddComponent<Text>();
+            InGameMenu();
+
+            GameEventManager.DispatchDefeat();
+            RunUntil(() => Shown(m_elements.Find("DefeatWindow")) != null);
+            Transform window = m_elements.Find("DefeatWindow");
+
+            Assert.Equal(LocalizationManager.Instance.GetString("YouLostId"), window.Find("Message").GetComponent<Text>().text);
+            Assert.NotNull(m_elements.Find("DarkBackground"));
+
+            window.Find("Quit").GetComponent<Button>().OnPointerClick(new PointerEventData());
+            RunUntil(() => m_controller == null);
+
+            Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         }
     }
 }

@@ -19,6 +19,7 @@ namespace Common.Menu
         [SerializeField] public ArrowDirection m_direction;
 
         private bool m_isFadingIn;
+        private Image m_arrowImage;
 
         private void Update()
         {
@@ -39,10 +40,13 @@ namespace Common.Menu
         /// </summary>
         public void UpdateArrow(bool hide)
         {
-            Image arrowImage = GetComponent<Image>();
-            if (arrowImage != null)
+            if (m_arrowImage == null)
             {
-                arrowImage.enabled = !hide && CanScrollFurther();
+                m_arrowImage = GetComponent<Image>();
+            }
+            if (m_arrowImage != null)
+            {
+                m_arrowImage.enabled = !hide && CanScrollFurther();
             }
         }
 

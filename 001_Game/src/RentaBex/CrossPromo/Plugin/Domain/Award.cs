@@ -8,6 +8,5 @@ namespace RentaBex.CrossPromo.Plugin.Domain
     [Serializable]
     public class Award
     {
-        public string name;
     }
 }

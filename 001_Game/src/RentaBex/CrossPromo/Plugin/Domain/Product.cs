@@ -9,13 +9,8 @@ namespace RentaBex.CrossPromo.Plugin.Domain
     [Serializable]
     public class Product
     {
-        public string id;
         public string name;
         public string description;
-        /// <summary>
-        /// Page of the game in the store, opened by "play now".
-        /// </summary>
-        public string storeUrl;
         public string bannerUrl;
         public ProductStatus status;
         public MoreGamesFilters category;

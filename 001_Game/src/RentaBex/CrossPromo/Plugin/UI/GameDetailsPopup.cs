@@ -6,8 +6,7 @@ using UnityEngine.UI;
 namespace RentaBex.CrossPromo.Plugin.UI
 {
     /// <summary>
-    /// Popup presenting one promoted game: its name, description and awards, and a "play now"
-    /// button opening its store page.
+    /// Popup presenting one promoted game: its name, description and awards.
     /// </summary>
     public class GameDetailsPopup : MonoBehaviour
     {
@@ -66,19 +65,6 @@ namespace RentaBex.CrossPromo.Plugin.UI
             }
 
             gameObject.SetActive(true);
-        }
-
-        public void OnPlayNowClicked()
-        {
-            if (Product != null && !string.IsNullOrEmpty(Product.storeUrl))
-            {
-                Application.OpenURL(Product.storeUrl);
-            }
-        }
-
-        public void Close()
-        {
-            gameObject.SetActive(false);
         }
     }
 }

@@ -1,14 +1,12 @@
 using System;
 using RentaBex.CrossPromo.Plugin.Domain;
-using RentaBex.CrossPromo.Plugin.View;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace RentaBex.CrossPromo.Plugin.UI
 {
     /// <summary>
-    /// Tile of one promoted game in a list: a click opens the game's details, "play now" its store
-    /// page.
+    /// Tile of one promoted game in a list.
     /// </summary>
     public class TileContainer : MonoBehaviour
     {
@@ -25,33 +23,13 @@ namespace RentaBex.CrossPromo.Plugin.UI
         /// </summary>
         public ApmlitudeCrosspromoData amplitudeData;
 
-        private Product _product;
-        private CrossPromoView _crossPromoView;
-        private string _origin;
-
-        public void Init(Product product, CrossPromoView view, string origin)
+        public void Init(Product product, string origin)
         {
-            _product = product;
-            _crossPromoView = view;
-            _origin = origin;
             amplitudeData = new ApmlitudeCrosspromoData(origin, product.name, product.category.ToString());
 
             if (ui.Title != null)
             {
                 ui.Title.text = product.name;
-            }
-        }
-
-        public void OnTileClicked()
-        {
-            _crossPromoView.ShowGameDetailsPopup(_product, _origin);
-        }
-
-        public void OnPlayNowClicked()
-        {
-            if (!string.IsNullOrEmpty(_product.storeUrl))
-            {
-                Application.OpenURL(_product.storeUrl);
             }
         }
     }

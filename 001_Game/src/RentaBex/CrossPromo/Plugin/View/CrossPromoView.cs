@@ -61,7 +61,7 @@ namespace RentaBex.CrossPromo.Plugin.View
             {
                 Transform tile = Instantiate(ui.TilePrefab.gameObject).transform;
                 tile.SetParent(ui.InterstitialTiles, false);
-                tile.GetComponent<TileContainer>().Init(product, this, INTERSTITIAL_ORIGIN);
+                tile.GetComponent<TileContainer>().Init(product, INTERSTITIAL_ORIGIN);
             }
 
             ui.InterstitialPopup.SetActive(true);
