@@ -20,7 +20,7 @@ GameEventManager.OnDeadEndCount += n => Console.WriteLine("Dead ends in deck: " 
 
 Host.LoadFirstScene();
 bool resumed = Host.StartOrContinue();
-Console.WriteLine(resumed ? "Continue: the saved match " + GameSettings.Instance.MatchID
+Console.WriteLine(resumed ? "Continue: the saved match " + SaveLoadGame.CheckSavedGameMatchID()
                           : "New game: match " + GameSettings.Instance.MatchID);
 Host.Run(90);
 PlayerLoop.Quit();
