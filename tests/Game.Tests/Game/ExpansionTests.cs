@@ -166,8 +166,7 @@ namespace Game.Tests.GameFlow
             NewGame(oniverse: true);
             State.OpenedDoors.Add(Take(CardColor.Crossroad, CardType.Door, CardExpansion.Oniverse));
             State.OpenedDoors.AddRange(new[] { Take(CardColor.Green, CardType.Door), Take(CardColor.Green, CardType.Door) });
-            Rally(CardType.ChromaticChaos);
-            Card chaos = State.RalliedDenizens.Single();
+            Rally(CardType.ChromaticChaos, out Card chaos);
             Card[] series = SeriesInHand(CardColor.Red);
             Card door = State.Deck.cardList.Find(c => c.IsDoor() && c.Color == CardColor.Blue);
 
@@ -190,8 +189,7 @@ namespace Game.Tests.GameFlow
         public void ChromaticChaosLetsAKeyOfAnotherColourOpenTheDrawnDoor()
         {
             NewGame(oniverse: true);
-            Rally(CardType.ChromaticChaos);
-            Card chaos = State.RalliedDenizens.Single();
+            Rally(CardType.ChromaticChaos, out Card chaos);
             Card key = Take(CardColor.Brown, CardType.Key);
             Card door = Take(CardColor.Red, CardType.Door);
             Hold(Take(CardColor.Blue, CardType.Key), key, Take(CardColor.Green, CardType.Sun), Take(CardColor.Brown, CardType.Sun));
@@ -263,8 +261,7 @@ namespace Game.Tests.GameFlow
         public void HammerBirdTakesTheLastRunOfOneColourOffTheLabyrinth()
         {
             NewGame(crossroads: true, oniverse: true);
-            RalliedDenizen hammerBird = Rally(CardType.HammerBird);
-            Card bird = State.RalliedDenizens.Single();
+            RalliedDenizen hammerBird = Rally(CardType.HammerBird, out Card bird);
             Card blue = Take(CardColor.Blue, CardType.Sun);
             Card[] run = { Take(CardColor.Red, CardType.Moon), Take(CardColor.Crossroad, CardType.Sun, CardExpansion.Crossroads), Take(CardColor.Red, CardType.Key) };
             State.Labyrinth.Add(blue);
@@ -286,8 +283,7 @@ namespace Game.Tests.GameFlow
         public void SquirrelSpiesPutTheTopFiveBackInTheOrderChosen()
         {
             NewGame(oniverse: true);
-            RalliedDenizen squirrel = Rally(CardType.SquirrelSpies);
-            Card denizen = State.RalliedDenizens.Single();
+            RalliedDenizen squirrel = Rally(CardType.SquirrelSpies, out Card denizen);
             Card[] five = { Take(CardColor.Red, CardType.Sun), Take(CardColor.Red, CardType.Door), Take(CardColor.None, CardType.Nightmare),
                             Take(CardColor.Blue, CardType.Moon), Take(CardColor.Green, CardType.Key) };
             OnTop(five);
@@ -316,7 +312,7 @@ namespace Game.Tests.GameFlow
         public void HarpoonHunterHuntsTheNightmaresAndPutsTheRestUnderTheDeck()
         {
             NewGame(oniverse: true);
-            RalliedDenizen hunter = Rally(CardType.HarpoonHunter);
+            RalliedDenizen hunter = Rally(CardType.HarpoonHunter, out _);
             Card[] five = { Take(CardColor.Red, CardType.Sun), Take(CardColor.None, CardType.Nightmare), Take(CardColor.Blue, CardType.Moon),
                             Take(CardColor.None, CardType.Nightmare), Take(CardColor.Green, CardType.Key) };
             OnTop(five);
@@ -344,8 +340,7 @@ namespace Game.Tests.GameFlow
         public void ArchitectLetsACardOfTheSameSymbolFollow()
         {
             NewGame(oniverse: true);
-            RalliedDenizen architect = Rally(CardType.Architect);
-            Card denizen = State.RalliedDenizens.Single();
+            RalliedDenizen architect = Rally(CardType.Architect, out Card denizen);
             Card first = Take(CardColor.Red, CardType.Sun);
             Card second = Take(CardColor.Blue, CardType.Sun);
             Hold(first, second, Take(CardColor.Green, CardType.Moon), Take(CardColor.Brown, CardType.Sun), Take(CardColor.Red, CardType.Moon));
@@ -373,8 +368,7 @@ namespace Game.Tests.GameFlow
         public void CyclobotSwapsAHandLocationForACardOfTheDiscardPile()
         {
             NewGame(oniverse: true);
-            RalliedDenizen cyclobot = Rally(CardType.Cyclobot);
-            Card denizen = State.RalliedDenizens.Single();
+            RalliedDenizen cyclobot = Rally(CardType.Cyclobot, out Card denizen);
             Card given = Take(CardColor.Blue, CardType.Sun);
             Card back = Take(CardColor.Red, CardType.Key);
             State.DiscardPile.Add(back);
@@ -400,8 +394,7 @@ namespace Game.Tests.GameFlow
         public void TreasureKeeperKeepsAHandCardAsATreasure()
         {
             NewGame(oniverse: true);
-            RalliedDenizen keeper = Rally(CardType.TreasureKeeper);
-            Card denizen = State.RalliedDenizens.Single();
+            RalliedDenizen keeper = Rally(CardType.TreasureKeeper, out Card denizen);
             Card kept = Take(CardColor.Green, CardType.Key);
             Hold(kept, Take(CardColor.Red, CardType.Sun), Take(CardColor.Blue, CardType.Sun), Take(CardColor.Brown, CardType.Sun), Take(CardColor.Red, CardType.Moon));
             Card top = Take(CardColor.Blue, CardType.Moon);

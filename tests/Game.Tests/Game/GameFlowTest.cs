@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -26,10 +25,7 @@ namespace Game.Tests.GameFlow
 
         protected GameFlowTest()
         {
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
-            PlayerLoop.Reset();
-            GameEventManager.Instance.Reset();
-            RentaBex.Common.Plugin.Manager.Event.EventManager.Instance = null;
+            World.Fresh();
             MethodInfo record = typeof(GameFlowTest).GetMethod(nameof(Record), BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (FieldInfo field in typeof(GameEventManager).GetFields(BindingFlags.Public | BindingFlags.Static))
             {
@@ -46,8 +42,7 @@ namespace Game.Tests.GameFlow
 
         public void Dispose()
         {
-            PlayerLoop.Reset();
-            GameEventManager.Instance.Reset();
+            World.End();
             foreach (KeyValuePair<FieldInfo, Delegate> listener in m_listeners)
             {
                 listener.Key.SetValue(null, Delegate.Remove((Delegate)listener.Key.GetValue(null), listener.Value));
@@ -188,11 +183,11 @@ namespace Game.Tests.GameFlow
         }
 
         /// <summary>
-        /// A rallied denizen as the denizen panel shows it, ready to use its power.
+        /// A rallied denizen as the denizen panel shows it, ready to use its power, and its card.
         /// </summary>
-        protected static RalliedDenizen Rally(CardType type)
+        protected static RalliedDenizen Rally(CardType type, out Card card)
         {
-            Card card = Take(CardColor.None, type, CardExpansion.Oniverse);
+            card = Take(CardColor.None, type, CardExpansion.Oniverse);
             State.RalliedDenizens.Add(card);
             GameObject view = new GameObject(type.ToString());
             view.AddComponent<CardIdentity>().Identity = card.ID;

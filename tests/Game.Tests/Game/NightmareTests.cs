@@ -122,8 +122,7 @@ namespace Game.Tests.GameFlow
         public void NightmareIsSentToLimboByTheMirror()
         {
             NewGame(oniverse: true);
-            Rally(CardType.Mirror);
-            Card mirror = State.RalliedDenizens.Single();
+            Rally(CardType.Mirror, out Card mirror);
             DrawNightmare(Take(CardColor.Red, CardType.Sun), Take(CardColor.Blue, CardType.Sun), Take(CardColor.Green, CardType.Sun), Take(CardColor.Brown, CardType.Sun));
             Assert.Equal(new List<bool> { false, false, true, true, true }, Sent(nameof(GameEventManager.OnNightmareDrawn)).Single()[1]);
 

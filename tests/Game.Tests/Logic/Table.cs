@@ -1,33 +1,25 @@
 using System;
-using System.IO;
 using Game.GameCommon;
 using Logic;
 
 namespace Game.Tests.Logic
 {
     /// <summary>
-    /// Each rules test saves (achievements, matches) into a fresh folder of its own, with the
-    /// engine stand-in reset.
+    /// Each rules test starts from a fresh world and saves (achievements, matches) into a folder of
+    /// its own.
     /// </summary>
     public abstract class RulesTest : IDisposable
     {
-        private readonly string m_previousFolder;
         protected readonly string m_folder;
 
         protected RulesTest()
         {
-            UnityEngine.PlayerLoop.Reset();
-            m_previousFolder = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
-            m_folder = Path.Combine(Path.GetTempPath(), "rules-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(m_folder);
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", m_folder);
+            m_folder = World.Fresh();
         }
 
         public virtual void Dispose()
         {
-            UnityEngine.PlayerLoop.Reset();
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", m_previousFolder);
-            Directory.Delete(m_folder, true);
+            World.End();
         }
     }
 

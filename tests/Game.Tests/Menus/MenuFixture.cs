@@ -1,21 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Common;
 using Common.Menu;
 using Game.GameCommon;
 using MainMenu;
-using PlayRealServer;
-using RentaBex.Common.Plugin.Manager.Event;
 using RentaBex.Common.Plugin.Network;
 using RentaBex.CrossPromo.Plugin.Manager;
 using RentaBex.CrossPromo.Plugin.UI;
 using RentaBex.CrossPromo.Plugin.View;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -30,27 +26,7 @@ namespace Game.Tests.Menus
     {
         protected MenuFixture()
         {
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
-            PlayerLoop.Reset();
-            Server.Reset();
-            Amplitude.Reset();
-            com.adjust.sdk.Adjust.Reset();
-            OneSignal.Reset();
-            BillingStandIn.Reset();
-            CrossPromoBackend.CrossPromoServer.Reset();
-            Social.Active = null;
-            EventManager.Instance = null;
-            OfflineSyncManager.Instance = null;
-            CrossPromoManager.Instance = null;
-            GameEventManager.Instance.Reset();
-            Global.ApplicationHasLoaded = false;
-            Global.FirstArrivalInMainMenuThisSession = true;
-            Global.GameSessionJustCompleted = false;
-            Global.GameSessionJustWon = false;
-            GameSettings.Instance.IsTutorial = false;
-            GameSettings.Instance.IsTutorialFreePlay = false;
-            GameSettings.Instance.IsScoreAttack = false;
-            GameSettings.Instance.IsIntersectionGame = false;
+            World.Fresh();
             Host.LoadFirstScene();
             // The loading screen's Awake starts the analytics; the menu objects are built by the tests.
             AmplitudeOnirim.Init();
@@ -58,12 +34,7 @@ namespace Game.Tests.Menus
 
         public void Dispose()
         {
-            PlayerLoop.Reset();
-            GameEventManager.Instance.Reset();
-            EventManager.Instance = null;
-            OfflineSyncManager.Instance = null;
-            CrossPromoManager.Instance = null;
-            Social.Active = null;
+            World.End();
         }
 
         protected static void Frames(float seconds)

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using Common;
 using PlayRealServer;
 using RentaBex.Common.Plugin.Manager.Event;
 using UnityEngine;
-using UnityEngine.Purchasing;
 
 namespace Game.Tests.Services
 {
@@ -17,26 +14,13 @@ namespace Game.Tests.Services
     {
         protected ServicesFixture()
         {
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
-            PlayerLoop.Reset();
-            Server.Reset();
-            Amplitude.Reset();
-            com.adjust.sdk.Adjust.Reset();
-            OneSignal.Reset();
-            BillingStandIn.Reset();
-            Social.Active = null;
-            GameSettings.Instance.IsScoreAttack = false;
-            GameSettings.Instance.IsTutorialFreePlay = false;
+            World.Fresh();
             StartServices();
         }
 
         public void Dispose()
         {
-            PlayerLoop.Reset();
-            EventManager.Instance = null;
-            OfflineSyncManager.Instance = null;
-            Social.Active = null;
-            GameSettings.Instance.IsScoreAttack = false;
+            World.End();
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Common;
 using Common.Music;
@@ -22,17 +21,12 @@ namespace Game.Tests.Start
     {
         public StartTests()
         {
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
-            PlayerLoop.Reset();
-            GameEventManager.Instance.Reset();
-            // Held through its interface, so a destroyed queue does not read as null.
-            RentaBex.Common.Plugin.Manager.Event.EventManager.Instance = null;
+            World.Fresh();
         }
 
         public void Dispose()
         {
-            PlayerLoop.Reset();
-            GameEventManager.Instance.Reset();
+            World.End();
         }
 
         private static object[] Managers()
@@ -67,8 +61,10 @@ namespace Game.Tests.Start
         {
             List<CardId> dealt = null;
             GameState resumed = null;
-            GameEventManager.OnDrawHand += hand => dealt = hand;
-            GameEventManager.OnResumeGame += state => resumed = (GameState)state;
+            Action<List<CardId>> onDeal = hand => dealt = hand;
+            Action<object> onResume = state => resumed = (GameState)state;
+            GameEventManager.OnDrawHand += onDeal;
+            GameEventManager.OnResumeGame += onResume;
 
             Host.LoadFirstScene();
             Assert.False(Host.StartOrContinue());
@@ -79,6 +75,8 @@ namespace Game.Tests.Start
             Host.LoadFirstScene();
             Assert.True(Host.StartOrContinue());
             Host.Run(10);
+            GameEventManager.OnDrawHand -= onDeal;
+            GameEventManager.OnResumeGame -= onResume;
 
             Assert.Equal(5, dealt.Count);
             Assert.Equal(dealt.Select(id => (id.Color, id.Type, id.TwinIndex)),

@@ -18,12 +18,14 @@ namespace Game.Tests.Syvivo
 
         public BridgeTests()
         {
+            World.Fresh();
             Application.logMessageReceived += Record;
         }
 
         public void Dispose()
         {
             Application.logMessageReceived -= Record;
+            World.End();
         }
 
         private void Record(string condition, string stackTrace, LogType type)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Common;
 using Game.EventHandlers;
@@ -34,10 +33,7 @@ namespace Game.Tests.Tutorial
 
         public TutorialTests()
         {
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
-            PlayerLoop.Reset();
-            GameEventManager.Instance.Reset();
-            RentaBex.Common.Plugin.Manager.Event.EventManager.Instance = null;
+            World.Fresh();
 
             Listen<Action<string, bool>>(a => GameEventManager.OnTutorialMessage += a, a => GameEventManager.OnTutorialMessage -= a,
                 (id, previous) => { if (!previous) m_messages.Add(id); });
@@ -68,9 +64,7 @@ namespace Game.Tests.Tutorial
         public void Dispose()
         {
             m_unsubscribe.ForEach(a => a());
-            PlayerLoop.Reset();
-            GameEventManager.Instance.Reset();
-            GameSettings.Instance.IsTutorial = GameSettings.Instance.IsTutorialFreePlay = GameSettings.Instance.TutorialToFreePlayTransition = false;
+            World.End();
         }
 
         private void Listen<T>(Action<T> add, Action<T> remove, T handler)
@@ -167,6 +161,26 @@ namespace Game.Tests.Tutorial
             Frame();
         }
 
+        /// <summary>
+        /// The opening moves: the red door by its three cards, then the brown door by its moon, sun
+        /// and key in the order given (the tutorial takes any).
+        /// </summary>
+        private void OpenTheRedAndBrownDoors(params CardType[] brownOrder)
+        {
+            ReadTo(14);
+            Play(CardColor.Red, CardType.Sun);
+            ReadTo(18);
+            Play(CardColor.Red, CardType.Moon);
+            ReadTo(19);
+            Play(CardColor.Red, CardType.Sun);
+            ReadTo(24);
+            foreach (CardType type in brownOrder)
+            {
+                Play(CardColor.Brown, type);
+            }
+            ReadTo(26);
+        }
+
         [Fact]
         public void TheTutorialDealsItsHandAndTakesOnlyTheMoveItAsksFor()
         {
@@ -205,17 +219,7 @@ namespace Game.Tests.Tutorial
         [Fact]
         public void TheKeyKillsTheFirstNightmareAtTheStepsClickableGlowReads()
         {
-            ReadTo(14);
-            Play(CardColor.Red, CardType.Sun);
-            ReadTo(18);
-            Play(CardColor.Red, CardType.Moon);
-            ReadTo(19);
-            Play(CardColor.Red, CardType.Sun);
-            ReadTo(24);
-            Play(CardColor.Brown, CardType.Moon);
-            Play(CardColor.Brown, CardType.Sun);
-            Play(CardColor.Brown, CardType.Key);
-            ReadTo(26);
+            OpenTheRedAndBrownDoors(CardType.Moon, CardType.Sun, CardType.Key);
             Assert.Equal(new[] { CardType.Sun, CardType.Sun }, m_movable.Select(id => id.Type));
             Play(CardColor.Green, CardType.Sun);
             Play(CardColor.Green, CardType.Key);
@@ -242,17 +246,7 @@ namespace Game.Tests.Tutorial
         [Fact]
         public void TheTutorialEndsInFreePlayOnTheTableItLeaves()
         {
-            ReadTo(14);
-            Play(CardColor.Red, CardType.Sun);
-            ReadTo(18);
-            Play(CardColor.Red, CardType.Moon);
-            ReadTo(19);
-            Play(CardColor.Red, CardType.Sun);
-            ReadTo(24);
-            Play(CardColor.Brown, CardType.Key);
-            Play(CardColor.Brown, CardType.Moon);
-            Play(CardColor.Brown, CardType.Sun);
-            ReadTo(26);
+            OpenTheRedAndBrownDoors(CardType.Key, CardType.Moon, CardType.Sun);
             Play(CardColor.Green, CardType.Sun);
             Play(CardColor.Green, CardType.Key);
             WindowDone();

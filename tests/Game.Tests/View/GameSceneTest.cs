@@ -44,11 +44,6 @@ namespace Game.Tests.View
 
         protected GameSceneTest()
         {
-            GameEventManager.Instance.Reset();
-            GameSettings settings = GameSettings.Instance;
-            settings.IsTutorial = settings.IsTutorialFreePlay = settings.TutorialToFreePlayTransition = false;
-            settings.IsGlyphGame = settings.IsCrossroadsGame = settings.IsIntersectionGame = settings.IsOniverseGame = settings.IsScoreAttack = false;
-
             Listen(a => GameEventManager.OnIncrementDeckCount += a, a => GameEventManager.OnIncrementDeckCount -= a, (Action<bool>)(up => m_deckCount += up ? 1 : -1));
             Listen(a => GameEventManager.OnIncrementNightmareCount += a, a => GameEventManager.OnIncrementNightmareCount -= a, (Action<bool>)(up => m_nightmareCount += up ? 1 : -1));
             Listen(a => GameEventManager.OnSquirrelSpyingReorder += a, a => GameEventManager.OnSquirrelSpyingReorder -= a, (Action<List<CardId>>)(ids => m_squirrelReorder = ids));
@@ -276,24 +271,8 @@ namespace Game.Tests.View
             {
                 doorSprites.Add(Resources.Load<Sprite>("Sprites/Door" + i));
             }
-            UnlockWithCrossroadWindow crossroad = UnlockWindow("UnlockWithCrossroadWindow").AddComponent<UnlockWithCrossroadWindow>();
-            crossroad.cancelElement = WindowPart("Cancel", crossroad.transform, -500);
-            crossroad.doorsParent = WindowPart("Doors", crossroad.transform, 500);
-            crossroad.doorsElement = WindowPart("Door", crossroad.doorsParent, 0);
-            crossroad.doorsElement.gameObject.AddComponent<Image>();
-            crossroad.cardElement = WindowPart("Card", crossroad.transform, 0);
-            crossroad.leftArrow = WindowPart("LeftArrow", crossroad.transform, -250);
-            crossroad.rightArrow = WindowPart("RightArrow", crossroad.transform, 250);
-            crossroad.doorSprites = doorSprites;
-            UnlockWithDeckOniverseWindow oniverse = UnlockWindow("UnlockWithDeckOniverseWindow").AddComponent<UnlockWithDeckOniverseWindow>();
-            oniverse.oniverseElement = WindowPart("Oniverse", oniverse.transform, -500);
-            oniverse.doorsParent = WindowPart("Doors", oniverse.transform, 500);
-            oniverse.doorsElement = WindowPart("Door", oniverse.doorsParent, 0);
-            oniverse.doorsElement.gameObject.AddComponent<Image>();
-            oniverse.cardElement = WindowPart("Card", oniverse.transform, 0);
-            oniverse.leftArrow = WindowPart("LeftArrow", oniverse.transform, -250);
-            oniverse.rightArrow = WindowPart("RightArrow", oniverse.transform, 250);
-            oniverse.doorSprites = doorSprites;
+            UnlockWindow<UnlockWithCrossroadWindow>("cancelElement", "Cancel", doorSprites);
+            UnlockWindow<UnlockWithDeckOniverseWindow>("oniverseElement", "Oniverse", doorSprites);
         }
 
         protected static void CardPrefab(string name)
@@ -306,11 +285,25 @@ namespace Game.Tests.View
             prefab.AddComponent<HandDraggable>();
         }
 
-        private static GameObject UnlockWindow(string name)
+        /// <summary>
+        /// The prefab of a door-choice window: its own element on the left, the door row, the card
+        /// and the arrows. The two windows have the same fields but no common type.
+        /// </summary>
+        private static void UnlockWindow<T>(string ownField, string ownElement, List<Sprite> doorSprites) where T : Component
         {
-            GameObject window = Resources.Load<GameObject>("Prefabs/" + name);
-            window.AddComponent<CanvasGroup>();
-            return window;
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/" + typeof(T).Name);
+            prefab.AddComponent<CanvasGroup>();
+            T window = prefab.AddComponent<T>();
+            Set(window, ownField, WindowPart(ownElement, prefab.transform, -500));
+            Transform doors = WindowPart("Doors", prefab.transform, 500);
+            Set(window, "doorsParent", doors);
+            Transform door = WindowPart("Door", doors, 0);
+            door.gameObject.AddComponent<Image>();
+            Set(window, "doorsElement", door);
+            Set(window, "cardElement", WindowPart("Card", prefab.transform, 0));
+            Set(window, "leftArrow", WindowPart("LeftArrow", prefab.transform, -250));
+            Set(window, "rightArrow", WindowPart("RightArrow", prefab.transform, 250));
+            Set(window, "doorSprites", doorSprites);
         }
 
         private static Transform WindowPart(string name, Transform parent, float x)
