@@ -84,7 +84,7 @@ public static class AmplitudeOnirim
             { "match_id", matchId },
             { "glyphs", glyphs },
             { "crossroads", crossroads },
-            { "intersection", intersection },
+            { "intersection", crossroads && intersection },
             { "oniverse", oniverse },
             { "score_attack", scoreAttack }
         };

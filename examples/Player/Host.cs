@@ -5,8 +5,8 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// What the Unity player does for the game, in few lines: scenes are not written, so it fills a
-/// loaded scene's root objects (the start class in MainMenu, the GameManager in the game scene),
-/// and it starts a match the way the menu's New Game or Continue button leads to it.
+/// loaded scene's root objects (the start class and the analytics in MainMenu, the GameManager in
+/// the game scene), and it starts a match the way the menu's New Game or Continue button leads to it.
 /// </summary>
 public static class Host
 {
@@ -21,7 +21,11 @@ public static class Host
             SceneManager.sceneLoaded += (scene, mode) =>
             {
                 if (scene.name == "MainMenu")
+                {
                     new GameObject("AppStart").AddComponent<AppStart>();
+                    // Stands in for the scene's loading screen, whose Awake starts the analytics.
+                    AmplitudeOnirim.Init();
+                }
                 else if (scene.name == "Game" + DeviceInfo.Instance.Orientation)
                     new GameObject("GameManager").AddComponent<GameManager>();
             };

@@ -1019,7 +1019,7 @@ namespace Game
         {
             m_gameState.DiscardDoor(id);
             GameEventManager.DispatchDiscardDoorToLimbo(id);
-            m_gameState.RemoveInvalidCardFromHand();
+            m_gameState.DiscardPile.Add(m_gameState.RemoveInvalidCardFromHand());
             m_gameState.SetFlow(FlowState.InitialState);
 
             m_gameState.AchievementsHelpfulData.ResolvedWithDoor = true;
@@ -1072,7 +1072,7 @@ namespace Game
                 }
             }
 
-            m_gameState.RemoveInvalidCardFromHand();
+            m_gameState.DiscardPile.Add(m_gameState.RemoveInvalidCardFromHand());
             m_gameState.SetFlow(FlowState.InitialState);
 
             m_gameState.AchievementsHelpfulData.ResolvedWithDeck = true;
@@ -1114,8 +1114,8 @@ namespace Game
 
             GameEventManager.DispatchRecalculateHandSlots(m_gameState.Hand.CountMax());
 
-            // The key is discarded first, then the nightmare that waited in hand leaves it.
-            m_gameState.RemoveInvalidCardFromHand();
+            // The key is discarded first, then the nightmare that waited in hand follows it.
+            m_gameState.DiscardPile.Add(m_gameState.RemoveInvalidCardFromHand());
             m_gameState.SetFlow(FlowState.InitialState);
 
             m_gameState.AchievementsHelpfulData.ResolvedWithKey = true;
@@ -1513,6 +1513,8 @@ namespace Game
                 }
             }
 
+            // The hunted nightmares go to the discard pile, as the view shows them.
+            m_gameState.DiscardPile.AddRange(m_gameState.Prophecy.FindAll(c => c.IsNightmare()));
             m_gameState.Prophecy.Clear();
             m_gameState.SetFlow(FlowState.InitialState);
         }

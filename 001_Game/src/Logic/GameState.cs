@@ -76,7 +76,8 @@ namespace Logic
 
         /// <summary>
         /// A new match: its unshuffled deck, an empty hand and empty piles, in BeginState.
-        /// isTutorial is not kept: nothing reads it back.
+        /// isTutorial is not kept: nothing reads it back. Intersection is a Crossroads variant, so
+        /// only a Crossroads match is an Intersection one.
         /// </summary>
         public GameState(string matchId, bool isTutorial, bool isTutorialFreePlay, bool isGlyphGame, bool isCrossroadsGame,
                          bool isIntersectionGame, bool isOniverseGame, bool isScoreAttack)
@@ -85,7 +86,7 @@ namespace Logic
             m_isTutorialFreePlay = isTutorialFreePlay;
             m_isGlyphGame = isGlyphGame;
             m_isCrossroadsGame = isCrossroadsGame;
-            m_isIntersectionGame = isIntersectionGame;
+            m_isIntersectionGame = isCrossroadsGame && isIntersectionGame;
             m_isOniverseGame = isOniverseGame;
             m_isScoreAttack = isScoreAttack;
 

@@ -309,10 +309,10 @@ namespace Game.Tests.GameFlow
         }
 
         [Fact]
-        public void HarpoonHunterHuntsTheNightmaresAndPutsTheRestUnderTheDeck()
+        public void HarpoonHunterHuntsTheNightmaresToTheDiscardPileAndPutsTheRestUnderTheDeck()
         {
             NewGame(oniverse: true);
-            RalliedDenizen hunter = Rally(CardType.HarpoonHunter, out _);
+            RalliedDenizen hunter = Rally(CardType.HarpoonHunter, out Card denizen);
             Card[] five = { Take(CardColor.Red, CardType.Sun), Take(CardColor.None, CardType.Nightmare), Take(CardColor.Blue, CardType.Moon),
                             Take(CardColor.None, CardType.Nightmare), Take(CardColor.Green, CardType.Key) };
             OnTop(five);
@@ -329,8 +329,7 @@ namespace Game.Tests.GameFlow
 
             Assert.Equal(new[] { five[2], five[0], five[4] }, State.Deck.cardList.Take(3));
             Assert.Equal(deck - 2, State.Deck.Count());
-            Assert.DoesNotContain(five[1], State.Deck.cardList);
-            Assert.DoesNotContain(five[3], State.Deck.cardList);
+            Assert.Equal(new[] { denizen, five[1], five[3] }, State.DiscardPile);
             Assert.Empty(State.Prophecy);
             Assert.Empty(State.RalliedDenizens);
             Assert.Equal(FlowState.InitialState, State.Flow);

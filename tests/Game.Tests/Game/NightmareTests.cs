@@ -9,7 +9,7 @@ namespace Game.Tests.GameFlow
 {
     /// <summary>
     /// A nightmare drawn into a hand of four, and each way the nightmare window offers to resolve
-    /// it. Where the nightmare itself goes is left open here.
+    /// it.
     /// </summary>
     public class NightmareTests : GameFlowTest
     {
@@ -36,13 +36,15 @@ namespace Game.Tests.GameFlow
 
             GameEventManager.DispatchKillWithKey(key.ID);
 
-            Assert.Contains(key, State.DiscardPile);
+            Assert.Equal(new[] { key, m_nightmare }, State.DiscardPile);
             Assert.Same(key.ID, Sent(nameof(GameEventManager.OnDiscardCard)).Single()[0]);
             Assert.False(State.Hand.HasNightmare());
             Assert.Equal(3, State.Hand.Count());
             Assert.Equal(1, State.AchievementsHelpfulData.CardsFedToNightmares);
             Assert.True(State.AchievementsHelpfulData.ResolvedWithKey);
             Assert.Equal(FlowState.InitialState, State.Flow);
+            Host.Run(1);
+            Assert.Equal(new[] { key.ToString(), m_nightmare.ToString() }, LeaveAndContinue().DiscardPile.Select(c => c.ToString()));
         }
 
         [Fact]
@@ -58,6 +60,7 @@ namespace Game.Tests.GameFlow
 
             Assert.Equal(new List<Card> { red }, State.OpenedDoors);
             Assert.Contains(blue, State.Limbo);
+            Assert.Equal(new[] { m_nightmare }, State.DiscardPile);
             Assert.Same(blue.ID, Sent(nameof(GameEventManager.OnDiscardDoorToLimbo)).Single()[0]);
             Assert.False(State.Hand.HasNightmare());
             Assert.True(State.AchievementsHelpfulData.ResolvedWithDoor);
@@ -107,8 +110,8 @@ namespace Game.Tests.GameFlow
 
             GameEventManager.DispatchKillWithDeck();
 
-            Assert.Equal(new[] { sun, crossroad }, State.DiscardPile.Except(new[] { m_nightmare }));
-            Assert.Equal(new[] { deadEnd, door, nightmare }, State.Limbo.Except(new[] { m_nightmare }));
+            Assert.Equal(new[] { sun, crossroad, m_nightmare }, State.DiscardPile);
+            Assert.Equal(new[] { deadEnd, door, nightmare }, State.Limbo);
             Assert.Equal(new object[] { sun.ID, crossroad.ID }, Sent(nameof(GameEventManager.OnDrawToDiscard)).Select(a => a[0]));
             Assert.Equal(new object[] { deadEnd.ID, door.ID, nightmare.ID }, Sent(nameof(GameEventManager.OnDrawToLimbo)).Select(a => a[0]));
             Assert.Equal(deck - 5, State.Deck.Count());

@@ -1,4 +1,6 @@
 using Common;
+using Logic;
+using UnityEngine;
 using MainMenu;
 using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
@@ -95,8 +97,29 @@ namespace Game.Tests.Menus
 
             Assert.True(UserPreferences.GetCrossroadsIntersection());
             UserPreferences.SetTutorialPlayedOrSkipped(true);
+            Press(Get<DLCToggle>(menu, "m_crossroadsToggle"));
             menu.OnNewGameClicked();
             Assert.True(GameSettings.Instance.IsIntersectionGame);
+        }
+
+        [Fact]
+        public void IntersectionLeftOnWithCrossroadsOffGivesAPlainMatchWhoseWinIsNoIntersectionWin()
+        {
+            MainMenuController menu = BuildMainMenu();
+            UserPreferences.SetCrossroadsIntersection(true);
+            UserPreferences.SetTutorialPlayedOrSkipped(true);
+            Frames(1.2f);
+
+            menu.OnNewGameClicked();
+            Frames(1.2f);
+            GameState state = GameManager.Instance.GameState;
+            GameManager.Instance.EndGame(true);
+
+            Assert.False(state.IsCrossroadsGame || state.IsIntersectionGame);
+            Assert.Equal(false, LastEvent("match_start")["intersection"]);
+            Assert.Equal(false, LastEvent("match_stop")["intersection"]);
+            Assert.Equal(1, PlayerPrefs.GetInt("Achievement" + AchievementType.WinGame + "Unlocked", 0));
+            Assert.Equal(0, PlayerPrefs.GetInt("Achievement" + AchievementType.WinIntersection + "Unlocked", 0));
         }
     }
 }

@@ -28,8 +28,6 @@ namespace Game.Tests.Menus
         {
             World.Fresh();
             Host.LoadFirstScene();
-            // The loading screen's Awake starts the analytics; the menu objects are built by the tests.
-            AmplitudeOnirim.Init();
         }
 
         public void Dispose()

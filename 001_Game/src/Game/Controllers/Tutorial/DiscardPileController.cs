@@ -47,8 +47,7 @@ namespace Game.Controllers.Tutorial
                             HandleTutorialMessage(pairTutorialMessage.First, pairTutorialMessage.Second);
                             break;
                         case CommonEvent.EnableBackArrow:
-                            // Back-arrow events create no handler, so input stays disabled until
-                            // another event completes.
+                            // Back-arrow events create no handler: the step reports itself handled.
                             HandleEnableBackArrow((bool)pair.Value);
                             break;
                     }
