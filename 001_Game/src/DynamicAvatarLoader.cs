@@ -12,9 +12,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class DynamicAvatarLoader
 {
-    private static readonly Dictionary<string, Sprite> s_avatars = new Dictionary<string, Sprite>();
-    private static readonly Dictionary<Image, string> s_requestedAvatars = new Dictionary<Image, string>();
-    private static HttpClient s_client;
+    private static readonly Dictionary<string, Sprite> m_avatars = new Dictionary<string, Sprite>();
+    private static readonly Dictionary<Image, string> m_requestedAvatars = new Dictionary<Image, string>();
+    private static HttpClient m_client;
 
     /// <summary>
     /// The download runs as a coroutine of host; an empty or invalid address leaves the Image as
@@ -28,10 +28,10 @@ public static class DynamicAvatarLoader
             return;
         }
 
-        s_requestedAvatars[target] = avatarUrl;
+        m_requestedAvatars[target] = avatarUrl;
 
         Sprite avatar;
-        if (s_avatars.TryGetValue(avatarUrl, out avatar))
+        if (m_avatars.TryGetValue(avatarUrl, out avatar))
         {
             target.sprite = avatar;
             return;
@@ -42,12 +42,12 @@ public static class DynamicAvatarLoader
 
     private static IEnumerator DownloadAvatar(Uri uri, Image target)
     {
-        if (s_client == null)
+        if (m_client == null)
         {
-            s_client = new HttpClient();
+            m_client = new HttpClient();
         }
 
-        Task<byte[]> download = s_client.GetByteArrayAsync(uri);
+        Task<byte[]> download = m_client.GetByteArrayAsync(uri);
         while (!download.IsCompleted)
         {
             yield return null;
@@ -68,10 +68,10 @@ public static class DynamicAvatarLoader
 
         string avatarUrl = uri.OriginalString;
         Sprite avatar = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-        s_avatars[avatarUrl] = avatar;
+        m_avatars[avatarUrl] = avatar;
 
         string requestedUrl;
-        if (target != null && s_requestedAvatars.TryGetValue(target, out requestedUrl) && requestedUrl == avatarUrl)
+        if (target != null && m_requestedAvatars.TryGetValue(target, out requestedUrl) && requestedUrl == avatarUrl)
         {
             target.sprite = avatar;
         }

@@ -55,19 +55,6 @@ public class PopupsController : MonoBehaviour
     private PopupRequest m_currentRequest;
     private Transform m_currentPopup;
 
-    /// <summary>
-    /// The popup on screen, or null.
-    /// </summary>
-    public Transform CurrentPopup
-    {
-        get { return m_currentPopup; }
-    }
-
-    public EPopup? CurrentPopupType
-    {
-        get { return m_currentRequest != null ? m_currentRequest.Popup : (EPopup?)null; }
-    }
-
     private void Awake()
     {
         m_instance = this;

@@ -1,6 +1,5 @@
 // Stands in for the engine's native side of the script lifecycle (not a Unity type): finding the magic
-// methods (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy, OnApplicationPause,
-// OnApplicationQuit) by reflection on the runtime type, calling them at the moments Unity does, deferred and
+// methods (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy, OnApplicationQuit) by reflection on the runtime type, calling them at the moments Unity does, deferred and
 // immediate destruction. An exception thrown by a magic method is logged (LogType.Exception) and the frame
 // goes on, as in Unity.
 using System;
@@ -14,8 +13,7 @@ namespace UnityEngine
         internal sealed class Messages
         {
             internal MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy;
-            internal MethodInfo OnApplicationQuit, OnApplicationPause;
-            internal bool PauseTakesBool;
+            internal MethodInfo OnApplicationQuit;
         }
 
         static readonly Dictionary<Type, Messages> s_Messages = new Dictionary<Type, Messages>();
@@ -37,22 +35,18 @@ namespace UnityEngine
                 LateUpdate = Find(type, "LateUpdate"),
                 OnDisable = Find(type, "OnDisable"),
                 OnDestroy = Find(type, "OnDestroy"),
-                OnApplicationQuit = Find(type, "OnApplicationQuit"),
-                OnApplicationPause = Find(type, "OnApplicationPause", typeof(bool))
+                OnApplicationQuit = Find(type, "OnApplicationQuit")
             };
-            m.PauseTakesBool = m.OnApplicationPause != null;
-            if (m.OnApplicationPause == null)
-                m.OnApplicationPause = Find(type, "OnApplicationPause");
             s_Messages[type] = m;
             return m;
         }
 
-        static MethodInfo Find(Type type, string name, params Type[] parameters)
+        static MethodInfo Find(Type type, string name)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
             {
-                MethodInfo mi = t.GetMethod(name, flags, null, parameters, null);
+                MethodInfo mi = t.GetMethod(name, flags, null, Type.EmptyTypes, null);
                 if (mi != null && !mi.ContainsGenericParameters)
                     return mi;
             }
@@ -268,16 +262,15 @@ namespace UnityEngine
                 CollectTree(child.m_GameObject, tree);
         }
 
-        /// <summary>Every component that has been awoken and whose object is active, for the application
-        /// messages.</summary>
-        internal static void Broadcast(Func<Messages, MethodInfo> pick, Func<Messages, object[]> args)
+        /// <summary>OnApplicationQuit to every component that has been awoken and whose object is
+        /// active.</summary>
+        internal static void BroadcastQuit()
         {
             foreach (MonoBehaviour mb in LiveBehaviours())
             {
                 if (mb.m_Destroyed || !mb.m_Awoken || !mb.m_GameObject.activeInHierarchy)
                     continue;
-                Messages m = For(mb.GetType());
-                Send(mb, pick(m), args(m));
+                Send(mb, For(mb.GetType()).OnApplicationQuit);
             }
         }
     }

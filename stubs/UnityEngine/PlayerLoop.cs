@@ -4,7 +4,6 @@
 //                             coroutines waiting for a frame or for seconds; LateUpdate; WaitForEndOfFrame
 //                             coroutines; deferred destroys; then a pending scene load (and a pending quit).
 //   PlayerLoop.Quit()         OnApplicationQuit to every live component, then PlayerPrefs.Save().
-//   PlayerLoop.Pause(bool)    OnApplicationPause(bool) to every live component.
 //   PlayerLoop.Reset()        for tests: destroys everything at once, DontDestroyOnLoad objects and
 //                             Resources placeholders included (OnDisable / OnDestroy do run), drops pending
 //                             work and the unsaved PlayerPrefs, sets time to 0 and the active scene to "".
@@ -89,17 +88,9 @@ namespace UnityEngine
         public static void Quit()
         {
             s_QuitRequested = false;
-            Lifecycle.Broadcast(m => m.OnApplicationQuit, m => Array.Empty<object>());
+            Lifecycle.BroadcastQuit();
             PlayerPrefs.Save();
             HasQuit = true;
-        }
-
-        /// <summary>OnApplicationPause(paused) to every live component (or OnApplicationPause() where it
-        /// takes no parameter).</summary>
-        public static void Pause(bool paused)
-        {
-            Lifecycle.Broadcast(m => m.OnApplicationPause,
-                                m => m.PauseTakesBool ? new object[] { paused } : Array.Empty<object>());
         }
 
         internal static void RequestQuit()

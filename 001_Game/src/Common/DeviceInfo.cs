@@ -8,17 +8,17 @@ namespace Common
     /// </summary>
     public class DeviceInfo
     {
-        private static DeviceInfo s_instance;
+        private static DeviceInfo m_instance;
 
         public static DeviceInfo Instance
         {
             get
             {
-                if (s_instance == null)
+                if (m_instance == null)
                 {
-                    s_instance = new DeviceInfo();
+                    m_instance = new DeviceInfo();
                 }
-                return s_instance;
+                return m_instance;
             }
         }
 

@@ -8,17 +8,17 @@ namespace Common
     /// </summary>
     public class GameSettings
     {
-        private static GameSettings s_instance;
+        private static GameSettings m_instance;
 
         public static GameSettings Instance
         {
             get
             {
-                if (s_instance == null)
+                if (m_instance == null)
                 {
-                    s_instance = new GameSettings();
+                    m_instance = new GameSettings();
                 }
-                return s_instance;
+                return m_instance;
             }
         }
 

@@ -17,7 +17,7 @@ namespace Common
     {
         private const string SAVE_FILE_NAME = "SavedGame.json";
 
-        private static readonly JsonSerializerOptions s_jsonOptions = new JsonSerializerOptions
+        private static readonly JsonSerializerOptions m_jsonOptions = new JsonSerializerOptions
         {
             TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { SaveFieldsOfGameTypes } }
         };
@@ -30,7 +30,7 @@ namespace Common
         public static void SaveGame(GameState gameState)
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(SavePath, JsonSerializer.Serialize(gameState, s_jsonOptions));
+            File.WriteAllText(SavePath, JsonSerializer.Serialize(gameState, m_jsonOptions));
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace Common
             if (!HasSavedGame())
                 return null;
 
-            return JsonSerializer.Deserialize<GameState>(File.ReadAllText(SavePath), s_jsonOptions);
+            return JsonSerializer.Deserialize<GameState>(File.ReadAllText(SavePath), m_jsonOptions);
         }
 
         public static void ClearGame()

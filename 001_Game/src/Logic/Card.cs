@@ -12,7 +12,7 @@ namespace Logic
     public class Card
     {
         // Last TwinIndex given per kind (colour, type, expansion), so copies of a kind are numbered 1, 2, 3...
-        private static Dictionary<string, int> s_lastTwinIndexes = new Dictionary<string, int>();
+        private static Dictionary<string, int> m_lastTwinIndexes = new Dictionary<string, int>();
 
         private CardId m_id;
         private CardColor m_currentColor;
@@ -31,8 +31,8 @@ namespace Logic
         {
             string kind = GetKind(color, type, expansion);
             int twinIndex;
-            s_lastTwinIndexes.TryGetValue(kind, out twinIndex);
-            s_lastTwinIndexes[kind] = ++twinIndex;
+            m_lastTwinIndexes.TryGetValue(kind, out twinIndex);
+            m_lastTwinIndexes[kind] = ++twinIndex;
 
             m_id = new CardId(color, type, expansion, twinIndex);
             m_currentColor = color;
@@ -43,7 +43,7 @@ namespace Logic
         /// </summary>
         public static void ResetIds()
         {
-            s_lastTwinIndexes.Clear();
+            m_lastTwinIndexes.Clear();
         }
 
         /// <summary>
@@ -57,8 +57,8 @@ namespace Logic
 
             string kind = GetKind(id.Color, id.Type, id.Expansion);
             int twinIndex;
-            s_lastTwinIndexes.TryGetValue(kind, out twinIndex);
-            s_lastTwinIndexes[kind] = Math.Max(twinIndex, id.TwinIndex);
+            m_lastTwinIndexes.TryGetValue(kind, out twinIndex);
+            m_lastTwinIndexes[kind] = Math.Max(twinIndex, id.TwinIndex);
         }
 
         private static string GetKind(CardColor color, CardType type, CardExpansion expansion)

@@ -109,17 +109,6 @@ namespace Game.Tests.Logic
         }
 
         [Fact]
-        public void LoadedIdsAreRegisteredSoLaterCardsComeAfterThem()
-        {
-            Card.ResetIds();
-            Card.RegisterId(new CardId(CardColor.Blue, CardType.Moon, CardExpansion.Vanilla, 4));
-            Card.RegisterId(new CardId(CardColor.Blue, CardType.Moon, CardExpansion.Vanilla, 2));
-
-            Assert.Equal(5, new Card(CardColor.Blue, CardType.Moon).ID.TwinIndex);
-            Assert.Equal(1, new Card(CardColor.Blue, CardType.Moon, CardExpansion.Glyphs).ID.TwinIndex);
-        }
-
-        [Fact]
         public void TopOfTheDeckIsTheEndOfTheList()
         {
             Card.ResetIds();

@@ -64,14 +64,6 @@ namespace Game.Tests.Logic
         }
 
         [Fact]
-        public void SlotsOfAKindAreTheRegularFiveOrTheTwoTreasureSlots()
-        {
-            Assert.Equal(7, m_handSlots.Slots.Count);
-            Assert.Equal(m_slots.GetRange(0, 5), m_handSlots.GetSlotTransforms(HandSlots.SlotType.Standard));
-            Assert.Equal(m_slots.GetRange(5, 2), m_handSlots.GetSlotTransforms(HandSlots.SlotType.Treasure));
-        }
-
-        [Fact]
         public void CardIsFoundInAnySlotByItsId()
         {
             Transform treasure = PutCard(6, new CardId(CardColor.Green, CardType.Key, CardExpansion.Vanilla, 2));

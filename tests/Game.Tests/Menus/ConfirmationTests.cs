@@ -117,7 +117,7 @@ namespace Game.Tests.Menus
             Click(PopupButton(1));
             Frames(0.1f);
 
-            Assert.Null(Popups.CurrentPopup);
+            Assert.Null(CurrentPopup);
             Assert.False(PlayerLoop.HasQuit);
 
             menu.OnQuitGame();

@@ -29,13 +29,13 @@ namespace Game.Tests.Menus
             Assert.False(toggle.isOn);
             Assert.False(crossroads.IsEnabled());
             Assert.True(Get<Image>(crossroads, "locked").enabled);
-            Assert.Equal(EPopup.DLCDescription, Popups.CurrentPopupType);
+            Assert.Equal(nameof(EPopup.DLCDescription), CurrentPopup.name);
             Assert.Equal(Localization.LocalizationManager.Instance.GetString("CrossroadsActivateTitleId"), PopupTitle);
             Assert.False(PopupButton(1).gameObject.activeSelf);
 
             Click(PopupButton(0));
             Assert.False(UserPreferences.GetCrossroadsUnlocked());
-            Assert.Null(Popups.CurrentPopup);
+            Assert.Null(CurrentPopup);
 
             Press(crossroads);
             BillingStandIn.AnswerNextPurchasePaid("onirim_iap_1_crossroads");
@@ -47,7 +47,7 @@ namespace Game.Tests.Menus
             Assert.True(crossroads.IsEnabled());
             Assert.True(Get<Image>(crossroads, "checkmark").enabled);
             Assert.True(UserPreferences.GetCrossroadsEnabled());
-            Assert.Null(Popups.CurrentPopup);
+            Assert.Null(CurrentPopup);
 
             Press(crossroads);
             Assert.False(crossroads.IsEnabled());
@@ -80,7 +80,7 @@ namespace Game.Tests.Menus
         {
             MainMenuController menu = BuildMainMenu();
             menu.OnDLCInfoClicked();
-            Toggle intersection = Popups.CurrentPopup.Find("Crossroads/" + PopupsController.INTERSECTION_TOGGLE_NAME).GetComponent<Toggle>();
+            Toggle intersection = CurrentPopup.Find("Crossroads/" + PopupsController.INTERSECTION_TOGGLE_NAME).GetComponent<Toggle>();
 
             intersection.OnPointerClick(new PointerEventData());
 
@@ -91,7 +91,7 @@ namespace Game.Tests.Menus
             BillingStandIn.AnswerNextPurchasePaid("onirim_iap_1_crossroads");
             InAppPurchaseManager.Instance.BuyProductID("onirim_iap_1_crossroads", () => { });
             menu.OnDLCInfoClicked();
-            intersection = Popups.CurrentPopup.Find("Crossroads/" + PopupsController.INTERSECTION_TOGGLE_NAME).GetComponent<Toggle>();
+            intersection = CurrentPopup.Find("Crossroads/" + PopupsController.INTERSECTION_TOGGLE_NAME).GetComponent<Toggle>();
             intersection.OnPointerClick(new PointerEventData());
             Click(PopupButton(0));
 

@@ -183,9 +183,9 @@ namespace Game.Tests.Menus
                 Assert.Equal(2, UserPreferences.GetGamesToNextRateApp());
 
                 ArriveAfterAMatch(true);
-                Assert.Null(Popups.CurrentPopup);
+                Assert.Null(CurrentPopup);
                 ArriveAfterAMatch(false);
-                Assert.Null(Popups.CurrentPopup);
+                Assert.Null(CurrentPopup);
                 Assert.Equal(0, UserPreferences.GetGamesToNextRateApp());
                 ArriveAfterAMatch(true);
                 Assert.Equal(rateTitle, PopupTitle);
@@ -194,7 +194,7 @@ namespace Game.Tests.Menus
                 Assert.True(UserPreferences.GetRateAppRated());
                 Assert.Contains(log, line => line.Contains("OpenURL(\"market://details?id="));
                 ArriveAfterAMatch(true);
-                Assert.True(Popups.CurrentPopup == null || PopupTitle != rateTitle);
+                Assert.True(CurrentPopup == null || PopupTitle != rateTitle);
             }
             finally
             {
@@ -223,7 +223,7 @@ namespace Game.Tests.Menus
             Click(PopupButton(0));
             Click(PopupButton(0));
             ArriveAfterAMatch(false);
-            Assert.Null(Popups.CurrentPopup);
+            Assert.Null(CurrentPopup);
 
             BillingStandIn.AnswerNextPurchasePaid("onirim_iap_1_crossroads");
             InAppPurchaseManager.Instance.BuyProductID("onirim_iap_1_crossroads", () => { });
@@ -236,7 +236,7 @@ namespace Game.Tests.Menus
             Assert.Equal(Localization.LocalizationManager.Instance.GetString("IncentiviseOniversePopupTitleId"), PopupTitle);
             Assert.Equal(5, UserStatistics.GetGamesLeftToCrossroadsIncentive());
             Click(PopupButton(0));
-            Assert.Equal(EPopup.DLCDescription, Popups.CurrentPopupType);
+            Assert.Equal(nameof(EPopup.DLCDescription), CurrentPopup.name);
             Assert.Equal(Localization.LocalizationManager.Instance.GetString("OniverseActivateTitleId"), PopupTitle);
         }
 

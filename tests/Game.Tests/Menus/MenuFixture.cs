@@ -53,9 +53,13 @@ namespace Game.Tests.Menus
             Frames(Host.FRAME);
         }
 
+        /// <summary>
+        /// Clicks the button, then runs the frame, so what the click destroyed is gone.
+        /// </summary>
         protected static void Click(Transform target)
         {
             target.GetComponent<Button>().OnPointerClick(new PointerEventData());
+            PlayerLoop.Step(Host.FRAME);
         }
 
         protected static Transform Node(Transform parent, string name, bool active = true)
@@ -204,14 +208,26 @@ namespace Game.Tests.Menus
             get { return PopupsController.Instance; }
         }
 
+        /// <summary>
+        /// The popup on screen, or null: popups show one at a time under the controller's object.
+        /// </summary>
+        protected static Transform CurrentPopup
+        {
+            get
+            {
+                Transform popups = Popups.transform;
+                return popups.childCount > 0 ? popups.GetChild(popups.childCount - 1) : null;
+            }
+        }
+
         protected static Transform PopupButton(int index)
         {
-            return Popups.CurrentPopup.Find(PopupsController.BUTTONS_NAME + "/" + PopupsController.BUTTON_NAME + index);
+            return CurrentPopup.Find(PopupsController.BUTTONS_NAME + "/" + PopupsController.BUTTON_NAME + index);
         }
 
         protected static string PopupTitle
         {
-            get { return Popups.CurrentPopup.Find(PopupsController.TITLE_NAME).GetComponent<Text>().text; }
+            get { return CurrentPopup.Find(PopupsController.TITLE_NAME).GetComponent<Text>().text; }
         }
     }
 }

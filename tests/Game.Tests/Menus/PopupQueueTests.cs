@@ -29,7 +29,7 @@ namespace Game.Tests.Menus
             Assert.Equal("B", PopupTitle);
             Click(PopupButton(0));
 
-            Assert.Null(Popups.CurrentPopup);
+            Assert.Null(CurrentPopup);
             Assert.Equal(new[] { "A no", "C", "E", "D", "B" }, pressed);
             Frames(Host.FRAME);
             Assert.Equal(0, Popups.transform.childCount);
