@@ -1,15 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Common;
 using Localization;
 using PlayRealAPI;
 using RentaBex.Common.Plugin.Domain;
+using ScreenTracking;
 using UnityEngine;
 
 /// <summary>
-/// The player's account on the publisher's server: sign-in with the account of this device, the
-/// session kept in UserPreferences between runs, the account details, and the scores and game
-/// data sent for the signed-in player.
+/// The player's account on the publisher's server: signing in or creating an account through the
+/// account popups, the session kept in UserPreferences between runs, the account details, and the
+/// scores and game data sent for the signed-in player.
 /// </summary>
 public class PlayRealAPIManager : MonoBehaviour
 {
@@ -55,24 +57,111 @@ public class PlayRealAPIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Signs in with the account of this device, which the server creates on the first sign-in.
+    /// Asks for the account: the first sign-in on this device starts at the welcome popup, where
+    /// the player creates an account or signs in with one; later ones ask for the login at once.
+    /// A mistake shows its popup, then the step is asked again; Cancel ends the sign-in.
     /// </summary>
     public void Login()
     {
-        if (Authenticated || m_isSigningIn)
+        if (Authenticated || m_isSigningIn || PopupsController.Instance == null)
             return;
 
         m_isSigningIn = true;
-        API.SignInWithDevice(UserPreferences.GetDeviceId(), (AuthenticationTokens tokens, ApiResponseUser user, bool created) =>
+        if (!UserPreferences.GetFirstLogin())
         {
-            AmplitudeOnirim.SendLogin(created);
-            SignedIn(tokens, user);
-            ShowPopup("LoginSuccessTitleId", "LoginSuccessMessageId");
-        }, (string error) =>
+            AskLogin();
+            return;
+        }
+        // Closing the welcome popup from outside takes its third choice, which has no button.
+        ShowForm(EPopup.AccountWelcomePopup, "AccountWelcomeTitleId", UserPreferences.GetGlyphsUnlocked() ? "AccountWelcomeMessageId" : "AccountWelcomeMessageNoGlyphId",
+            new string[0], new[] { "AccountWelcomeCreateButtonId", "AccountWelcomeLoginButtonId" }, 2,
+            (fields, newsletter) => AskEmail(), (fields, newsletter) => AskLogin(), (fields, newsletter) => m_isSigningIn = false);
+    }
+
+    private void AskLogin()
+    {
+        ScreenTracker.ScreenOpenedInCurrentContext(EScreenTitle.account_login, EScreenName.not_applicable, EScreenName.not_applicable);
+        ShowForm(EPopup.InputFieldPopup, "LoginOrEmailTitleId", "LoginOrEmailMessageId", new[] { "LoginOrEmailPlaceholderId" },
+            new[] { "GenericButtonOkId", "GenericButtonCancelId", "LoginOrEmailCreateButtonId" }, 1,
+            (fields, newsletter) => FindAccount(fields[0].Trim()), (fields, newsletter) => m_isSigningIn = false, (fields, newsletter) => AskEmail());
+    }
+
+    private void FindAccount(string login)
+    {
+        if (login.Length == 0)
         {
-            m_isSigningIn = false;
-            ShowPopup("LoginErrorTitleId", "LoginErrorMessageId", error);
-        });
+            ShowPopup("LoginEmptyTitleId", "LoginEmptyMessageId", AskLogin);
+            return;
+        }
+        API.FindAccount(login, AskPassword,
+            () => ShowPopup("AccountNotFoundTitleId", "AccountNotFoundMessageId", AskLogin),
+            (string error) => ShowPopup("APIErrorTitleId", "APIErrorMessageId", AskLogin, error));
+    }
+
+    private void AskPassword(string loginName)
+    {
+        ScreenTracker.ScreenOpenedInCurrentContext(EScreenTitle.account_enter_password, EScreenName.not_applicable, EScreenName.not_applicable);
+        ShowForm(EPopup.PasswordInputFieldPopup, "AccountFoundTitleId", "AccountFoundMessageId", new[] { "AccountFoundPlaceholderId" },
+            new[] { "GenericButtonOkId", "GenericButtonCancelId", "AccountFoundResetPasswordId" }, 1,
+            (fields, newsletter) => API.SignIn(loginName, fields[0], (AuthenticationTokens tokens, ApiResponseUser user) => LoggedIn(tokens, user, false),
+                (string error) => ShowPopup("LoginErrorTitleId", "LoginErrorMessageId", () => AskPassword(loginName), error)),
+            (fields, newsletter) => m_isSigningIn = false,
+            (fields, newsletter) => API.ResetPassword(loginName,
+                () => ShowPopup("ResetPasswordTitleId", "ResetPasswordMessageId", () => AskPassword(loginName)),
+                (string error) => ShowPopup("ResetPasswordErrorTitleId", "ResetPasswordErrorMessageId", () => AskPassword(loginName), error)));
+    }
+
+    private void AskEmail()
+    {
+        ScreenTracker.ScreenOpenedInCurrentContext(EScreenTitle.account_create, EScreenName.not_applicable, EScreenName.not_applicable);
+        ShowForm(EPopup.CreateAccountPopup, "CreateAccountTitleId", "CreateAccountEmailId", new[] { "CreateAccountEmailPlaceholderId" },
+            new[] { "GenericButtonOkId", "GenericButtonCancelId" }, 1,
+            (fields, newsletter) =>
+            {
+                string email = fields[0].Trim();
+                if (Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$"))
+                    AskLoginAndPassword(email, newsletter);
+                else
+                    ShowPopup("CreateAccountWrongEmailTitleId", "CreateAccountWrongEmailMessageId", AskEmail);
+            },
+            (fields, newsletter) => m_isSigningIn = false);
+    }
+
+    private void AskLoginAndPassword(string email, bool newsletter)
+    {
+        ScreenTracker.ScreenOpenedInCurrentContext(EScreenTitle.account_choose_login, EScreenName.not_applicable, EScreenName.not_applicable);
+        Action askAgain = () => AskLoginAndPassword(email, newsletter);
+        ShowForm(EPopup.AccountLoginAndPass, "CreateAccountLoginTitleId", "CreateAccountLoginMessageId", new[] { "CreateAccountLoginPlaceholderId", "CreateAccountPassPlaceholderId" },
+            new[] { "GenericButtonOkId", "GenericButtonCancelId" }, 1,
+            (fields, ignored) =>
+            {
+                string loginName = fields[0].Trim();
+                if (loginName.Length == 0)
+                    ShowPopup("LoginEmptyTitleId", "LoginEmptyMessageId", askAgain);
+                else if (fields[1].Length == 0)
+                    ShowPopup("CreateAccountWrongPasswordTitleId", "CreateAccountWrongPasswordMessageId", askAgain);
+                else
+                    // A refused account may have a taken email, so the creation starts again.
+                    API.CreateAccount(email, newsletter, loginName, fields[1], (AuthenticationTokens tokens, ApiResponseUser user) => LoggedIn(tokens, user, true),
+                        (string error) => ShowPopup("AccountNotCreatedTitleId", "AccountNotCreatedMessageId", AskEmail, error));
+            },
+            (fields, ignored) => m_isSigningIn = false);
+    }
+
+    private void LoggedIn(AuthenticationTokens tokens, ApiResponseUser user, bool created)
+    {
+        AmplitudeOnirim.SendLogin(created);
+        UserPreferences.SetFirstLogin(false);
+        SignedIn(tokens, user);
+        if (created)
+        {
+            ScreenTracker.ScreenOpenedInCurrentContext(EScreenTitle.account_created_confirmation, EScreenName.not_applicable, EScreenName.not_applicable);
+            ShowPopup("AccountCreatedTitleId", "AccountCreatedMessageId", null);
+        }
+        else
+        {
+            ShowPopup("LoginSuccessTitleId", "LoginSuccessMessageId", null);
+        }
     }
 
     /// <summary>
@@ -94,9 +183,9 @@ public class PlayRealAPIManager : MonoBehaviour
 
     public void ResetPassword()
     {
-        API.ResetPassword(AuthenticationTokens.access_token,
-            () => ShowPopup("ResetPasswordTitleId", "ResetPasswordMessageId"),
-            (string error) => ShowPopup("ResetPasswordErrorTitleId", "ResetPasswordErrorMessageId", error));
+        API.ResetPassword(User.login_name,
+            () => ShowPopup("ResetPasswordTitleId", "ResetPasswordMessageId", null),
+            (string error) => ShowPopup("ResetPasswordErrorTitleId", "ResetPasswordErrorMessageId", null, error));
     }
 
     public void GetAccountDetails()
@@ -172,12 +261,26 @@ public class PlayRealAPIManager : MonoBehaviour
         OnAccountDetailsCallback.SafeInvoke(user);
     }
 
-    private void ShowPopup(string titleId, string messageId, params object[] messageArgs)
+    /// <summary>
+    /// A notice with an OK button, which runs onOk (may be null).
+    /// </summary>
+    private void ShowPopup(string titleId, string messageId, Action onOk, params object[] messageArgs)
     {
         if (PopupsController.Instance != null)
         {
             LocalizationManager strings = LocalizationManager.Instance;
-            PopupsController.Instance.ShowMultipleChoicePopup(strings.GetString(titleId), string.Format(strings.GetString(messageId), messageArgs), strings.GetString("GenericButtonOkId"), EPopupQueue.Low);
+            PopupsController.Instance.ShowMultipleChoicePopup(strings.GetString(titleId), string.Format(strings.GetString(messageId), messageArgs), strings.GetString("GenericButtonOkId"), EPopupQueue.Low, onOk);
         }
+    }
+
+    /// <summary>
+    /// One step of the account flow: its popup, with the strings of these ids.
+    /// </summary>
+    private void ShowForm(EPopup popup, string titleId, string messageId, string[] placeholderIds, string[] buttonIds, int cancelIndex, params Action<List<string>, bool>[] callbacks)
+    {
+        LocalizationManager strings = LocalizationManager.Instance;
+        PopupsController.Instance.ShowInputPopup(popup, strings.GetString(titleId), strings.GetString(messageId),
+            new List<string>(placeholderIds).ConvertAll(strings.GetString), new List<string>(buttonIds).ConvertAll(strings.GetString),
+            EPopupQueue.Low, new List<Action<List<string>, bool>>(callbacks), cancelIndex);
     }
 }

@@ -12,7 +12,8 @@ using UnityEngine.UI;
 /// highest EPopupQueue first, in arrival order within one priority. A button runs its callback,
 /// then the popup closes and the next waiting one shows.
 /// A popup is built from the prefab named after its EPopup; parts the prefab lacks are added:
-/// "Title" and "Message" texts, and "Buttons/Button{i}" buttons (an empty label hides its button).
+/// "Title" and "Message" texts, "Buttons/Button{i}" buttons (an empty label hides its button) and,
+/// in the account flow's popups, "Input{i}" input fields and the toggles their kind has.
 /// </summary>
 public class PopupsController : MonoBehaviour
 {
@@ -22,6 +23,11 @@ public class PopupsController : MonoBehaviour
     public const string BUTTON_NAME = "Button";
     public const string HIGHLIGHT_NAME = "Highlight";
     public const string INTERSECTION_TOGGLE_NAME = "IntersectionToggle";
+    public const string INPUT_NAME = "Input";
+    public const string PLACEHOLDER_NAME = "Placeholder";
+    public const string SHOW_PASSWORD_TOGGLE_NAME = "ShowPasswordToggle";
+    public const string NEWSLETTER_TOGGLE_NAME = "NewsletterToggle";
+    public const string OR_NAME = "Or";
 
     /// <summary>
     /// The expansions the AllDLCInfo popup describes, each under a child of that name.
@@ -40,6 +46,9 @@ public class PopupsController : MonoBehaviour
         public int HighlightedIndex;
         public bool CrossroadsUnlocked;
         public Action<bool> OnIntersectionToggled;
+        public List<string> Placeholders;
+        public List<InputField> Fields = new List<InputField>();
+        public Toggle Newsletter;
     }
 
     private static PopupsController m_instance;
@@ -112,6 +121,21 @@ public class PopupsController : MonoBehaviour
             CrossroadsUnlocked = crossroadsUnlocked,
             OnIntersectionToggled = onIntersectionToggled
         });
+    }
+
+    /// <summary>
+    /// A popup of the account flow, built by its kind: an input field "Input{i}" for each
+    /// placeholder, where PasswordInputFieldPopup's field and AccountLoginAndPass's second one hide
+    /// what is typed and a "ShowPasswordToggle" shows it; CreateAccountPopup's newsletter toggle;
+    /// AccountWelcomePopup's "Or" between its two buttons. callbacks[i] gets the fields' texts and
+    /// whether the newsletter toggle is on; a callback past the buttons can only be the cancel
+    /// choice. The first button is the main choice.
+    /// </summary>
+    public void ShowInputPopup(EPopup popup, string title, string message, List<string> placeholders, List<string> buttons, EPopupQueue queue, List<Action<List<string>, bool>> callbacks, int cancelIndex)
+    {
+        PopupRequest request = new PopupRequest { Popup = popup, Queue = queue, Title = title, Message = message, Buttons = buttons, Placeholders = placeholders, CancelIndex = cancelIndex, HighlightedIndex = 0 };
+        request.Callbacks = callbacks.ConvertAll<Action>(callback => () => callback(request.Fields.ConvertAll(field => field.text), request.Newsletter != null && request.Newsletter.isOn));
+        Enqueue(request);
     }
 
     /// <summary>
@@ -199,13 +223,7 @@ public class PopupsController : MonoBehaviour
                 MenuElementSpawner.FindOrCreateText(expansionInfo, MESSAGE_NAME).text = LocalizationManager.Instance.GetString(expansion + "ActivateMessageId");
             }
 
-            Transform toggleObject = MenuElementSpawner.FindOrCreateChild(MenuElementSpawner.FindOrCreateChild(popup, "Crossroads"), INTERSECTION_TOGGLE_NAME);
-            Toggle toggle = toggleObject.GetComponent<Toggle>();
-            if (toggle == null)
-            {
-                toggle = toggleObject.gameObject.AddComponent<Toggle>();
-            }
-            MenuElementSpawner.FindOrCreateText(toggleObject, "Label").text = LocalizationManager.Instance.GetString("CrossroadsIntersectionToggleId");
+            Toggle toggle = FindOrCreateToggle(MenuElementSpawner.FindOrCreateChild(popup, "Crossroads"), INTERSECTION_TOGGLE_NAME, "CrossroadsIntersectionToggleId");
             toggle.isOn = UserPreferences.GetCrossroadsIntersection();
             toggle.interactable = request.CrossroadsUnlocked;
             if (request.OnIntersectionToggled != null)
@@ -217,6 +235,7 @@ public class PopupsController : MonoBehaviour
         {
             MenuElementSpawner.FindOrCreateText(popup, TITLE_NAME).text = request.Title;
             MenuElementSpawner.FindOrCreateText(popup, MESSAGE_NAME).text = request.Message;
+            AddInputs(popup, request);
         }
 
         Transform buttonsParent = MenuElementSpawner.FindOrCreateChild(popup, BUTTONS_NAME);
@@ -237,5 +256,40 @@ public class PopupsController : MonoBehaviour
 
         popup.gameObject.SetActive(true);
         return popup;
+    }
+
+    private static void AddInputs(Transform popup, PopupRequest request)
+    {
+        for (int i = 0; request.Placeholders != null && i < request.Placeholders.Count; i++)
+        {
+            InputField field = MenuElementSpawner.FindOrCreateComponent<InputField>(popup, INPUT_NAME + i);
+            Text placeholder = MenuElementSpawner.FindOrCreateText(field.transform, PLACEHOLDER_NAME);
+            placeholder.text = request.Placeholders[i];
+            field.placeholder = placeholder;
+            request.Fields.Add(field);
+
+            if (request.Popup == EPopup.PasswordInputFieldPopup || (request.Popup == EPopup.AccountLoginAndPass && i == 1))
+            {
+                field.contentType = InputField.ContentType.Password;
+                Toggle showPassword = FindOrCreateToggle(popup, SHOW_PASSWORD_TOGGLE_NAME, "ShowPasswordId");
+                showPassword.onValueChanged.AddListener((bool show) => field.contentType = show ? InputField.ContentType.Standard : InputField.ContentType.Password);
+            }
+        }
+
+        if (request.Popup == EPopup.CreateAccountPopup)
+        {
+            request.Newsletter = FindOrCreateToggle(popup, NEWSLETTER_TOGGLE_NAME, "CreateAccountSpamId");
+        }
+        else if (request.Popup == EPopup.AccountWelcomePopup)
+        {
+            MenuElementSpawner.FindOrCreateText(popup, OR_NAME).text = LocalizationManager.Instance.GetString("AccountWelcomeOrId");
+        }
+    }
+
+    private static Toggle FindOrCreateToggle(Transform parent, string name, string labelId)
+    {
+        Toggle toggle = MenuElementSpawner.FindOrCreateComponent<Toggle>(parent, name);
+        MenuElementSpawner.FindOrCreateText(toggle.transform, "Label").text = LocalizationManager.Instance.GetString(labelId);
+        return toggle;
     }
 }

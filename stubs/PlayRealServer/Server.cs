@@ -1,8 +1,8 @@
 // Stand-in for the publisher's account, leaderboard and cloud-save server that the game's
 // PlayRealAPI client talks to. It runs in-process and speaks plain requests and JSON, as a REST
-// server would: it keeps the accounts it created (one per device), the tokens it issued, the game
-// data it was sent and the scores it was sent, and answers only from them (no route sets an
-// avatar, so every account's avatar is empty).
+// server would: it keeps the accounts it created (login name, email, password, newsletter choice),
+// the tokens it issued, the password-reset mails it sent, the game data and the scores it was
+// sent, and answers only from them (no route sets an avatar, so every account's avatar is empty).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,8 +48,9 @@ namespace PlayRealServer
         {
             public long Id;
             public string LoginName;
-            public string Email = string.Empty;
-            public string DeviceId;
+            public string Email;
+            public string Password;
+            public bool Newsletter;
             public string SteamId;
             public readonly Dictionary<string, string> GameData = new Dictionary<string, string>();
         }
@@ -102,7 +103,10 @@ namespace PlayRealServer
 
             switch (route)
             {
-                case "POST auth/device": return SignInDevice((string)body["device_id"]);
+                case "POST users": return CreateAccount((string)body["email"], (bool?)body["newsletter"] == true, (string)body["login_name"], (string)body["password"]);
+                case "POST auth/lookup": return Lookup((string)body["login"]);
+                case "POST auth/login": return SignIn((string)body["login"], (string)body["password"]);
+                case "POST auth/password-reset": return ResetPassword((string)body["login"]);
                 case "POST auth/refresh": return Refresh((long?)body["user_id"], (string)body["refresh_token"]);
             }
 
@@ -118,13 +122,8 @@ namespace PlayRealServer
                 case "GET users/me":
                     return new Response(200, UserJson(account).ToJsonString());
                 case "PATCH users/me":
-                    if (body["email"] != null) account.Email = (string)body["email"];
                     if (body["steam_id"] != null) account.SteamId = (string)body["steam_id"];
                     return new Response(200, UserJson(account).ToJsonString());
-                case "POST users/me/password-reset":
-                    if (string.IsNullOrEmpty(account.Email)) return Error(400, "This account has no email address.");
-                    s_passwordResetMails.Add(account.Email);
-                    return new Response(200, "{}");
                 case "DELETE users/me/steam":
                     if (account.SteamId == null) return Error(404, "No Steam account is linked to this account.");
                     account.SteamId = null;
@@ -148,20 +147,48 @@ namespace PlayRealServer
             return Error(404, "No such resource: " + request.Method + " " + pathAndQuery[0]);
         }
 
-        private static Response SignInDevice(string deviceId)
+        /// <summary>A login name and an email belong to one account only, whatever their case.</summary>
+        private static Response CreateAccount(string email, bool newsletter, string loginName, string password)
         {
-            if (string.IsNullOrEmpty(deviceId)) return Error(400, "A device id is required.");
-            Account account = s_accounts.FirstOrDefault(a => a.DeviceId == deviceId);
-            bool created = account == null;
-            if (created)
+            if (string.IsNullOrEmpty(email) || string.IsNullOrEmpty(loginName) || string.IsNullOrEmpty(password))
             {
-                account = new Account { Id = s_accounts.Count + 1, DeviceId = deviceId };
-                account.LoginName = "player" + account.Id;
-                s_accounts.Add(account);
+                return Error(400, "An email, a login name and a password are required.");
             }
-            JsonObject answer = IssueTokens(account);
-            answer["created"] = created;
-            return new Response(200, answer.ToJsonString());
+            if (Find(loginName) != null) return Error(409, "This login name is already taken.");
+            if (Find(email) != null) return Error(409, "This email address already has an account.");
+            Account account = new Account { Id = s_accounts.Count + 1, LoginName = loginName, Email = email, Password = password, Newsletter = newsletter };
+            s_accounts.Add(account);
+            return new Response(201, IssueTokens(account).ToJsonString());
+        }
+
+        private static Response Lookup(string login)
+        {
+            Account account = Find(login);
+            if (account == null) return Error(404, "Account not found.");
+            return new Response(200, new JsonObject { ["login_name"] = account.LoginName }.ToJsonString());
+        }
+
+        private static Response SignIn(string login, string password)
+        {
+            Account account = Find(login);
+            if (account == null) return Error(404, "Account not found.");
+            if (account.Password != password) return Error(401, "Wrong password.");
+            return new Response(200, IssueTokens(account).ToJsonString());
+        }
+
+        private static Response ResetPassword(string login)
+        {
+            Account account = Find(login);
+            if (account == null) return Error(404, "Account not found.");
+            s_passwordResetMails.Add(account.Email);
+            return new Response(200, "{}");
+        }
+
+        /// <summary>The account with this login name or email.</summary>
+        private static Account Find(string login)
+        {
+            return string.IsNullOrEmpty(login) ? null : s_accounts.FirstOrDefault(a =>
+                string.Equals(a.LoginName, login, StringComparison.OrdinalIgnoreCase) || string.Equals(a.Email, login, StringComparison.OrdinalIgnoreCase));
         }
 
         private static Response Refresh(long? userId, string refreshToken)
@@ -316,6 +343,7 @@ namespace PlayRealServer
                 ["user_id"] = account.Id,
                 ["login_name"] = account.LoginName,
                 ["email"] = account.Email,
+                ["newsletter"] = account.Newsletter,
                 ["avatar"] = string.Empty
             };
         }

@@ -1,7 +1,8 @@
-// Stands in for UnityEngine.UI (uGUI): graphics, selectables, scroll views, layout groups and the canvas
-// scaler. They hold the values the game sets and reads and draw nothing; there is no layout pass. Button
-// and Toggle answer IPointerClickHandler as Unity's do (when active and interactable), so the host can click
-// them; Button.onClick, Toggle.onValueChanged and Dropdown.onValueChanged really invoke their listeners.
+// Stands in for UnityEngine.UI (uGUI): graphics, selectables (input fields among them), scroll views,
+// layout groups and the canvas scaler. They hold the values the game sets and reads and draw nothing;
+// there is no layout pass. Button and Toggle answer IPointerClickHandler as Unity's do (when active and
+// interactable), so the host can click them; Button.onClick, Toggle.onValueChanged and
+// Dropdown.onValueChanged really invoke their listeners.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -201,6 +202,28 @@ namespace UnityEngine.UI
             if (isActiveAndEnabled && IsInteractable())
                 isOn = !isOn;
         }
+    }
+
+    /// <summary>Holds the text typed in; the host types by setting text.</summary>
+    public class InputField : Selectable
+    {
+        public enum ContentType
+        {
+            Standard,
+            Password
+        }
+
+        [SerializeField] string m_Text = "";
+
+        public string text
+        {
+            get => m_Text;
+            set => m_Text = value ?? "";
+        }
+
+        [field: SerializeField] public Graphic placeholder { get; set; }
+
+        [field: SerializeField] public ContentType contentType { get; set; }
     }
 
     public class Dropdown : Selectable

@@ -21,7 +21,6 @@ namespace PlayRealAPI
             public string access_token;
             public string refresh_token;
             public ApiResponseUser user;
-            public bool created;
         }
 
         [Serializable]
@@ -37,27 +36,35 @@ namespace PlayRealAPI
         public event Action<ApiResponseUser[], long> LeaderboardScoresRetrievedEvent;
 
         /// <summary>
-        /// Signs in with the account of this device; the server creates it when there is none
-        /// (created is then true).
+        /// Creates the account and signs in with it.
         /// </summary>
-        public void SignInWithDevice(string deviceId, Action<AuthenticationTokens, ApiResponseUser, bool> onSuccess, Action<string> onError)
+        public void CreateAccount(string email, bool newsletter, string loginName, string password, Action<AuthenticationTokens, ApiResponseUser> onSuccess, Action<string> onError)
         {
-            Send("POST", "/auth/device", null, new Dictionary<string, object> { { "device_id", deviceId } }, (status, body) =>
+            Dictionary<string, object> account = new Dictionary<string, object> { { "email", email }, { "newsletter", newsletter }, { "login_name", loginName }, { "password", password } };
+            Send("POST", "/users", null, account, (status, body) => OnSession(status == 201, body, onSuccess, onError));
+        }
+
+        /// <summary>
+        /// Finds the account of a login name or email; onFound gets its login name.
+        /// </summary>
+        public void FindAccount(string login, Action<string> onFound, Action onNotFound, Action<string> onError)
+        {
+            Send("POST", "/auth/lookup", null, new Dictionary<string, object> { { "login", login } }, (status, body) =>
             {
-                if (status != 200) { onError(ErrorMessage(body)); return; }
-                SessionAnswer session = JsonMapper.ToObject<SessionAnswer>(body);
-                onSuccess(Tokens(session), session.user, session.created);
+                if (status == 404) onNotFound();
+                else if (status != 200) onError(ErrorMessage(body));
+                else onFound((string)JsonMapper.ToObject(body)["login_name"]);
             });
+        }
+
+        public void SignIn(string login, string password, Action<AuthenticationTokens, ApiResponseUser> onSuccess, Action<string> onError)
+        {
+            Send("POST", "/auth/login", null, new Dictionary<string, object> { { "login", login }, { "password", password } }, (status, body) => OnSession(status == 200, body, onSuccess, onError));
         }
 
         public void RefreshSession(long userId, string refreshToken, Action<AuthenticationTokens, ApiResponseUser> onSuccess, Action<string> onError)
         {
-            Send("POST", "/auth/refresh", null, new Dictionary<string, object> { { "user_id", userId }, { "refresh_token", refreshToken } }, (status, body) =>
-            {
-                if (status != 200) { onError(ErrorMessage(body)); return; }
-                SessionAnswer session = JsonMapper.ToObject<SessionAnswer>(body);
-                onSuccess(Tokens(session), session.user);
-            });
+            Send("POST", "/auth/refresh", null, new Dictionary<string, object> { { "user_id", userId }, { "refresh_token", refreshToken } }, (status, body) => OnSession(status == 200, body, onSuccess, onError));
         }
 
         public void Logout(AuthenticationTokens tokens)
@@ -74,9 +81,12 @@ namespace PlayRealAPI
             });
         }
 
-        public void ResetPassword(string accessToken, Action onSuccess, Action<string> onError)
+        /// <summary>
+        /// The server mails the account of this login name or email a way to a new password.
+        /// </summary>
+        public void ResetPassword(string login, Action onSuccess, Action<string> onError)
         {
-            Send("POST", "/users/me/password-reset", accessToken, null, (status, body) =>
+            Send("POST", "/auth/password-reset", null, new Dictionary<string, object> { { "login", login } }, (status, body) =>
             {
                 if (status != 200) onError(ErrorMessage(body));
                 else onSuccess();
@@ -183,9 +193,11 @@ namespace PlayRealAPI
             EventManager.Instance.QueueEvent(onAnswer, response.Status, response.Body);
         }
 
-        private static AuthenticationTokens Tokens(SessionAnswer session)
+        private static void OnSession(bool ok, string body, Action<AuthenticationTokens, ApiResponseUser> onSuccess, Action<string> onError)
         {
-            return new AuthenticationTokens { access_token = session.access_token, refresh_token = session.refresh_token };
+            if (!ok) { onError(ErrorMessage(body)); return; }
+            SessionAnswer session = JsonMapper.ToObject<SessionAnswer>(body);
+            onSuccess(new AuthenticationTokens { access_token = session.access_token, refresh_token = session.refresh_token }, session.user);
         }
 
         private static string ErrorMessage(string body)

@@ -65,7 +65,7 @@ namespace Game.Tests.Menus
             Assert.Equal(Localization.LocalizationManager.Instance.GetString("GlyphsActivateTitleId"), PopupTitle);
 
             Click(PopupButton(0));
-            Frames(0.1f);
+            PopupAnswers.CreateAccount("walker@example.com", "walker", "secret");
 
             Assert.True(PlayRealAPIManager.Instance.Authenticated);
             Assert.True(UserPreferences.GetGlyphsUnlocked());

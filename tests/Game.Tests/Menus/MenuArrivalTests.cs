@@ -215,11 +215,11 @@ namespace Game.Tests.Menus
             Assert.Equal(Localization.LocalizationManager.Instance.GetString("FirstGameIncentiviseTitleId"), PopupTitle);
 
             Click(PopupButton(0));
-            Frames(0.1f);
+            PopupAnswers.CreateAccount("walker@example.com", "walker", "secret");
 
             Assert.True(PlayRealAPIManager.Instance.Authenticated);
             Assert.True(UserPreferences.GetGlyphsUnlocked());
-            // The sign-in's notice and the glyphs' one.
+            // The glyphs' notice and the account's one.
             Click(PopupButton(0));
             Click(PopupButton(0));
             ArriveAfterAMatch(false);

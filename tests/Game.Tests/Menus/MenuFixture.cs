@@ -208,16 +208,9 @@ namespace Game.Tests.Menus
             get { return PopupsController.Instance; }
         }
 
-        /// <summary>
-        /// The popup on screen, or null: popups show one at a time under the controller's object.
-        /// </summary>
         protected static Transform CurrentPopup
         {
-            get
-            {
-                Transform popups = Popups.transform;
-                return popups.childCount > 0 ? popups.GetChild(popups.childCount - 1) : null;
-            }
+            get { return PopupAnswers.Current; }
         }
 
         protected static Transform PopupButton(int index)
@@ -227,7 +220,7 @@ namespace Game.Tests.Menus
 
         protected static string PopupTitle
         {
-            get { return CurrentPopup.Find(PopupsController.TITLE_NAME).GetComponent<Text>().text; }
+            get { return PopupAnswers.Title; }
         }
     }
 }

@@ -38,19 +38,6 @@ namespace Game.Tests.Services
         }
 
         [Fact]
-        public void SigningInAgainOnThisDeviceReturnsToItsAccount()
-        {
-            SignIn();
-            long userId = Account.User.user_id;
-            Account.Logout();
-
-            SignIn();
-
-            Assert.Equal(userId, Account.User.user_id);
-            Assert.Equal(false, LastEvent("login")["account_created"]);
-        }
-
-        [Fact]
         public void TheSessionResumesOnTheNextRun()
         {
             SignIn();
@@ -80,7 +67,7 @@ namespace Game.Tests.Services
         public void TheAccountPanelShowsTheDetailsResetsThePasswordAndUnlinksSteam()
         {
             SignIn();
-            CallServer("PATCH", "/users/me", "{\"email\":\"walker@example.com\",\"steam_id\":\"76561190000000001\"}");
+            CallServer("PATCH", "/users/me", "{\"steam_id\":\"76561190000000001\"}");
             Text login, email;
             AccountManagementController controller = NewAccountPanel(out login, out email);
             int unlinked = 0;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using Localization;
 using PlayRealServer;
 using RentaBex.Common.Plugin.Domain;
 using UnityEngine;
@@ -49,7 +48,7 @@ namespace Game.Tests.Services
             Dictionary<int, string> names = new Dictionary<int, string>();
             foreach (int score in new[] { 300, 900, 600 })
             {
-                System.Text.Json.Nodes.JsonNode login = System.Text.Json.Nodes.JsonNode.Parse(Server.Send(new Request("POST", "/auth/device", null, "{\"device_id\":\"other" + score + "\"}")).Body);
+                System.Text.Json.Nodes.JsonNode login = System.Text.Json.Nodes.JsonNode.Parse(Server.Send(new Request("POST", "/users", null, "{\"email\":\"other" + score + "@example.com\",\"login_name\":\"other" + score + "\",\"password\":\"secret\"}")).Body);
                 string token = (string)login["access_token"];
                 names[score] = (string)login["user"]["login_name"];
                 Server.Send(new Request("POST", "/leaderboards/global/scores", token, "{\"score\":" + score + ",\"context\":\"\",\"weekly\":false}"));
@@ -104,11 +103,10 @@ namespace Game.Tests.Services
         [Fact]
         public void TheLeaderboardsPanelAsksSignedOutPlayersToSignInThenListsTheRanksWithTheirOwnRow()
         {
-            new GameObject("Localization").AddComponent<LocalizationManager>().Init();
             Dictionary<int, string> names = new Dictionary<int, string>();
             foreach (int wins in new[] { 2, 5 })
             {
-                System.Text.Json.Nodes.JsonNode login = System.Text.Json.Nodes.JsonNode.Parse(Server.Send(new Request("POST", "/auth/device", null, "{\"device_id\":\"winner" + wins + "\"}")).Body);
+                System.Text.Json.Nodes.JsonNode login = System.Text.Json.Nodes.JsonNode.Parse(Server.Send(new Request("POST", "/users", null, "{\"email\":\"winner" + wins + "@example.com\",\"login_name\":\"winner" + wins + "\",\"password\":\"secret\"}")).Body);
                 names[wins] = (string)login["user"]["login_name"];
                 Server.Send(new Request("POST", "/leaderboards/won-games/increment", (string)login["access_token"], "{\"total\":" + wins + ",\"weekly\":0}"));
             }
@@ -145,6 +143,7 @@ namespace Game.Tests.Services
             Assert.Equal(new[] { "-", "1" }, new[] { Text(own, "rank"), Text(own, "score") });
 
             leaderboards.OnSignInClicked();
+            PopupAnswers.CreateAccount("walker@example.com", "walker", "secret");
             Frames();
 
             Assert.True(panel.transform.Find("LoggedInPanel").gameObject.activeSelf);

@@ -32,6 +32,8 @@ namespace Game.Tests.Services
             OfflineSyncManager.Instance = null;
             AmplitudeOnirim.Init();
             GameObject services = new GameObject("Services");
+            services.AddComponent<Localization.LocalizationManager>().Init();
+            services.AddComponent<PopupsController>();
             services.AddComponent<EventManager>().Init();
             services.AddComponent<AchievementsManager>();
             services.AddComponent<PlayRealAPIManager>();
@@ -58,10 +60,14 @@ namespace Game.Tests.Services
             get { return PlayRealAPIManager.Instance; }
         }
 
+        /// <summary>
+        /// A new player signs in by creating an account, and closes the AccountCreated notice.
+        /// </summary>
         protected static void SignIn()
         {
             Account.Login();
-            Frames();
+            PopupAnswers.CreateAccount("walker@example.com", "walker", "secret");
+            PopupAnswers.Answer(0);
         }
 
         /// <summary>

@@ -49,13 +49,7 @@ namespace Common.Menu
         /// </summary>
         public static Text FindOrCreateText(Transform parent, string name)
         {
-            Transform child = FindOrCreateChild(parent, name);
-            Text text = child.GetComponent<Text>();
-            if (text == null)
-            {
-                text = child.gameObject.AddComponent<Text>();
-            }
-            return text;
+            return FindOrCreateComponent<Text>(parent, name);
         }
 
         /// <summary>
@@ -63,12 +57,8 @@ namespace Common.Menu
         /// </summary>
         public static Button FindOrCreateButton(Transform parent, string name, string label)
         {
-            Transform child = FindOrCreateChild(parent, name);
-            Button button = child.GetComponent<Button>();
-            if (button == null)
-            {
-                button = child.gameObject.AddComponent<Button>();
-            }
+            Button button = FindOrCreateComponent<Button>(parent, name);
+            Transform child = button.transform;
 
             Text labelText = child.GetComponentInChildren<Text>();
             if (labelText == null)
@@ -77,6 +67,20 @@ namespace Common.Menu
             }
             labelText.text = label;
             return button;
+        }
+
+        /// <summary>
+        /// The component T of the child called name, both added when missing.
+        /// </summary>
+        public static T FindOrCreateComponent<T>(Transform parent, string name) where T : Component
+        {
+            Transform child = FindOrCreateChild(parent, name);
+            T component = child.GetComponent<T>();
+            if (component == null)
+            {
+                component = child.gameObject.AddComponent<T>();
+            }
+            return component;
         }
 
         public static Transform FindOrCreateChild(Transform parent, string name)
