@@ -27,6 +27,13 @@ namespace UnityEngine
             }
             return Coroutines.Start(this, routine);
         }
+
+        /// <summary>Stops that coroutine for good.</summary>
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.m_Stopped = true;
+            m_Coroutines.Remove(routine);
+        }
     }
 
     public class ScriptableObject : Object

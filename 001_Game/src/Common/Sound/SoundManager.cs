@@ -133,6 +133,7 @@ namespace Common.Sound
         /// </summary>
         private float m_audioLoopVolume;
         private float m_userVolume;
+        private Coroutine m_fadeCoroutine;
 
         // -----------------------------------
         // Init
@@ -304,6 +305,11 @@ namespace Common.Sound
             // Looping sounds use a separate AudioSource
             if (sound.GetLoop())
             {
+                if (m_fadeCoroutine != null)
+                {
+                    StopCoroutine(m_fadeCoroutine);
+                    m_fadeCoroutine = null;
+                }
                 m_audioLooping.clip = sound.GetAudioClip();
                 m_audioLooping.pitch = sound.GetPitch();
                 // Plays at base volume times user volume, e.g. 0.7 * 0.5 = 0.35.
@@ -325,10 +331,10 @@ namespace Common.Sound
         public void StopSound(float fadeTime = 0.0f)
         {
             // With a fade, the stop happens only after the coroutine ends; a loop started
-            // meanwhile is still faded and stopped.
+            // meanwhile cancels the fade.
             if (fadeTime > 0.0f)
             {
-                StartCoroutine(FadeAndStop(fadeTime));
+                m_fadeCoroutine = StartCoroutine(FadeAndStop(fadeTime));
             }
             else
             {
