@@ -41,9 +41,8 @@ public class CrossroadMorph : MonoBehaviour {
         // frame.
         this.secondaryFrame.DOFade(1f, 1f).OnComplete(() => {
             this.frame.DOFade(0f, 1f).OnComplete(() => {
-                // The main frame always ends on the plain colour sprite, even when the new colour
-                // uses the rainbow sprite on the secondary frame.
-                this.frame.sprite = this.colorFrame;
+                // The main frame ends on the same sprite the secondary frame used for the new colour.
+                this.frame.sprite = color == Game.GameCommon.CardColor.Crossroad ? this.rainbowFrame : this.colorFrame;
                 this.frame.color = bgColor;
                 this.secondaryFrame.gameObject.SetActive(false);
             });
