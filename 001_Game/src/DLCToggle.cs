@@ -73,11 +73,11 @@ public class DLCToggle : MonoBehaviour
         {
             this.Refresh(false);
         }
-        // This runs with the requested value even when the toggle was just forced off, so a locked
-        // click reports true to this callback.
+        // This reports the toggle's actual state, so a locked click that was forced off
+        // reports false to this callback.
         if(this.onChangeCallback != null)
         {
-            this.onChangeCallback(value);
+            this.onChangeCallback(this.toggle.isOn);
         }
     }
 

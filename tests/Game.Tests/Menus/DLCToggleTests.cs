@@ -28,6 +28,7 @@ namespace Game.Tests.Menus
 
             Assert.False(toggle.isOn);
             Assert.False(crossroads.IsEnabled());
+            Assert.False(UserPreferences.GetCrossroadsEnabled());
             Assert.True(Get<Image>(crossroads, "locked").enabled);
             Assert.Equal(nameof(EPopup.DLCDescription), CurrentPopup.name);
             Assert.Equal(Localization.LocalizationManager.Instance.GetString("CrossroadsActivateTitleId"), PopupTitle);
