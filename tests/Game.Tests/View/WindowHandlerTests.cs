@@ -292,6 +292,7 @@ namespace Game.Tests.View
 
             Assert.Equal(LocalizationManager.Instance.GetString("YouLostId"), window.Find("Message").GetComponent<Text>().text);
             Assert.NotNull(m_elements.Find("DarkBackground"));
+            Assert.False(m_controller.GetUserInput());
 
             window.Find("Quit").GetComponent<Button>().OnPointerClick(new PointerEventData());
             RunUntil(() => m_controller == null);

@@ -16,6 +16,7 @@ namespace Game.EventHandlers {
     /// </summary>
     public class DefeatHandler : WindowEventHandler {
         private Transform m_defeatWindow;
+        private bool m_defeatWindowCreated;
 
         public DefeatHandler(Canvas canvas,
                                     StartCoroutineDelegate startCoroutine)
@@ -25,6 +26,7 @@ namespace Game.EventHandlers {
 
         public override void Execute(EventHandledDelegate eventHandledDelegate) {
             this.EventHandled = eventHandledDelegate;
+            this.m_defeatWindowCreated = false;
         
             // Music and sounds fade out first; the defeat sound plays 0.4 seconds later so the
             // fading sounds don't mask it.
@@ -38,14 +40,14 @@ namespace Game.EventHandlers {
             SoundManager.Instance.PlaySound(SoundId.Defeat);
             this.StartCoroutine(this.ShowDarkbackground(this.m_canvas.transform.GetChild(0), -1));
             this.CreateDefeatWindow();
+            this.m_defeatWindowCreated = true;
             this.StartCoroutine(this.ShowPopup(this.m_defeatWindow, 1.2f));
         }
 
         public override void Update() {
-            // Before the coroutine creates the window it is also null, so EventHandled may already
-            // fire during the 0.4 second delay. Update must not call it in that time if the popup
-            // should block.
-            if (this.m_defeatWindow == null && this.EventHandled != null) {
+            // Before the coroutine creates the window it is also null, so EventHandled is only
+            // called once the window has been created and is gone again.
+            if (this.m_defeatWindowCreated && this.m_defeatWindow == null && this.EventHandled != null) {
                 this.EventHandled();
             }
         }
