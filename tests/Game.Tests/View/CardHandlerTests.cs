@@ -1,3 +1,4 @@
+using System.Linq;
 using Game.EventHandlers;
 using Game.GameCommon;
 using UnityEngine;
@@ -42,6 +43,22 @@ namespace Game.Tests.View
             Assert.NotEqual(Color.white, DoorSlot(new CardId(CardColor.Blue, CardType.Door, 1)).GetComponent<Image>().color);
             Assert.Equal(0, m_deck.childCount);
             Assert.Equal(-1, m_deckCount);
+        }
+
+        [Fact]
+        public void RemovedLabyrinthCardsGoToTheDiscardDownToTheCountThatRemains()
+        {
+            CardId[] row = { new CardId(CardColor.Blue, CardType.Sun), new CardId(CardColor.Red, CardType.Moon), new CardId(CardColor.Red, CardType.Sun), new CardId(CardColor.Red, CardType.Key) };
+            for (int i = 0; i < row.Length; i++)
+            {
+                CardSpawner.Spawn(row[i], m_labyrinth).SetSiblingIndex(i);
+            }
+
+            GameEventManager.DispatchRemoveCardsFromLabyrinth(1);
+            RunUntilIdle();
+
+            Assert.Equal(new[] { row[0] }, m_labyrinth.GetComponentsInChildren<CardIdentity>().Select(card => card.Identity));
+            Assert.Equal(3, m_discard.GetComponentsInChildren<CardIdentity>().Length);
         }
     }
 }

@@ -35,9 +35,9 @@ namespace Game.EventHandlers
         private IEnumerator RemoveCardsFromLabyrinth()
         {
             int labyrinthLength = m_labyrinth.childCount;
-            // The last two children of the row are never removed; with 7 children and 3 to remain,
-            // 2 cards go, at indexes 5 and 4.
-            int cardsToRemove = labyrinthLength - 2 - m_cardsToRemain;
+            // The last child of the row is not a card and is never removed; with 7 children and 3
+            // to remain, 3 cards go, at indexes 5, 4 and 3.
+            int cardsToRemove = labyrinthLength - 1 - m_cardsToRemain;
             
             // When cardsToRemove is zero or negative nothing moves and the event completes at
             // once.
