@@ -169,7 +169,7 @@ namespace Game.EventHandlers
                             // A hand key glows only if it matches both the option's color and its
                             // treasured flag; keys that already glowed are reset to false, so the
                             // flag list stays aligned with m_keyElements by index.
-                            if (!m_areKeysGlowing[i] && keyColor == m_keyElements[i].GetComponent<CardIdentity>().Identity.Color && isTreasured == CardHelper.IsTreasured(m_keyElements[i]))
+                            if (keyColor == m_keyElements[i].GetComponent<CardIdentity>().Identity.Color && isTreasured == CardHelper.IsTreasured(m_keyElements[i]))
                             {
                                 Glower.Spawn(m_keyElements[i], GlowerType.Card);
                                 m_areKeysGlowing[i] = true;
@@ -514,7 +514,7 @@ namespace Game.EventHandlers
         }
 
         /// <summary>
-        /// The choice is sent with the preferred color even when choice is false. Closing the popup
+        /// The choice is sent with the preferred color, or None when choice is false. Closing the popup
         /// makes m_unlockChoiceWindow null, which Update uses to finish the event.
         /// </summary>
         public void OnChoseToUnlock(bool choice, CardColor preferredKeyColor, UnlockByKeyFakeTwinIndex twinIndex)
@@ -526,7 +526,7 @@ namespace Game.EventHandlers
 
             CardColor keyColorToSubmit = choice ? preferredKeyColor : CardColor.None;
 
-            GameEventManager.DispatchUnlockChoice(preferredKeyColor, twinIndex);
+            GameEventManager.DispatchUnlockChoice(keyColorToSubmit, twinIndex);
 
             m_unlockChoiceWindow.GetComponent<UnlockDoorWindow>().leftArrow.gameObject.SetActive(false);
             m_unlockChoiceWindow.GetComponent<UnlockDoorWindow>().rightArrow.gameObject.SetActive(false);
