@@ -261,6 +261,7 @@ namespace Game.Tests.View
             Step(140);
 
             Assert.NotNull(m_elements.Find("DarkBackground/StarsParticles"));
+            Assert.False(m_controller.GetUserInput());
             Assert.Equal(new[] { "2400", "00:03:20", "500", "1000", "3900", "0" },
                 new[] { "baseScoreLabel", "timeLabel", "timeBonusLabel", "cardsBonusLabel", "finalScoreLabel", "bestScoreLabel" }.Select(label => window.Find(label).GetComponent<Text>().text));
             Assert.Equal(LocalizationManager.Instance.GetString("ResultsNewHighscoreId"), window.Find("finalScoreTitle").GetComponent<Text>().text);

@@ -26,6 +26,7 @@ namespace Game.EventHandlers
 		/// </summary>
 		public readonly Vector2 SCREEN_SIZE = new Vector2(2048, 2416);
 		private Transform m_victoryWindow;
+		private bool m_victoryWindowCreated;
 		GameState m_gameState;
 		int m_previousBest;
 
@@ -53,14 +54,13 @@ namespace Game.EventHandlers
 		}
 
 		/// <summary>
-		/// Runs every frame, so EventHandled is invoked on each frame while the window field is
-		/// null. That includes frames before CreateVictoryWindow has run during the 0.4 second
-		/// wait.
+		/// Runs every frame, so EventHandled is invoked on each frame once the window has been
+		/// created and the window field is null again.
 		/// </summary>
 		public override void Update()
 		{
 			// Handle "destroy" of this event one frame after the victory window has been destroyed
-			if (m_victoryWindow == null)
+			if (m_victoryWindowCreated && m_victoryWindow == null)
 				if (EventHandled != null)
 					EventHandled();
 		}
@@ -93,6 +93,7 @@ namespace Game.EventHandlers
 			
 			m_victoryWindow = UnityEngine.Object.Instantiate(ResourcesManager.Instance.GetPrefabByName(name)).transform as Transform;
 			m_victoryWindow.name = name;
+			m_victoryWindowCreated = true;
 				
 			// Sharing the backdrop's parent keeps the panel a sibling added after it, so it draws
 			// above the dark background.
