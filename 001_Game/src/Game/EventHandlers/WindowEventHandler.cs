@@ -146,7 +146,8 @@ namespace Game.EventHandlers
 		/// </summary>
 		private IEnumerator RotateStarsParticles()
 		{
-			Quaternion startRot = m_starsParticles.transform.rotation;
+			GameObject stars = m_starsParticles;
+			Quaternion startRot = stars.transform.rotation;
 			// Built from the z angle only, so any x or y tilt on the particles is dropped on the
 			// first frame.
 			Quaternion endRot = Quaternion.Euler(0, 0, startRot.eulerAngles.z + 90);
@@ -156,14 +157,19 @@ namespace Game.EventHandlers
             {
                 float timeValue = (Time.time - startTime) / STARS_ROTATION_TIME;
 
-				m_starsParticles.transform.rotation = Quaternion.Lerp(startRot, endRot, timeValue);
+				if (stars == null || stars != m_starsParticles)
+					yield break;
+
+				stars.transform.rotation = Quaternion.Lerp(startRot, endRot, timeValue);
 
                 yield return null;
             }
 			
 			// Snaps to the exact end angle so frame timing does not accumulate error across turns.
-			m_starsParticles.transform.rotation = endRot;
-			// Each turn starts a new coroutine instead of looping, and nothing here stops it.
+			if (stars == null || stars != m_starsParticles)
+				yield break;
+			stars.transform.rotation = endRot;
+			// Each turn starts a new coroutine instead of looping; it ends once its particles are destroyed or replaced.
 			StartCoroutine(RotateStarsParticles());
 		}
 		
