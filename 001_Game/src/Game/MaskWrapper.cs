@@ -109,6 +109,9 @@ namespace Game{
 				// go through each of the component materials
 				for(int i = 0; i < componentMaterials.Count; i++){
 					Material material = componentMaterials[i];
+					if(material == null){
+						continue;
+					}
 
 					// if the component doesn't use a material present in our list that we didn't swap
 					if(!differentOriginalMaterials.Contains(material)){
@@ -247,6 +250,9 @@ namespace Game{
 
 					for (int i = 0; i < componentMaterials.Count; i++) {
 						Material material = componentMaterials [i];
+						if (material == null) {
+							continue;
+						}
 						if (material.shader == maskedSpriteWorldCoordsShader || material.shader == maskedUnlitWorldCoordsShader) {
 							materials.Add (material);
 						}
