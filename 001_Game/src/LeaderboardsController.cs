@@ -363,7 +363,7 @@ public class LeaderboardsController : MonoBehaviour {
   
   private void LoadPreviousBatch()
   {
-    if (pagingOffset == 0) return;
+    if (pagingOffset == 0 || previouslyScrolledDown && pagingOffset <= pagingLimit) return;
 
     if (waitingForNextBatch || waitingForPreviousBatch) return;
     pagingOffset -= pagingLimit;
