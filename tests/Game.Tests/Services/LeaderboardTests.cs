@@ -16,6 +16,8 @@ namespace Game.Tests.Services
         {
             GameSettings.Instance.IsScoreAttack = true;
             UserStatistics.UpdateStatistics(6500, true, 3, true, false, false, false);
+            // The win is dated at the very start of this week.
+            UserStatistics.SetLastWinToPublishDate(System.DateTime.UtcNow.Date.AddDays(-(int)System.DateTime.UtcNow.DayOfWeek));
             Frames();
             Assert.False(UserStatistics.IsBestScorePublished());
 
@@ -27,6 +29,7 @@ namespace Game.Tests.Services
             Assert.Equal(6500, best.score);
             Assert.Equal("{\"dlc\":\"1\"}", best.context);
             Assert.Equal(1, OwnScore("won-games", "ever").score);
+            Assert.Equal(1, OwnScore("won-games", "week").score);
         }
 
         [Fact]
