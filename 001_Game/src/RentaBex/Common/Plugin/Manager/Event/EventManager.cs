@@ -65,9 +65,10 @@ namespace RentaBex.Common.Plugin.Manager.Event
 				
 				try
 				{
+					int paramCount = item.Item1.GetType().GetMethod("Invoke").GetParameters().Length;
 					// The two-parameter overload stores an object[], whose elements become
 					// separate arguments.
-					if (item.Item2 != null && item.Item2 is Array)
+					if (item.Item2 != null && item.Item2 is Array && paramCount != 1)
 					{
 						Array arrey = item.Item2 as Array;
 						if (arrey.Length == 2)
@@ -79,7 +80,7 @@ namespace RentaBex.Common.Plugin.Manager.Event
 							item.Item1.DynamicInvoke(new object[] {arrey.GetValue(0), arrey.GetValue(1), arrey.GetValue(2)});
 						}
 					}
-					else if (item.Item2 != null)
+					else if (item.Item2 != null || paramCount == 1)
 					{
 						item.Item1.DynamicInvoke(new object[] {item.Item2});
 					}
