@@ -28,7 +28,13 @@ namespace RentaBex.CrossPromo.Plugin.Manager
             if (Instance == null)
             {
                 Instance = this;
+#if UNITY_IOS
+                RestAPI = new RestAPI(networkParametersIOS);
+#elif UNITY_STANDALONE_WIN || UNITY_WSA
+                RestAPI = new RestAPI(networkParametersWindows);
+#else
                 RestAPI = new RestAPI(networkParametersAndroid);
+#endif
             }
         }
 
