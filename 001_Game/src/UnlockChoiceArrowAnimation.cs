@@ -39,6 +39,17 @@ public class UnlockChoiceArrowAnimation : MonoBehaviour
         }
     }
 
+    private void OnDisable()
+    {
+        // Disabling stops the running coroutine, so put the arrow back and let Update restart it.
+        if (m_renderer != null)
+        {
+            m_renderer.SetAlpha(0f);
+            transform.position = m_startingPosition;
+        }
+        m_isAnimating = false;
+    }
+
     /// <summary>
     /// Runs one cycle: wait 0.8 s, fade in over 0.1 s, then slide to m_destination while fading out
     /// over 1.8 s, and finally snap back hidden so Update starts the next loop.
