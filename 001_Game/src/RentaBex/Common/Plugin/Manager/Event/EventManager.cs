@@ -70,14 +70,14 @@ namespace RentaBex.Common.Plugin.Manager.Event
 					// separate arguments.
 					if (item.Item2 != null && item.Item2 is Array && paramCount != 1)
 					{
-						Array arrey = item.Item2 as Array;
-						if (arrey.Length == 2)
+						Array parameters = item.Item2 as Array;
+						if (parameters.Length == 2)
 						{
-							item.Item1.DynamicInvoke(new object[] {arrey.GetValue(0), arrey.GetValue(1)});
+							item.Item1.DynamicInvoke(new object[] {parameters.GetValue(0), parameters.GetValue(1)});
 						}
-						else if (arrey.Length == 3)
+						else if (parameters.Length == 3)
 						{
-							item.Item1.DynamicInvoke(new object[] {arrey.GetValue(0), arrey.GetValue(1), arrey.GetValue(2)});
+							item.Item1.DynamicInvoke(new object[] {parameters.GetValue(0), parameters.GetValue(1), parameters.GetValue(2)});
 						}
 					}
 					else if (item.Item2 != null || paramCount == 1)
