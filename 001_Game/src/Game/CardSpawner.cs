@@ -23,7 +23,7 @@ namespace Game {
 			GameObject cardGameObject = GameObject.Instantiate(ResourcesManager.Instance.GetPrefabByName(resourceName));
 			cardGameObject.name = resourceName;
 			cardGameObject.transform.SetParent(parent);
-			cardGameObject.transform.localPosition = (Vector2)(new Vector2(0f, 0f));
+			cardGameObject.transform.localPosition = new Vector2(0f, 0f);
 			// Copies the parent's scale so the card matches its container.
 			cardGameObject.transform.localScale = cardGameObject.transform.parent.localScale;
 

@@ -1307,7 +1307,7 @@ namespace Game.Controllers
                     CardIdentity identity = slot.GetComponentInChildren<CardIdentity>();
                     if (identity != null)
                     {
-                        Transform card = (identity as MonoBehaviour).transform; //Condition will always be true since identity is a component attached to cards
+                        Transform card = identity.transform;
                         // A null list applies the change to every card in the hand; otherwise only
                         // to the listed ids.
                         if (ids == null)
@@ -1766,7 +1766,7 @@ namespace Game.Controllers
             {
                 if (ids.Contains(identifications[i].Identity))
                 {
-                    (identifications[i] as MonoBehaviour).GetComponent<CrossroadMorph>().Morph(color);
+                    identifications[i].GetComponent<CrossroadMorph>().Morph(color);
                 }
             }
         }
@@ -1824,7 +1824,7 @@ namespace Game.Controllers
             {
                 if (identity.Identity == cardId)
                 {
-                    card = (identity as MonoBehaviour).transform;
+                    card = identity.transform;
                     break;
                 }
             }
@@ -1837,7 +1837,7 @@ namespace Game.Controllers
                 {
                     if (identity.Identity.Type == cardId.Type)
                     {
-                        card = (identity as MonoBehaviour).transform;
+                        card = identity.transform;
                         break;
                     }
                 }

@@ -479,7 +479,7 @@ namespace Game.EventHandlers
 		
 		private void CreateNightmareWindow()
 		{
-			m_nightmareWindow = (Object.Instantiate(ResourcesManager.Instance.GetPrefabByName("NightmareWindow")) as GameObject).transform;
+			m_nightmareWindow = Object.Instantiate(ResourcesManager.Instance.GetPrefabByName("NightmareWindow")).transform;
 			m_nightmareWindow.name = "NightmareWindow";
 			m_nightmareWindow.SetParent(m_canvas.transform.GetChild(0));
 			m_nightmareWindow.localScale = new Vector3(1f, 1f, 1f);
@@ -494,7 +494,7 @@ namespace Game.EventHandlers
 
 		private void CreateNightmareComponents(bool isOniverseGame)
 		{
-			m_nightmareComponents = (Object.Instantiate(ResourcesManager.Instance.GetPrefabByName("NightmareComponents")) as GameObject).transform.GetComponent<NightmareComponents>();
+			m_nightmareComponents = Object.Instantiate(ResourcesManager.Instance.GetPrefabByName("NightmareComponents")).transform.GetComponent<NightmareComponents>();
 			m_nightmareComponents.transform.name = "NightmareComponents";
 			m_nightmareComponents.transform.SetParent(m_canvas.transform.GetChild(0));
 			m_nightmareComponents.transform.localScale = MultiResolutionConstants.NightmareComponentsScale;

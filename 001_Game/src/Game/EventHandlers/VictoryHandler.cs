@@ -91,7 +91,7 @@ namespace Game.EventHandlers
 			// must exist under these exact names.
 			string name = GameSettings.Instance.IsScoreAttack ? "VictoryWindowScore" : "VictoryWindowClassic";
 			
-			m_victoryWindow = UnityEngine.Object.Instantiate(ResourcesManager.Instance.GetPrefabByName(name)).transform as Transform;
+			m_victoryWindow = UnityEngine.Object.Instantiate(ResourcesManager.Instance.GetPrefabByName(name)).transform;
 			m_victoryWindow.name = name;
 			m_victoryWindowCreated = true;
 				

@@ -109,7 +109,7 @@ namespace Game.EventHandlers
 		/// </summary>
 		private void CreateDarkBackground(Transform parent, int forceIndex)
 		{
-			m_darkBackground = UnityEngine.Object.Instantiate(ResourcesManager.Instance.GetPrefabByName("DarkBackground")).transform as Transform;
+			m_darkBackground = UnityEngine.Object.Instantiate(ResourcesManager.Instance.GetPrefabByName("DarkBackground")).transform;
 			m_darkBackground.name = "DarkBackground";
 			m_darkBackground.SetParent(parent);
 			m_darkBackground.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -128,7 +128,7 @@ namespace Game.EventHandlers
 		/// </summary>
 		public void CreateStarsParticles()
 		{
-			m_starsParticles = UnityEngine.Object.Instantiate(ResourcesManager.Instance.GetPrefabByName("StarsParticles")) as GameObject;
+			m_starsParticles = UnityEngine.Object.Instantiate(ResourcesManager.Instance.GetPrefabByName("StarsParticles"));
 			m_starsParticles.name = "StarsParticles";
 			// Passing false keeps the prefab's local transform rather than preserving its world
 			// position.
