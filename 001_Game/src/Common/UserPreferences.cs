@@ -71,7 +71,7 @@ namespace Common
 		{
 			// -1 means "no language chosen yet". It is cast to LanguagePref unchecked, so callers
 			// must handle a value that may match no named member.
-			return (LanguagePref)PlayerPrefs.GetInt (LANGUAGE_PREF, -1);
+			return (LanguagePref)PlayerPrefs.GetInt (LANGUAGE_PREF, (int)LanguagePref.NotSet);
 		}
 
 		public static float GetMusicVolume ()

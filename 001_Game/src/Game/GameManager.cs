@@ -1082,7 +1082,7 @@ namespace Game
         {
             // Slots from index five up hold treasures, so only those uses count for the treasure
             // achievements.
-            if (m_gameState.Hand.GetCardIndex(id) >= 5)
+            if (m_gameState.Hand.GetCardIndex(id) >= Hand.MAX_STANDARD_HAND_SIZE)
             {
                 // Two treasure uses in a row unlock the achievement; a non-treasure use in between
                 // resets the streak.
@@ -1140,7 +1140,7 @@ namespace Game
         public void OnRallyDenizenWithCardReceived(CardId id)
         {
             // Same treasure streak and age rules as a key used against a nightmare.
-            if (m_gameState.Hand.GetCardIndex(id) >= 5)
+            if (m_gameState.Hand.GetCardIndex(id) >= Hand.MAX_STANDARD_HAND_SIZE)
             {
                 if (m_gameState.AchievementsHelpfulData.PreviousCardPlayedTreasured)
                 {

@@ -1042,7 +1042,7 @@ namespace MainMenu
 			// The 0.6 s transition splits into 0.15 s for the fast bump, eased with a square root,
 			// and 0.45 s for the slow glide, eased with a square, so the motion starts quickly and
 			// finishes by accelerating into place.
-			const float DURATION_FAST = BUTTONS_TRANSITION_TIME * 0.25f;
+			const float DURATION_FAST = BUTTONS_TRANSITION_TIME * BUTTONS_TRANSITION_RATIO_2;
 			const float DURATION_SLOW = BUTTONS_TRANSITION_TIME - DURATION_FAST;
 
 			float t = 0;
@@ -1088,7 +1088,7 @@ namespace MainMenu
 
 			// The split is the reverse of the outward animation: 0.45 s eased in slowly, then 0.15
 			// s snapping into place.
-			const float DURATION_SLOW = BUTTONS_TRANSITION_TIME * 0.75f;
+			const float DURATION_SLOW = BUTTONS_TRANSITION_TIME * BUTTONS_TRANSITION_RATIO_1;
 			const float DURATION_FAST = BUTTONS_TRANSITION_TIME - DURATION_SLOW;
 
 			float t = 0;

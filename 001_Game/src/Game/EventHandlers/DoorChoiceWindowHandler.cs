@@ -115,7 +115,7 @@ namespace Game.EventHandlers {
             this.m_card.SetParent(this.m_window);
 
             this.StartCoroutine(this.ClosePopup(this.m_window, 0.6f));
-            this.StartCoroutine(this.HideDarkbackground(0.3f));
+            this.StartCoroutine(this.HideDarkbackground(FADING_ANIMATION_TIME));
         }
 
         /// <summary>

@@ -128,7 +128,7 @@ namespace Game.EventHandlers
             // choice can be made mid-flight.
             canClickPopup = true;
             m_rallyComponents.gameObject.SetActive(true);
-            yield return StartCoroutine(AnimateAlphaAndScale(m_rallyChoices, 1f, 0f, 1f, Vector3.one, Vector3.one));
+            yield return StartCoroutine(AnimateAlphaAndScale(m_rallyChoices, BUTTON_FADE_IN_TIME, 0f, 1f, Vector3.one, Vector3.one));
             // The label containers are parented to the card only to place them relative to it,
             // then returned to their own parent, keeping that world position.
             var originalParent = m_titleLabel.transform.parent.parent;

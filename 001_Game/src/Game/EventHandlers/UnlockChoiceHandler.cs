@@ -456,7 +456,7 @@ namespace Game.EventHandlers
         {
             CreateCardBack();
 
-            yield return StartCoroutine(ShowCardBackOnDeck(m_doorElement, m_isLastCard, 0.2f));
+            yield return StartCoroutine(ShowCardBackOnDeck(m_doorElement, m_isLastCard, SHOW_CARD_BACK_TIME));
 
             /// Awaiting the card has been displayed for cleanness
             GameEventManager.DispatchIncrementDeckCount(false);
@@ -531,7 +531,7 @@ namespace Game.EventHandlers
             m_unlockChoiceWindow.GetComponent<UnlockDoorWindow>().leftArrow.gameObject.SetActive(false);
             m_unlockChoiceWindow.GetComponent<UnlockDoorWindow>().rightArrow.gameObject.SetActive(false);
             StartCoroutine(ClosePopup(m_unlockChoiceWindow, 0.6f));
-            StartCoroutine(HideDarkbackground(0.3f));
+            StartCoroutine(HideDarkbackground(FADING_ANIMATION_TIME));
             UnityEngine.Object.Destroy(m_doorElement.GetComponent<UnlockChoiceDraggable>());
 
 
