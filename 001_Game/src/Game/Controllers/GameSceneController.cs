@@ -191,16 +191,16 @@ namespace Game.Controllers
             // Worked example: if ScreenRatio.y / ScreenRatio.x is 2.0, the reference width is 1227
             // × (3.45 − 2.0) = 1779.15. The taller the screen, the narrower the reference width.
             float screenRatioY = DeviceInfo.Instance.ScreenRatio.y / DeviceInfo.Instance.ScreenRatio.x;
-            float ajustedReferenceResolutionX = 1227.0f * (3.45f - screenRatioY);
+            float adjustedReferenceResolutionX = 1227.0f * (3.45f - screenRatioY);
 
-            CanvasScaler currChild;
+            CanvasScaler canvasScaler;
             // Every CanvasScaler in the loaded scene gets the new width, and each keeps its own
             // reference height.
-            Object[] arrayChild = FindObjectsOfType(typeof(CanvasScaler));
-            for (int i = 0; i < arrayChild.Length; i++)
+            Object[] canvasScalers = FindObjectsOfType(typeof(CanvasScaler));
+            for (int i = 0; i < canvasScalers.Length; i++)
             {
-                currChild = arrayChild[i] as CanvasScaler;
-                currChild.referenceResolution = new Vector2(ajustedReferenceResolutionX, currChild.referenceResolution.y);
+                canvasScaler = canvasScalers[i] as CanvasScaler;
+                canvasScaler.referenceResolution = new Vector2(adjustedReferenceResolutionX, canvasScaler.referenceResolution.y);
             }
         }
 
@@ -403,13 +403,13 @@ namespace Game.Controllers
                             break;
 
                         case GameSceneEvent.NightmarePopup:
-                            var data = pair.Value as Trio<CardId, List<bool>, bool>;
-                            HandleNightmarePopup(data.First, data.Second, data.Third);
+                            var nightmarePopup = pair.Value as Trio<CardId, List<bool>, bool>;
+                            HandleNightmarePopup(nightmarePopup.First, nightmarePopup.Second, nightmarePopup.Third);
                             break;
 
                         case GameSceneEvent.RallyPopup:
-                            var data1 = pair.Value as Pair<CardId, List<bool>>;
-                            HandleRallyPopup(data1.First, data1.Second);
+                            var rallyPopup = pair.Value as Pair<CardId, List<bool>>;
+                            HandleRallyPopup(rallyPopup.First, rallyPopup.Second);
                             break;
 
                         case GameSceneEvent.SendCardToLimbo:
@@ -421,17 +421,17 @@ namespace Game.Controllers
                             break;
 
                         case GameSceneEvent.UnlockPopup:
-                            var data2 = pair.Value as Pair<CardId, UnlockChoiceColors>;
-                            HandleUnlockPopup(data2.First, data2.Second);
+                            var unlockPopup = pair.Value as Pair<CardId, UnlockChoiceColors>;
+                            HandleUnlockPopup(unlockPopup.First, unlockPopup.Second);
                             break;
 
                         case GameSceneEvent.UnlockWithCrossroadsPopup:
-                            var data5 = pair.Value as Pair<List<CardId>, List<CardColor>>;
-                            HandleUnlockWithCrossroadPopup(data5.First, data5.Second);
+                            var crossroadsPopup = pair.Value as Pair<List<CardId>, List<CardColor>>;
+                            HandleUnlockWithCrossroadPopup(crossroadsPopup.First, crossroadsPopup.Second);
                             break;
                         case GameSceneEvent.UnlockWithDeckOniversePopup:
-                            var data6 = pair.Value as Trio<List<CardId>, CardColor, List<CardColor>>;
-                            HandleUnlockWithDeckOniversePopup(data6.First, data6.Second, data6.Third);
+                            var oniversePopup = pair.Value as Trio<List<CardId>, CardColor, List<CardColor>>;
+                            HandleUnlockWithDeckOniversePopup(oniversePopup.First, oniversePopup.Second, oniversePopup.Third);
                             break;
 
                         case GameSceneEvent.ShuffleDeck:
@@ -443,13 +443,13 @@ namespace Game.Controllers
                             break;
 
                         case GameSceneEvent.ShowCyclobotPile:
-                            var data4 = pair.Value as Trio<CardId, CardId, List<CardId>>;
-                            HandleShowCyclobotPile(data4.First, data4.Second, data4.Third);
+                            var cyclobotPile = pair.Value as Trio<CardId, CardId, List<CardId>>;
+                            HandleShowCyclobotPile(cyclobotPile.First, cyclobotPile.Second, cyclobotPile.Third);
                             break;
 
                         case GameSceneEvent.Victory:
-                            var data3 = pair.Value as Pair<GameState, int>;
-                            HandleVictory(data3.First, data3.Second);
+                            var victory = pair.Value as Pair<GameState, int>;
+                            HandleVictory(victory.First, victory.Second);
                             break;
 
                         case GameSceneEvent.Defeat:
@@ -464,13 +464,13 @@ namespace Game.Controllers
                             break;
 
                         case GameSceneEvent.TutorialMessage:
-                            Pair<string, bool> v = pair.Value as Pair<string, bool>;
-                            HandleTutorialMessage(v.First, v.Second);
+                            Pair<string, bool> tutorialMessage = pair.Value as Pair<string, bool>;
+                            HandleTutorialMessage(tutorialMessage.First, tutorialMessage.Second);
                             break;
 
                         case GameSceneEvent.ShowGlow:
-                            Pair<GlowerType, int?> x = pair.Value as Pair<GlowerType, int?>;
-                            HandleShowGlow(x.First, x.Second);
+                            Pair<GlowerType, int?> showGlow = pair.Value as Pair<GlowerType, int?>;
+                            HandleShowGlow(showGlow.First, showGlow.Second);
                             break;
 
                         case GameSceneEvent.HideGlow:
@@ -478,8 +478,8 @@ namespace Game.Controllers
                             break;
 
                         case GameSceneEvent.EnableCardsMovement:
-                            Pair<bool, List<CardId>> y = pair.Value as Pair<bool, List<CardId>>;
-                            HandleEnableCardsMovement(y.First, y.Second);
+                            Pair<bool, List<CardId>> cardsMovement = pair.Value as Pair<bool, List<CardId>>;
+                            HandleEnableCardsMovement(cardsMovement.First, cardsMovement.Second);
                             break;
 
                         case GameSceneEvent.EnableLabyrinth:
@@ -495,8 +495,8 @@ namespace Game.Controllers
                             break;
 
                         case GameSceneEvent.AttachMessageToCard:
-                            Pair<CardId, string> sd = pair.Value as Pair<CardId, string>;
-                            HandleAttachMessageToCard(sd.First, sd.Second);
+                            Pair<CardId, string> cardMessage = pair.Value as Pair<CardId, string>;
+                            HandleAttachMessageToCard(cardMessage.First, cardMessage.Second);
                             break;
 
                         case GameSceneEvent.DetachMessageFromCard:
@@ -720,11 +720,11 @@ namespace Game.Controllers
                         // The child at count - 2 is taken as the last real card, so the labyrinth
                         // is expected to always end with one extra non-card child. The same rule
                         // is why a count of 1 or less is treated as empty.
-                        CardId lastType = m_labyrinth.GetChild(labyrinthChildCount - 2).GetComponent<CardIdentity>().Identity;
+                        CardId lastCardId = m_labyrinth.GetChild(labyrinthChildCount - 2).GetComponent<CardIdentity>().Identity;
                         // A card may only follow a card of a different type. For example, a type-A
                         // card on top of a type-A card is refused, and a type-B card on top of it
                         // is accepted.
-                        labyrinthCondition = lastType.Type != cardId.Type;
+                        labyrinthCondition = lastCardId.Type != cardId.Type;
                     }
                 }
                 else
@@ -1408,9 +1408,9 @@ namespace Game.Controllers
 
         private Transform GetCardFromHand(CardId cardId)
         {
-            foreach (Transform hand in m_hand)
+            foreach (Transform slot in m_hand)
             {
-                foreach (Transform card in hand)
+                foreach (Transform card in slot)
                 {
                     // The CardIdentity check skips children whose component was already destroyed
                     // during this frame.
@@ -1430,11 +1430,11 @@ namespace Game.Controllers
         {
             List<Transform> cards = new List<Transform>();
 
-            foreach (Transform hand in m_hand)
+            foreach (Transform slot in m_hand)
             {
-                if (hand.childCount > 0)
+                if (slot.childCount > 0)
                 {
-                    cards.Add(hand.GetChild(0));
+                    cards.Add(slot.GetChild(0));
                 }
             } 
 
@@ -1595,19 +1595,19 @@ namespace Game.Controllers
                 {
                     CardId cardId = labyrinthCard.ID;
                     //we get ordered cards straight from state to put them in here in the right order
-                    Transform slot = CardSpawner.Spawn(labyrinthCard, m_labyrinth);
-                    slot.SetParent(m_labyrinth);
+                    Transform card = CardSpawner.Spawn(labyrinthCard, m_labyrinth);
+                    card.SetParent(m_labyrinth);
                     // The spawner adds the card as the last child, and this moves it one place
                     // earlier. The last labyrinth child therefore stays last, and cards keep the
                     // order they have in the saved state.
-                    slot.SetSiblingIndex(slot.GetSiblingIndex() - 1);
+                    card.SetSiblingIndex(card.GetSiblingIndex() - 1);
                     // Every restored card copies its size from the first child, so the first child
                     // must already exist in the scene before a game is resumed.
-                    slot.GetComponent<LayoutElement>().preferredWidth = m_labyrinth.GetChild(0).GetComponent<LayoutElement>().preferredWidth;
-                    slot.GetComponent<LayoutElement>().preferredHeight = m_labyrinth.GetChild(0).GetComponent<LayoutElement>().preferredHeight;
+                    card.GetComponent<LayoutElement>().preferredWidth = m_labyrinth.GetChild(0).GetComponent<LayoutElement>().preferredWidth;
+                    card.GetComponent<LayoutElement>().preferredHeight = m_labyrinth.GetChild(0).GetComponent<LayoutElement>().preferredHeight;
 
                     //freeze replacements in labyrinth until we add the card
-                    slot.gameObject.isStatic = true;
+                    card.gameObject.isStatic = true;
                 }
 
                 //Get the opened doors
@@ -1629,12 +1629,12 @@ namespace Game.Controllers
                 {
                     CardId cardId = limboCard.ID;
 
-                    Transform slot = CardSpawner.Spawn(cardId, m_limbo);
-                    slot.position = m_limbo.position;
-                    slot.rotation = m_limbo.rotation;
-                    slot.localScale = m_limbo.localScale;
-                    slot.GetComponent<RectTransform>().sizeDelta = m_limbo.GetComponent<RectTransform>().rect.size;
-                    slot.SetParent(m_limbo);
+                    Transform card = CardSpawner.Spawn(cardId, m_limbo);
+                    card.position = m_limbo.position;
+                    card.rotation = m_limbo.rotation;
+                    card.localScale = m_limbo.localScale;
+                    card.GetComponent<RectTransform>().sizeDelta = m_limbo.GetComponent<RectTransform>().rect.size;
+                    card.SetParent(m_limbo);
                 }
 
                 if (resumedGameState.DiscardPile.Count > 0)
@@ -1642,11 +1642,11 @@ namespace Game.Controllers
                     // Only the top card of the discard pile is shown, taken from the end of the
                     // list; an empty pile shows nothing.
                     CardId cardId = resumedGameState.DiscardPile[resumedGameState.DiscardPile.Count - 1].ID;
-                    Transform slot = CardSpawner.Spawn(cardId, m_discard);
-                    slot.position = m_discard.position;
-                    slot.rotation = m_discard.rotation;
-                    slot.SetParent(m_discard);
-                    slot.GetComponent<RectTransform>().sizeDelta = m_discard.GetComponent<RectTransform>().rect.size;
+                    Transform card = CardSpawner.Spawn(cardId, m_discard);
+                    card.position = m_discard.position;
+                    card.rotation = m_discard.rotation;
+                    card.SetParent(m_discard);
+                    card.GetComponent<RectTransform>().sizeDelta = m_discard.GetComponent<RectTransform>().rect.size;
                 }
 
                 // The interrupted step is queued again, so the matching popup reopens once the
@@ -1657,13 +1657,13 @@ namespace Game.Controllers
                     bool hasKey = resumedGameState.Hand.HasKey();
                     bool hasOpenedDoor = resumedGameState.OpenedDoors.Count > 0;
                     bool isDeckBigEnough = resumedGameState.Deck.Count() >= 5;
-                    bool isHandEmpty = !resumedGameState.Hand.IsEmpty(true, true);
+                    bool hasCardsInHand = !resumedGameState.Hand.IsEmpty(true, true);
                     bool hasMirror = resumedGameState.HasMirrorRallied();
                     bool oniverseGame = resumedGameState.IsOniverseGame;
                     // The order of the condition list is fixed: key, opened door, deck of at least
                     // 5 cards, the hand flag, mirror. NightmareHandler reads the conditions by
                     // position.
-                    m_eventQueue.Enqueue(new KeyValuePair<GameSceneEvent, object>(GameSceneEvent.NightmarePopup, new Trio<CardId, List<bool>, bool>(invalidCard, new List<bool>() { hasKey, hasOpenedDoor, isDeckBigEnough, isHandEmpty, hasMirror }, oniverseGame)));
+                    m_eventQueue.Enqueue(new KeyValuePair<GameSceneEvent, object>(GameSceneEvent.NightmarePopup, new Trio<CardId, List<bool>, bool>(invalidCard, new List<bool>() { hasKey, hasOpenedDoor, isDeckBigEnough, hasCardsInHand, hasMirror }, oniverseGame)));
                 }
 
                 else if (resumedGameState.Flow == FlowState.RallyState)
