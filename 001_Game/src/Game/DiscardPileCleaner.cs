@@ -39,18 +39,18 @@ namespace Game {
         }
 
         private void CleanCard() {
-            Transform slot = this.transform.GetChild(0);
-            if (slot.GetComponent<HandDraggable>() != null) {
-                Destroy(slot.GetComponent<HandDraggable>());
+            Transform card = this.transform.GetChild(0);
+            if (card.GetComponent<HandDraggable>() != null) {
+                Destroy(card.GetComponent<HandDraggable>());
             }
-            if (slot.GetComponent<CanvasGroup>() != null) {
-                Destroy(slot.GetComponent<CanvasGroup>());
+            if (card.GetComponent<CanvasGroup>() != null) {
+                Destroy(card.GetComponent<CanvasGroup>());
             }
-            if (slot.GetComponent<LayoutElement>() != null) {
-                Destroy(slot.GetComponent<LayoutElement>());
+            if (card.GetComponent<LayoutElement>() != null) {
+                Destroy(card.GetComponent<LayoutElement>());
             }
-            if (slot.GetComponent<CardIdentity>() != null) {
-                Destroy(slot.GetComponent<CardIdentity>());
+            if (card.GetComponent<CardIdentity>() != null) {
+                Destroy(card.GetComponent<CardIdentity>());
             }
         }
 

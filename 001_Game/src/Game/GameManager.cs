@@ -584,18 +584,18 @@ namespace Game
                                         GameEventManager.DispatchDraw(nightmareID);
 
                                         //Envía los datos de que elementos se pueden mover la pesadilla
-                                        List<bool> list = new List<bool>();
+                                        List<bool> conditions = new List<bool>();
 
                                         // The order of the five flags is key in hand, any opened
                                         // door, at least five cards in deck, cards in hand,
                                         // rallied mirror.
-                                        list.Add(m_gameState.Hand.HasKey());
-                                        list.Add(m_gameState.OpenedDoors.Count > 0);
-                                        list.Add(m_gameState.Deck.Count() >= 5);
-                                        list.Add(!m_gameState.Hand.IsEmpty(true, true));
-                                        list.Add(m_gameState.HasMirrorRallied());
+                                        conditions.Add(m_gameState.Hand.HasKey());
+                                        conditions.Add(m_gameState.OpenedDoors.Count > 0);
+                                        conditions.Add(m_gameState.Deck.Count() >= 5);
+                                        conditions.Add(!m_gameState.Hand.IsEmpty(true, true));
+                                        conditions.Add(m_gameState.HasMirrorRallied());
 
-                                        GameEventManager.DispatchNightmareDrawn(nightmareID, list, m_gameState.IsOniverseGame);
+                                        GameEventManager.DispatchNightmareDrawn(nightmareID, conditions, m_gameState.IsOniverseGame);
                                         // Leaving the initial state stops Update from handling the
                                         // same nightmare again while the player chooses.
                                         m_gameState.SetFlow(FlowState.NightmareState);

@@ -93,8 +93,8 @@ namespace Game
                 // Counts the cards missing from the five-card UnderDeck and narrows the glow 2.5%
                 // per card, e.g. 3 children gives 2 missing and a width multiplier of 0.95, height
                 // unchanged.
-                int cardsInHand = 5- m_transform.parent.Find("UnderDeck").childCount;
-                float multiplier = 1f - 0.025f * cardsInHand;
+                int missingUnderDeckCards = 5- m_transform.parent.Find("UnderDeck").childCount;
+                float multiplier = 1f - 0.025f * missingUnderDeckCards;
 
                 m_smallestGlow = Vector2.Scale(Common.MultiResolution.MultiResolutionConstants.SmallestDeckGlower, new Vector2(multiplier, 1f));
                 m_largestGlow = Vector2.Scale(Common.MultiResolution.MultiResolutionConstants.LargestDeckGlower, new Vector2(multiplier, 1f));

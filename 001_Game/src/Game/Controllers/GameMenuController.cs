@@ -55,12 +55,12 @@ namespace Game.Controllers {
 			// The scene changes only after the fade finishes. m_isQuit chooses between the main
 			// menu and the game scene for the current orientation, for example "GamePortrait".
 			if (m_blackScreen.IsDoneFadingOut) {
-				string name = m_isQuit ? "MainMenu" : string.Format("Game{0}", DeviceInfo.Instance.Orientation.ToString());
+				string sceneName = m_isQuit ? "MainMenu" : string.Format("Game{0}", DeviceInfo.Instance.Orientation.ToString());
 
 				// Events are reset before the load so the next scene does not inherit listeners
 				// from this one.
 				GameEventManager.Instance.Reset();
-				SceneManager.LoadScene(name);
+				SceneManager.LoadScene(sceneName);
 			}
 
 			base.Update();
@@ -200,17 +200,17 @@ namespace Game.Controllers {
             leaderboards.SetParent(m_canvas.transform.GetChild(0));
             leaderboards.localScale = MultiResolutionConstants.GenericPanelScale;
 
-			RectTransform transform = leaderboardsController.GetComponent<RectTransform>();
+			RectTransform leaderboardsRect = leaderboardsController.GetComponent<RectTransform>();
 
 			// With centred anchors and zero offsets, sizeDelta alone gives the panel its fixed
 			// size, centred on the screen.
-			transform.anchorMin = new Vector2(0.5f, 0.5f);
-			transform.anchorMax = new Vector2(0.5f, 0.5f);
+			leaderboardsRect.anchorMin = new Vector2(0.5f, 0.5f);
+			leaderboardsRect.anchorMax = new Vector2(0.5f, 0.5f);
 
-			transform.offsetMax = new Vector2(0f, 0f);
-			transform.offsetMin = new Vector2(0f, 0f);
+			leaderboardsRect.offsetMax = new Vector2(0f, 0f);
+			leaderboardsRect.offsetMin = new Vector2(0f, 0f);
 
-            transform.sizeDelta = SCREEN_SIZE;
+            leaderboardsRect.sizeDelta = SCREEN_SIZE;
 
             // These tracking ids tell leaderboard-driven actions apart from the in-game menu
             // buttons.

@@ -131,7 +131,7 @@ namespace Game.EventHandlers
 
             if (GameSettings.Instance.IsTutorial)
             {
-                CreateIncantationontroller();
+                CreateIncantationController();
             }
         }
 
@@ -320,7 +320,7 @@ namespace Game.EventHandlers
             lastSlot.GetComponent<RectTransform>().sizeDelta = MultiResolutionConstants.MediumCardSize;
         }
 
-        private void CreateIncantationontroller()
+        private void CreateIncantationController()
         {
             m_incantationController = new GameObject();
             m_incantationController.name = "IncantationController";

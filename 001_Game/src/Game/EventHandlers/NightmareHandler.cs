@@ -464,17 +464,17 @@ namespace Game.EventHandlers
 
 		private Transform CreateNightmarePlaceHolder()
 		{
-			var temp1 = new GameObject();
-			temp1.name = "NightmarePlaceHolder";
-			var temp2 = temp1.AddComponent<RectTransform>();
-			temp2.sizeDelta = MultiResolutionConstants.NightmareWindowSize;
-			temp1.transform.SetParent(m_canvas.transform.GetChild(0));
-			temp1.transform.localScale = new Vector3(1f, 1f, 1f);
+			var placeholder = new GameObject();
+			placeholder.name = "NightmarePlaceHolder";
+			var placeholderRect = placeholder.AddComponent<RectTransform>();
+			placeholderRect.sizeDelta = MultiResolutionConstants.NightmareWindowSize;
+			placeholder.transform.SetParent(m_canvas.transform.GetChild(0));
+			placeholder.transform.localScale = new Vector3(1f, 1f, 1f);
 			// Uses the same size and offset as the window, so the scaling step ends exactly on the
 			// window's rectangle.
-			temp1.transform.localPosition = new Vector2(0f, MultiResolutionConstants.NightmareWindowPositionModifier);
+			placeholder.transform.localPosition = new Vector2(0f, MultiResolutionConstants.NightmareWindowPositionModifier);
 
-			return temp1.transform;
+			return placeholder.transform;
 		}
 		
 		private void CreateNightmareWindow()
@@ -517,22 +517,22 @@ namespace Game.EventHandlers
 
 		private void CreateNightmareController()
 		{
-			GameObject controllers = new GameObject();
-			controllers.name = "NightmareController";
+			GameObject controllerObject = new GameObject();
+			controllerObject.name = "NightmareController";
 			// Requires a scene object named "Controllers"; GameObject.Find returns null without
 			// one and the call then throws.
-			controllers.transform.SetParent(GameObject.Find("Controllers").transform);
-			m_nightmareController = controllers.AddComponent<NightmareController>();
+			controllerObject.transform.SetParent(GameObject.Find("Controllers").transform);
+			m_nightmareController = controllerObject.AddComponent<NightmareController>();
 			m_nightmareController.SetComponents(m_canvas, m_nightmareComponents.transform, m_hand, m_deck, m_openedDoors);
 		}
 
 		public void CreateKeySelector()
 		{
-			foreach (Transform cardIdentity in m_hand)
+			foreach (Transform slot in m_hand)
 			{
-				if (cardIdentity.transform.childCount > 0)
+				if (slot.transform.childCount > 0)
 				{
-					CardIdentity ci = cardIdentity.GetComponentInChildren<CardIdentity>();
+					CardIdentity ci = slot.GetComponentInChildren<CardIdentity>();
 					if (ci != null)
 					{
 						Transform card = ci.transform;
@@ -718,11 +718,11 @@ namespace Game.EventHandlers
 
 		private void ReactivateRemainingKeys()
 		{
-			foreach (Transform cardIdentity in m_hand.transform)
+			foreach (Transform slot in m_hand.transform)
 			{
-				if (cardIdentity.transform.childCount > 0)
+				if (slot.transform.childCount > 0)
 				{
-					CardIdentity ci = cardIdentity.GetComponentInChildren<CardIdentity>();
+					CardIdentity ci = slot.GetComponentInChildren<CardIdentity>();
 					if (ci != null)
 					{
 						Transform card = ci.transform;

@@ -27,7 +27,7 @@ namespace Game.EventHandlers
 			Transform discard, 
 			List<CardId> cards,
 			Transform prophecySlots,
-			bool isLastcard,
+			bool isLastCard,
 			StartCoroutineDelegate startCoroutine,
 			Transform description = null) : base(startCoroutine) 
 		{
@@ -35,7 +35,7 @@ namespace Game.EventHandlers
 			m_deck = deck;
 			m_discard = discard;
 			m_prophecySlots = prophecySlots;
-			m_isLastCard = isLastcard;
+			m_isLastCard = isLastCard;
 			m_description = description;
 		}
 		
@@ -62,7 +62,7 @@ namespace Game.EventHandlers
                 card.GetComponent<HandDraggable>().enabled = false;
                 Transform slot = m_prophecySlots.GetChild(slotCounter);
                 // Only the final card of the list can be flagged as the last card, and only when
-                // the handler was built with isLastcard set.
+                // the handler was built with isLastCard set.
                 bool isLastCard = m_isLastCard && slotCounter == m_cards.Count - 1 ? true : false;
                 // Each draw is awaited, so the slots fill strictly one after another.
                 yield return StartCoroutine(Draw(card, slot, isLastCard));

@@ -156,11 +156,11 @@ namespace Game.EventHandlers
                     Debug.Log("Prophecy Bug: 2 cards share the same slot");
                 // Only activate raycast on ProphecyDraggable cards.
                 // Because if player click on empty slot, the deck glower vanish!
-                foreach (Transform prophecySlot in slot)
+                foreach (Transform card in slot)
                 {
-                    if (prophecySlot.GetComponent<ProphecyDraggable>() != null)
+                    if (card.GetComponent<ProphecyDraggable>() != null)
                     {
-                        prophecySlot.GetComponent<Image>().raycastTarget = canMove;
+                        card.GetComponent<Image>().raycastTarget = canMove;
                     }
                 }
             }
@@ -319,8 +319,8 @@ namespace Game.EventHandlers
 			m_prophecyDone = true;
 
             // Set window behind IntroScreen and Mission Window
-            int nextToLastChildIndex = (GameSettings.Instance.IsTutorial) ? 7 : 6;
-            m_prophecyPopup.SetSiblingIndex(m_canvas.transform.GetChild(0).childCount - nextToLastChildIndex);
+            int siblingIndexOffset = (GameSettings.Instance.IsTutorial) ? 7 : 6;
+            m_prophecyPopup.SetSiblingIndex(m_canvas.transform.GetChild(0).childCount - siblingIndexOffset);
             // Closing the discard zone stops the player from raising a second OnProphecyDone.
             m_discard.parent.GetComponent<DropZone>().CanClickZone = false;
             ProphecyDone();

@@ -415,8 +415,7 @@ namespace Game.EventHandlers
 
         public void CreateDiscardSelector()
         {
-            GameObject gameObject = Glower.Spawn(m_discard, GlowerType.Discard, ClickableGlowType.DiscardDenizen);
-            gameObject.transform.SetAsLastSibling();
+            Glower.Spawn(m_discard, GlowerType.Discard, ClickableGlowType.DiscardDenizen).transform.SetAsLastSibling();
         }
 
         private void SetChoiceConditions(List<bool> conditions)

@@ -444,8 +444,8 @@ namespace Game.EventHandlers
             m_unlockChoiceController.name = "UnlockChoiceController";
             m_unlockChoiceController.transform.SetParent(GameObject.Find("Controllers").transform);
 
-            Game.Controllers.Tutorial.UnlockChoiceController unlockChoiceHandler = m_unlockChoiceController.AddComponent<Game.Controllers.Tutorial.UnlockChoiceController>();
-            unlockChoiceHandler.SetComponents(m_canvas, m_unlockChoiceWindow, m_hand);
+            Game.Controllers.Tutorial.UnlockChoiceController unlockChoiceController = m_unlockChoiceController.AddComponent<Game.Controllers.Tutorial.UnlockChoiceController>();
+            unlockChoiceController.SetComponents(m_canvas, m_unlockChoiceWindow, m_hand);
         }
 
         /// <summary>
@@ -584,8 +584,7 @@ namespace Game.EventHandlers
         private Sprite GetSpriteById(CardId doorId)
         {
             string prefabName = CardSpawner.GetPrefabName(doorId);
-            Sprite sprite = ResourcesManager.Instance.GetPrefabByName(prefabName).GetComponent<Image>().sprite;
-            return sprite;
+            return ResourcesManager.Instance.GetPrefabByName(prefabName).GetComponent<Image>().sprite;
         }
     }
 }
