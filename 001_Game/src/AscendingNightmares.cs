@@ -34,7 +34,7 @@ public class AscendingNightmares : MonoBehaviour
     {
         if (m_waitTime <= 0f)
         {
-            StartCoroutine(NightmareFlight2(GetAvailableNightmare()));
+            StartCoroutine(NightmareFlight(GetAvailableNightmare()));
             m_waitTime = Random.Range(0.4f, 0.7f);
         }
         else m_waitTime -= Time.deltaTime;
@@ -64,7 +64,7 @@ public class AscendingNightmares : MonoBehaviour
         return CreateFlyingNightmare();
     }
         
-        private IEnumerator NightmareFlight2(Transform nightmare)
+        private IEnumerator NightmareFlight(Transform nightmare)
         {
         // Random.Range with ints excludes the upper bound, so sprites 1 to 4 are used.
         SetNightmareImage(nightmare, Random.Range(1, 5));

@@ -6,7 +6,7 @@ public class OneSignalManager : MonoBehaviour
     private const string LOGGED_USER_TAG_KEY = "user_id";
     private const string USER_WITH_GLYPHS_TAG_KEY = "has_glyphs";
 
-    private bool subscibedToPlayRealOnAuthenticated;
+    private bool subscribedToAccountDetails;
     #endregion
 
     #region Init
@@ -34,7 +34,7 @@ public class OneSignalManager : MonoBehaviour
         if(PlayRealAPIManager.Instance != null)
         {
             PlayRealAPIManager.Instance.OnAccountDetailsCallback += SendTagForLoggedUser;
-            subscibedToPlayRealOnAuthenticated = true;
+            subscribedToAccountDetails = true;
         }
 	}
     #endregion
@@ -42,7 +42,7 @@ public class OneSignalManager : MonoBehaviour
     #region Main
     private void OnDestroy()
     {
-        if(subscibedToPlayRealOnAuthenticated && PlayRealAPIManager.Instance != null)
+        if(subscribedToAccountDetails && PlayRealAPIManager.Instance != null)
         {
             PlayRealAPIManager.Instance.OnAccountDetailsCallback -= SendTagForLoggedUser;
         }

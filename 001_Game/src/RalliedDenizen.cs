@@ -248,7 +248,7 @@ public class RalliedDenizen : MonoBehaviour
     {
         HandSlots handSlots = GameObject.Find("Hand").GetComponent<HandSlots>();
         // Only the first five hand slots are checked here, while SetHandDraggable walks seven.
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < Hand.MAX_STANDARD_HAND_SIZE; ++i)
         {
             if (handSlots.Slots[i].transform.childCount > 0)
             {
@@ -270,7 +270,7 @@ public class RalliedDenizen : MonoBehaviour
     private void EnableTreasureKeeper()
     {
         HandSlots handSlots = GameObject.Find("Hand").GetComponent<HandSlots>();
-        for (int i = 0; i < 7; ++i)
+        for (int i = 0; i < Hand.MAX_TOTAL_HAND_SIZE; ++i)
         {
             if (handSlots.Slots[i].transform.childCount > 0)
             {
@@ -280,7 +280,7 @@ public class RalliedDenizen : MonoBehaviour
                     Transform cardInHand = cidHand.transform;
                     // Slots 5 and 6 are skipped, so only the first five hand slots can be
                     // targeted.
-                    if ((i < 5) && CardHelper.IsLocation(cardInHand))
+                    if ((i < Hand.MAX_STANDARD_HAND_SIZE) && CardHelper.IsLocation(cardInHand))
                     {
                         Glower.Spawn(cardInHand, GlowerType.CardKeepRaycast, ClickableGlowType.TreasureKeeperCardInHand, GetComponent<CardIdentity>().Identity);
                     }
@@ -294,7 +294,7 @@ public class RalliedDenizen : MonoBehaviour
     private void SetHandDraggable(bool value)
     {
         HandSlots handSlots = GameObject.Find("Hand").GetComponent<HandSlots>();
-        for (int i = 0; i < 7; ++i)
+        for (int i = 0; i < Hand.MAX_TOTAL_HAND_SIZE; ++i)
         {
             if (handSlots.Slots[i].transform.childCount > 0)
             {

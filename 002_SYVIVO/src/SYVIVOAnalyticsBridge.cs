@@ -205,7 +205,7 @@ namespace SYVIVO
 			}
 			float price = purchaseDataObject.getPurchasePrice();
 			string currency = purchaseDataObject.getPurchaseCurrency();
-			string decription = purchaseDataObject.getPurchaseDescription();
+			string description = purchaseDataObject.getPurchaseDescription();
 			string jsonData = purchaseDataObject.getJsonData();
 			float credits = purchaseDataObject.getPurchaseCredits();
 			float priceVoucher = purchaseDataObject.getPriceVoucher();
@@ -222,7 +222,7 @@ namespace SYVIVO
 
 					// The ten arguments are passed by position, so this order and the float types
 					// must stay in step with the Java _trackPurchase signature.
-					syvivo_tracker.Call("_trackPurchase",purchaseType, price, currency, decription, jsonData, paymentType, credits, priceVoucher, creditVoucher, promoCode);
+					syvivo_tracker.Call("_trackPurchase",purchaseType, price, currency, description, jsonData, paymentType, credits, priceVoucher, creditVoucher, promoCode);
 				}
 			} 
 
