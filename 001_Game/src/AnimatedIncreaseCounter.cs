@@ -13,8 +13,7 @@ public class AnimatedIncreaseCounter: MonoBehaviour
 
     public void SetText(int finalValue)
     {
-        Text text = GetComponent<Text>();
-        text.text = finalValue.ToString();
+        GetComponent<Text>().text = finalValue.ToString();
     }
 
     public void Animate(int finalValue, float delay = 0f, Action callback = null)

@@ -220,10 +220,8 @@ public class DenizenPanelController : MonoBehaviour {
                 CardIdentity cardIdentity = m_denizensSlots.GetChild(i).GetComponentInChildren<CardIdentity>();
 
                 if (cardIdentity != null) {
-                    Transform cardTransform = cardIdentity.transform;
-
                     if (cardIdentity.Identity.Type == type) {
-                        cardTransforms.Add(cardTransform);
+                        cardTransforms.Add(cardIdentity.transform);
                     }
                 }
             }

@@ -200,9 +200,7 @@ public class RalliedDenizen : MonoBehaviour
     private void EnableSquirrelSpies()
     {
         if (GameManager.Instance.GameState.Deck.Count() == 0) return;
-        Transform deck = GameObject.Find("Deck").transform;
-
-        m_activatorGlows.Add(Glower.Spawn(deck, GlowerType.Deck, ClickableGlowType.DenizenSquirrelSpies));
+        m_activatorGlows.Add(Glower.Spawn(GameObject.Find("Deck").transform, GlowerType.Deck, ClickableGlowType.DenizenSquirrelSpies));
 
         GameEventManager.OnUseDenizenSquirrelSpies += OnDenizenUsed;
     }
@@ -210,9 +208,7 @@ public class RalliedDenizen : MonoBehaviour
     private void EnableHarpoonHunter()
     {
         if (GameManager.Instance.GameState.Deck.Count() == 0) return;
-        Transform deck = GameObject.Find("Deck").transform;
-
-        m_activatorGlows.Add(Glower.Spawn(deck, GlowerType.Deck, ClickableGlowType.DenizenHarpoonHunter));
+        m_activatorGlows.Add(Glower.Spawn(GameObject.Find("Deck").transform, GlowerType.Deck, ClickableGlowType.DenizenHarpoonHunter));
 
         GameEventManager.OnUseDenizenHarpoonHunter += OnDenizenUsed;
     }
@@ -255,10 +251,9 @@ public class RalliedDenizen : MonoBehaviour
                 CardIdentity cidHand = handSlots.Slots[i].GetComponentInChildren<CardIdentity>();
                 if (cidHand != null)
                 {
-                    Transform cardInHand = cidHand.transform;
                     if (CardHelper.IsLocation(cidHand.Identity) && !CardHelper.IsDeadEnd(cidHand.Identity))
                     {
-                        Glower.Spawn(cardInHand, GlowerType.CardKeepRaycast, ClickableGlowType.CyclobotCardInHand, GetComponent<CardIdentity>().Identity);
+                        Glower.Spawn(cidHand.transform, GlowerType.CardKeepRaycast, ClickableGlowType.CyclobotCardInHand, GetComponent<CardIdentity>().Identity);
                     }
                 }
             }
@@ -301,8 +296,7 @@ public class RalliedDenizen : MonoBehaviour
                 CardIdentity cidHand = handSlots.Slots[i].GetComponentInChildren<CardIdentity>();
                 if (cidHand != null)
                 {
-                    Transform cardInHand = cidHand.transform;
-                    cardInHand.GetComponent<HandDraggable>().enabled = value;
+                    cidHand.GetComponent<HandDraggable>().enabled = value;
                 }
             }
         }

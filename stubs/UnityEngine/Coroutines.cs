@@ -80,8 +80,7 @@ namespace UnityEngine
                     Finish(c);
                     return;
                 }
-                object y = c.m_Routine.Current;
-                switch (y)
+                switch (c.m_Routine.Current)
                 {
                     case Coroutine child:
                         if (child.m_Done)

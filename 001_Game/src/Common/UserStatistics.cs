@@ -494,9 +494,8 @@ namespace Common
 				// Start of the current UTC week, taking Sunday as day 0. Example: a Wednesday
 				// gives the date three days earlier at midnight.
 				DateTime startOfWeek = now.Date - TimeSpan.FromTicks((int)now.DayOfWeek * TimeSpan.FromDays (1).Ticks);
-				TimeSpan timeDif = startOfWeek - lastWinToPublishDate;
 				// The last recorded win was before this week, so the weekly count restarts at 1.
-				if (timeDif.Ticks > 0) {
+				if ((startOfWeek - lastWinToPublishDate).Ticks > 0) {
 					SetWeeklyWinsToPublish (1);
 				} else {
 					SetWeeklyWinsToPublish (GetWeeklyWinsToPublish () + 1);

@@ -76,8 +76,7 @@ namespace Logic
             {
                 if (!cardArray[i].IsBlank() && cardArray[i - 1].IsBlank())
                 {
-                    Card movedCard = cardArray[i];
-                    cardArray[i - 1] = movedCard;
+                    cardArray[i - 1] = cardArray[i];
                     cardArray[i] = new Card();
                 }
             }

@@ -43,7 +43,7 @@ namespace MainMenu
             m_nordadexLogoRenderer = this.m_blackScreen.transform.GetChild(1).GetComponent<CanvasRenderer>();
             m_selrolorLogoRenderer = this.m_blackScreen.transform.GetChild(0).GetComponent<CanvasRenderer>();
             m_copyrightsRenderer = this.m_blackScreen.transform.GetChild(3).GetComponent<CanvasRenderer>();
-            Transform parent = m_blackScreen.transform.GetChild(DeviceInfo.Instance.Orientation == Orientation.Portrait ? 5 : 4).GetComponent<Transform>();
+            Transform parent = m_blackScreen.transform.GetChild(orientation == Orientation.Portrait ? 5 : 4).GetComponent<Transform>();
             for (int i = 0; i < 3; i++)
             {
                 m_blackScreen.transform.GetChild(0).SetParent(parent);

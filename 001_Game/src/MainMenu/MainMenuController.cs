@@ -246,8 +246,7 @@ namespace MainMenu
 
 		public void OnNewGameClicked(bool scoreAttack = false)
 		{
-			string navAction = scoreAttack ? EScreenName.score_attack_button : EScreenName.new_game_button;
-			ScreenTracker.SetNavigationAction(navAction, EScreenName.empty);
+			ScreenTracker.SetNavigationAction(scoreAttack ? EScreenName.score_attack_button : EScreenName.new_game_button, EScreenName.empty);
 			// The navigation action is recorded even when the click is ignored because a
 			// confirmation window is still animating.
 			if (!m_isConfirmWindowAnimating)

@@ -30,8 +30,7 @@ namespace Rulebooks
             // The panel is named after the topic title so it can be told apart in the hierarchy;
             // the caller must pass a topicIndex inside the list.
             topicPanel.name = topics[topicIndex].Title;
-            var text = topicPanel.GetChild(0).GetComponent<Text>();
-            text.text = topics[topicIndex].Title;
+            topicPanel.GetChild(0).GetComponent<Text>().text = topics[topicIndex].Title;
             foreach (var subTopic in topics[topicIndex].SubTopics)
             {
                 if (subTopic.HasTitle())
@@ -55,8 +54,7 @@ namespace Rulebooks
         public static Transform ReplaceTopicPanelContent(Transform panel, List<Topic> topics, int topicIndex)
         {
             panel.name = topics[topicIndex].Title;
-            var text = panel.GetChild(0).GetComponent<Text>();
-            text.text = topics[topicIndex].Title;
+            panel.GetChild(0).GetComponent<Text>().text = topics[topicIndex].Title;
             // Destroy is deferred to the end of the frame, so old rows still count as children
             // this frame while the new rows are added after them.
             foreach (Transform child in panel.GetComponentInChildren<VerticalLayoutGroup>().transform)
@@ -96,8 +94,7 @@ namespace Rulebooks
             var subtopicTitle = UnityEngine.Object.Instantiate(ResourceManagement.ResourcesManager.Instance.GetPrefabByName("TopicSubtitle")).transform;
             subtopicTitle.SetParent(parent, false);
             subtopicTitle.name = subtopic.Title;
-            var text = subtopicTitle.GetComponent<Text>();
-            text.text = subtopic.Title;
+            subtopicTitle.GetComponent<Text>().text = subtopic.Title;
             return subtopicTitle;
         }
 

@@ -63,7 +63,7 @@ namespace Rulebooks
         /// </summary>
         private Logic.Rulebook CreateBaseGameRulebook()
         {
-            Logic.Rulebook newRulebook = new Logic.Rulebook("BaseGameId")
+            return new Logic.Rulebook("BaseGameId")
             {
                 Topics = new List<Logic.Topic>()
                 {
@@ -91,12 +91,11 @@ namespace Rulebooks
                     CreateTopic("ButtonScoringId","ContentBaseGameId")
                 }
             };
-            return newRulebook;
         }
 
         private Logic.Rulebook CreateGlyphRulebook()
         {
-            Logic.Rulebook newRulebook = new Logic.Rulebook("GlyphRulesId")
+            return new Logic.Rulebook("GlyphRulesId")
             {
                 Topics = new List<Logic.Topic>()
                 {
@@ -109,11 +108,10 @@ namespace Rulebooks
                     CreateTopic("ButtonExpansionsId","ContentGlyphId")
                 }
             };
-            return newRulebook;
         }
         private Logic.Rulebook CreateCrossroadsRulebook()
         {
-            Logic.Rulebook newRulebook = new Logic.Rulebook("CrossroadsRulesId")
+            return new Logic.Rulebook("CrossroadsRulesId")
             {
                 Topics = new List<Logic.Topic>()
                 {
@@ -127,11 +125,10 @@ namespace Rulebooks
                     CreateTopic("ButtonExpansionsId","ContentCrossroadsId")
                 }
             };
-            return newRulebook;
         }
         private Logic.Rulebook CreateOniverseRulebook()
         {
-            Logic.Rulebook newRulebook = new Logic.Rulebook("OniverseRulesId")
+            return new Logic.Rulebook("OniverseRulesId")
             {
                 Topics = new List<Logic.Topic>()
                 {
@@ -161,7 +158,6 @@ namespace Rulebooks
 
                 }
             };
-            return newRulebook;
         }
 
         /// <summary>

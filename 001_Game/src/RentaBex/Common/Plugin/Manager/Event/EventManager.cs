@@ -106,8 +106,7 @@ namespace RentaBex.Common.Plugin.Manager.Event
 			{
 				while (_queuedEvents.Count > 0)
 				{
-					Tuple<Delegate, object> item = _queuedEvents[0];
-					_executingEvents.Add(item);
+					_executingEvents.Add(_queuedEvents[0]);
 					_queuedEvents.RemoveAt(0);
 				}
 			}

@@ -35,8 +35,7 @@ namespace Assets.Plugins.RentaBex.CrossPromo.Code.UI
 
             // Recomputes the size whenever the device orientation changes. This needs a
             // DeviceScaler on a parent object.
-            var scaler = GetComponentInParent<DeviceScaler>();
-            scaler.DeviceOrientationChangedEvent += RefreshBanner;
+            GetComponentInParent<DeviceScaler>().DeviceOrientationChangedEvent += RefreshBanner;
         }
 
         public void Init(Product product, CrossPromoView view)
