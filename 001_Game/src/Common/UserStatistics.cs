@@ -307,9 +307,9 @@ namespace Common
 			PlayerPrefs.Save ();
 		}
 
-		public static void SetBestScoreContext(bool glyphs, bool crossroads, bool instersection, bool oniverse)
+		public static void SetBestScoreContext(bool glyphs, bool crossroads, bool intersection, bool oniverse)
 		{
-			PlayerPrefs.SetString (BEST_SCORE_CONTEXT, UserStatistics.EncodeDLCContextToString(glyphs, crossroads, instersection, oniverse));
+			PlayerPrefs.SetString (BEST_SCORE_CONTEXT, UserStatistics.EncodeDLCContextToString(glyphs, crossroads, intersection, oniverse));
 			PlayerPrefs.Save ();
 		}
 
@@ -461,7 +461,7 @@ namespace Common
 			OnlineSynchronizer.SyncOnlineData ();
 		}
 
-		private static void UpdateVictoryStatistics(int score, int cardsLeft, bool glyphs, bool crossroads, bool instersection, bool oniverse)
+		private static void UpdateVictoryStatistics(int score, int cardsLeft, bool glyphs, bool crossroads, bool intersection, bool oniverse)
 		{
 			// Order matters: the average uses the win count from before this win.
 			SetAverageRemainingCards (cardsLeft);
@@ -473,13 +473,13 @@ namespace Common
 			if (!GameSettings.Instance.IsTutorialFreePlay && GameSettings.Instance.IsScoreAttack) {
 				// Every score-attack win is published; the final argument differs from the
 				// best-score publish below.
-				PlayRealAPIManager.Instance.PublishScore ("global", score, UserStatistics.EncodeDLCContextToString(glyphs, crossroads, instersection, oniverse), true);
+				PlayRealAPIManager.Instance.PublishScore ("global", score, UserStatistics.EncodeDLCContextToString(glyphs, crossroads, intersection, oniverse), true);
 				if (GetBestScore () <= score) {
 					SetBestScore (score);
-					SetBestScoreContext (glyphs, crossroads, instersection, oniverse);
+					SetBestScoreContext (glyphs, crossroads, intersection, oniverse);
 					// Published flags are cleared so the new best is treated as not yet published.
 					SetBestScorePublished (false);
-					PlayRealAPIManager.Instance.PublishScore ("global", score, UserStatistics.EncodeDLCContextToString(glyphs, crossroads, instersection, oniverse), false);
+					PlayRealAPIManager.Instance.PublishScore ("global", score, UserStatistics.EncodeDLCContextToString(glyphs, crossroads, intersection, oniverse), false);
                 
 					SetBestScorePublishedNative (false);
 					AchievementsManager.Instance.PublishScore (score, "LEADERBOARD_ID_BEST_SCORE");
@@ -515,10 +515,10 @@ namespace Common
         /// <returns>The encoded DLC context as a JSON string.</returns>
         /// <param name="glyphs">If set to <c>true</c> glyphs.</param>
         /// <param name="crossroads">If set to <c>true</c> crossroads.</param>
-        /// <param name="instersection">If set to <c>true</c> instersection.</param>
+        /// <param name="intersection">If set to <c>true</c> intersection.</param>
         /// <param name="oniverse">If set to <c>true</c> oniverse.</param>
-        public static string EncodeDLCContextToString(bool glyphs, bool crossroads, bool instersection, bool oniverse) {
-            return JsonMapper.ToJson(EncodeDLCContext(glyphs, crossroads, instersection, oniverse));
+        public static string EncodeDLCContextToString(bool glyphs, bool crossroads, bool intersection, bool oniverse) {
+            return JsonMapper.ToJson(EncodeDLCContext(glyphs, crossroads, intersection, oniverse));
         }
         
         /// <summary>
@@ -527,9 +527,9 @@ namespace Common
         /// <returns>The encoded DLC context.</returns>
         /// <param name="glyphs">If set to <c>true</c> glyphs.</param>
         /// <param name="crossroads">If set to <c>true</c> crossroads.</param>
-        /// <param name="instersection">If set to <c>true</c> instersection.</param>
+        /// <param name="intersection">If set to <c>true</c> intersection.</param>
         /// <param name="oniverse">If set to <c>true</c> oniverse.</param>
-        public static EncodedLeaderboardContext EncodeDLCContext(bool glyphs, bool crossroads, bool instersection, bool oniverse) {
+        public static EncodedLeaderboardContext EncodeDLCContext(bool glyphs, bool crossroads, bool intersection, bool oniverse) {
             // Bit flags: glyphs 1, crossroads 2, intersection 4, oniverse 8. Example: glyphs and
             // oniverse give "9".
             int encoded = 0;
@@ -538,7 +538,7 @@ namespace Common
             flag *= 2;
             encoded += crossroads ? flag : 0;
             flag *= 2;
-            encoded += instersection ? flag : 0;
+            encoded += intersection ? flag : 0;
             flag *= 2;
             encoded += oniverse ? flag : 0;
             flag *= 2;

@@ -86,7 +86,7 @@ namespace Logic
         /// By default only the five regular slots decide fullness, so treasure slots may still be
         /// empty.
         /// </summary>
-        public bool IsFull(bool ignoreTresures = true)
+        public bool IsFull(bool ignoreTreasures = true)
         {
             for(int i = 0; i < MAX_STANDARD_HAND_SIZE; ++i)
             {
@@ -94,7 +94,7 @@ namespace Logic
                     return false;
             }
 
-            if(!ignoreTresures)
+            if(!ignoreTreasures)
             {
                 for (int i = MAX_STANDARD_HAND_SIZE; i < MAX_TOTAL_HAND_SIZE; ++i)
                 {
@@ -110,7 +110,7 @@ namespace Logic
         /// By default nightmares and treasure slots are skipped, so a hand holding only nightmares
         /// counts as empty.
         /// </summary>
-        public bool IsEmpty(bool ignoreNightmares = true, bool ignoreTresures = true)
+        public bool IsEmpty(bool ignoreNightmares = true, bool ignoreTreasures = true)
         {
             for (int i = 0; i < MAX_STANDARD_HAND_SIZE; ++i)
             {
@@ -118,7 +118,7 @@ namespace Logic
                     return false;
             }
 
-            if (!ignoreTresures) // if we don't ignore tresures then we have to check
+            if (!ignoreTreasures) // if we don't ignore treasures then we have to check
             {
                 for (int i = MAX_STANDARD_HAND_SIZE; i < MAX_TOTAL_HAND_SIZE; ++i)
                 {

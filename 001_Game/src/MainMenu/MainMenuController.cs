@@ -958,10 +958,10 @@ namespace MainMenu
 			{
 				// The stored time is parsed with the current culture, so a time string saved under
 				// a different locale may not parse back.
-				System.DateTime myDate = System.Convert.ToDateTime(cacheTime);
+				System.DateTime lastVisitTime = System.Convert.ToDateTime(cacheTime);
 				// The badge appears once 30 days have passed since the last visit; for example, a
 				// visit 31 days ago shows the badge.
-				int cacheExpired = System.DateTime.Compare(myDate.AddDays(30.00), System.DateTime.Now);
+				int cacheExpired = System.DateTime.Compare(lastVisitTime.AddDays(30.00), System.DateTime.Now);
 				m_moreGamesBadge.gameObject.SetActive(cacheExpired < 0 ? true : false);
 			}
 		}

@@ -145,10 +145,10 @@ namespace Rulebooks
 
         public static Transform CreateSubTopicPrefab(Transform parent, string name)
         {
-            var subtopicImage = UnityEngine.Object.Instantiate(ResourceManagement.ResourcesManager.Instance.GetPrefabByName(name)).transform;
-            subtopicImage.SetParent(parent);
-            subtopicImage.localScale = subtopicImage.parent.localScale;
-            return subtopicImage;
+            var subtopicPrefab = UnityEngine.Object.Instantiate(ResourceManagement.ResourcesManager.Instance.GetPrefabByName(name)).transform;
+            subtopicPrefab.SetParent(parent);
+            subtopicPrefab.localScale = subtopicPrefab.parent.localScale;
+            return subtopicPrefab;
         }
 
         public static void AddMainTopicButtons(Transform parent, Logic.Rulebook rulebook, Action<List<Topic>, int> onClick)
