@@ -1,5 +1,5 @@
 // Stand-in for the Google Play services wrappers (Com.Google.Android.Gms) shipped inside the Google
-// Play Games plugin: the types that the wrapper files copied into the game (001_Game/src/Com)
+// Play Games plugin: the types that the wrapper files copied into the game (Game/src/Com)
 // name. Nothing in the game calls them, so they are empty.
 namespace Com.Google.Android.Gms.Common.Api
 {

@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games plugin for Unity: the types that the plugin's interface files
-// copied into the game (001_Game/src/GooglePlayGames) name. Nothing in the game calls them, so
+// copied into the game (Game/src/GooglePlayGames) name. Nothing in the game calls them, so
 // they are empty.
 namespace GooglePlayGames
 {
