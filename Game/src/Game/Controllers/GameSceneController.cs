@@ -1033,8 +1033,7 @@ namespace Game.Controllers
 
         private void HandleDiscardCard(CardId cardId)
         {
-            Transform cardToDiscard = GetCardFromHand(cardId);
-            m_eventHandler = new DiscardCardHandler(cardToDiscard, m_discard, StartCoroutine);
+            m_eventHandler = new DiscardCardHandler(GetCardFromHand(cardId), m_discard, StartCoroutine);
         }
 
         private void HandleRallyCard(CardId cardId)
@@ -1048,8 +1047,7 @@ namespace Game.Controllers
 
         private void HandleUnlockDoorFromDeck(CardId cardId)
         {
-            Transform card = CardSpawner.Spawn(cardId, m_deck);
-            m_eventHandler = new UnlockDoorHandler(card, GetEmptyDoorSlot(cardId), m_deck, m_isLastCardOfDeck, StartCoroutine);
+            m_eventHandler = new UnlockDoorHandler(CardSpawner.Spawn(cardId, m_deck), GetEmptyDoorSlot(cardId), m_deck, m_isLastCardOfDeck, StartCoroutine);
             m_isLastCardOfDeck = false;
         }
 
@@ -1369,8 +1367,7 @@ namespace Game.Controllers
             foreach (Transform card in cardsFromHand)
             {
                 // Attach a message to the previously get cardIdentity object
-                CardClickInfo clickInfoScript = card.gameObject.AddComponent<CardClickInfo>();
-                clickInfoScript.SetMessage(msg);
+                card.gameObject.AddComponent<CardClickInfo>().SetMessage(msg);
             }
 
             OnEventHandled();

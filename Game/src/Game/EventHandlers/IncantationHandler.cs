@@ -325,8 +325,7 @@ namespace Game.EventHandlers
             m_incantationController = new GameObject();
             m_incantationController.name = "IncantationController";
             m_incantationController.transform.SetParent(GameObject.Find("Controllers").transform);
-            var prophecyController = m_incantationController.AddComponent<ProphecyController>();
-            prophecyController.SetComponents(m_canvas, m_incantationPopup, m_deck);
+            m_incantationController.AddComponent<ProphecyController>().SetComponents(m_canvas, m_incantationPopup, m_deck);
         }
 
         private void OnIncantationDone()
@@ -426,8 +425,7 @@ namespace Game.EventHandlers
             Quaternion startRot = m_hand.rotation;
             // Tilting raises the hand to INCLINATION_VALUE degrees around z. Lowering goes back to
             // zero, not to the rotation it had before.
-            float value = down ? 0 : INCLINATION_VALUE;
-            Quaternion endRot = Quaternion.Euler(0, 0, value);
+            Quaternion endRot = Quaternion.Euler(0, 0, down ? 0 : INCLINATION_VALUE);
 
             float startTime = Time.time;
 

@@ -125,8 +125,7 @@ namespace Game.EventHandlers
 
 				if (CardHelper.IsDenizen(card))
 				{
-					DenizenDescriptionClicker clicker = card.gameObject.AddComponent<DenizenDescriptionClicker>();
-					clicker.Init(m_description);
+					card.gameObject.AddComponent<DenizenDescriptionClicker>().Init(m_description);
 				}
 			}
 		}

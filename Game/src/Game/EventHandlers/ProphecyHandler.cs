@@ -276,9 +276,7 @@ namespace Game.EventHandlers
             m_prophecyController = new GameObject();
             m_prophecyController.name = "ProphecyController";
             m_prophecyController.transform.SetParent(GameObject.Find("Controllers").transform);
-            ProphecyController controller = m_prophecyController.AddComponent<ProphecyController>();
-
-            controller.SetComponents(m_canvas, m_prophecyPopup, m_deck);
+            m_prophecyController.AddComponent<ProphecyController>().SetComponents(m_canvas, m_prophecyPopup, m_deck);
         }
 
 		private void OnProphecyDone()
@@ -428,8 +426,7 @@ namespace Game.EventHandlers
         {
             Quaternion startRot = m_hand.rotation;
             // Tilts the hand to 7 degrees about z when raising it and back to 0 when lowering it.
-            float value = (down ? 0f : INCLINATION_VALUE);
-            Quaternion endRot = Quaternion.Euler(0f, 0f, value);
+            Quaternion endRot = Quaternion.Euler(0f, 0f, down ? 0f : INCLINATION_VALUE);
             float startTime = Time.time;
 
             while (Time.time - startTime <= AnimationSpeedManager.GetModifiedTime(INCLINATE_ANIMATION_TIME))

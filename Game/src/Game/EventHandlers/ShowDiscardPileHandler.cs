@@ -121,8 +121,7 @@ namespace Game.EventHandlers
             m_discardController = new GameObject();
             m_discardController.name = "ProphecyController";
             m_discardController.transform.SetParent(GameObject.Find("Controllers").transform);
-            var controllerComponent = m_discardController.AddComponent<DiscardPileController>();
-            controllerComponent.SetComponents(m_canvas, m_discardWindow);
+            m_discardController.AddComponent<DiscardPileController>().SetComponents(m_canvas, m_discardWindow);
         }
 
         private void CreateDiscardWindow(int extraColumns = 0, int extraRows = 0)

@@ -133,8 +133,7 @@ namespace Game.EventHandlers
 			// Passing false keeps the prefab's local transform rather than preserving its world
 			// position.
 			m_starsParticles.transform.SetParent(m_darkBackground, false);
-			ParticleSystem particleSystem = m_starsParticles.GetComponent<ParticleSystem>();
-			ParticleSystem.ShapeModule sm = particleSystem.shape;
+			ParticleSystem.ShapeModule sm = m_starsParticles.GetComponent<ParticleSystem>().shape;
 			sm.radius = MultiResolutionConstants.StarsParticlesSystemRadius;
 			
 			StartCoroutine(RotateStarsParticles());
