@@ -27,7 +27,8 @@ namespace Game
             m_cardMovingSpeed *= 2.5f;
 
             // The card's ancestor decides which window supplies the left and right targets. If
-            // none of the three windows is found, m_iconLeft stays null and line 118 throws.
+            // none of the three windows is found, m_iconLeft stays null and reading its width
+            // below throws.
             if(transform.parent.GetComponentInParent<UnlockDoorWindow>() != null)
             {
                 m_iconLeft = transform.parent.GetComponentInParent<UnlockDoorWindow>().cancelElement;
