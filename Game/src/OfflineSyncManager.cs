@@ -42,12 +42,8 @@ public class OfflineSyncManager : MonoBehaviour
         }
 
         DateTime lastScoreInsertionDate = UserStatistics.GetLastWinToPublishDate();
-        // Subtracts the day index, counting Sunday as 0, from today's midnight, as UserStatistics
-        // starts the week. For example, Wednesday 10:00 UTC gives Sunday 00:00 UTC.
-        DateTime startOfCurrentWeek = DateTime.UtcNow.Date - TimeSpan.FromTicks((int)DateTime.UtcNow.DayOfWeek * TimeSpan.FromDays(1).Ticks);
-
-        // A last win earlier than that point resets the weekly count before anything is published.
-        if ((startOfCurrentWeek - lastScoreInsertionDate).Ticks > 0)
+        // A last win before this week's start resets the weekly count before anything is published.
+        if ((UserStatistics.GetStartOfWeek() - lastScoreInsertionDate).Ticks > 0)
         {
             UserStatistics.SetWeeklyWinsToPublish(0);
         }

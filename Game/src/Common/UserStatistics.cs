@@ -138,6 +138,16 @@ namespace Common
 		}
 
 		/// <summary>
+		/// Start of the current UTC week, taking Sunday as day 0. Example: a Wednesday gives the
+		/// date three days earlier at midnight.
+		/// </summary>
+		public static DateTime GetStartOfWeek()
+		{
+			DateTime now = DateTime.UtcNow;
+			return now.Date - TimeSpan.FromTicks((int)now.DayOfWeek * TimeSpan.FromDays (1).Ticks);
+		}
+
+		/// <summary>
 		/// Returns an empty context when the stored string is empty or not valid JSON.
 		/// </summary>
 		public static EncodedLeaderboardContext GetBestScoreContext()
@@ -490,12 +500,8 @@ namespace Common
 				SetWinsToPublish (GetWinsToPublish () + 1);
 				DateTime lastWinToPublishDate = GetLastWinToPublishDate ();
 				
-				DateTime now = DateTime.UtcNow;
-				// Start of the current UTC week, taking Sunday as day 0. Example: a Wednesday
-				// gives the date three days earlier at midnight.
-				DateTime startOfWeek = now.Date - TimeSpan.FromTicks((int)now.DayOfWeek * TimeSpan.FromDays (1).Ticks);
 				// The last recorded win was before this week, so the weekly count restarts at 1.
-				if ((startOfWeek - lastWinToPublishDate).Ticks > 0) {
+				if ((GetStartOfWeek () - lastWinToPublishDate).Ticks > 0) {
 					SetWeeklyWinsToPublish (1);
 				} else {
 					SetWeeklyWinsToPublish (GetWeeklyWinsToPublish () + 1);
