@@ -26,7 +26,6 @@ namespace Game.EventHandlers {
 
         public override void Execute(EventHandledDelegate eventHandledDelegate) {
             this.EventHandled = eventHandledDelegate;
-            this.m_defeatWindowCreated = false;
         
             // Music and sounds fade out first; the defeat sound plays 0.4 seconds later so the
             // fading sounds don't mask it.

@@ -156,19 +156,18 @@ namespace Game.EventHandlers
             {
                 float timeValue = (Time.time - startTime) / STARS_ROTATION_TIME;
 
-				if (stars == null || stars != m_starsParticles)
-					yield break;
-
 				stars.transform.rotation = Quaternion.Lerp(startRot, endRot, timeValue);
 
                 yield return null;
+
+				// Particles destroyed or replaced during the frame end this turn and the next ones.
+				if (stars == null || stars != m_starsParticles)
+					yield break;
             }
 			
 			// Snaps to the exact end angle so frame timing does not accumulate error across turns.
-			if (stars == null || stars != m_starsParticles)
-				yield break;
 			stars.transform.rotation = endRot;
-			// Each turn starts a new coroutine instead of looping; it ends once its particles are destroyed or replaced.
+			// Each turn starts a new coroutine instead of looping.
 			StartCoroutine(RotateStarsParticles());
 		}
 		
