@@ -107,12 +107,13 @@ namespace SYVIVO
 		}
 
 		/// <summary>
-		/// Only the action label is copied to the Java object; the jsonData and uri set on the C#
-		/// object are never sent.
+		/// The action label, jsonData and uri are copied to the Java object.
 		/// </summary>
 		public static void trackAction(SYVIVOActionDataObject obj)
 		{
 			string actionLabel = obj.getActionLabel();
+			string jsonData = obj.getJsonData();
+			string uri = obj.getUri();
 
 
 			using (AndroidJavaClass unity_player = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
@@ -132,6 +133,8 @@ namespace SYVIVO
 					if (actionDataObject != null) {
                         UnityEngine.Debug.Log("Try actionDataObject setLabel...");
 						actionDataObject.Call("setActionLabel",actionLabel);
+						actionDataObject.Call("setJsonData",jsonData);
+						actionDataObject.Call("setUri",uri);
 
                         UnityEngine.Debug.Log("Try syvivoAnalytic.trackAction...");
 						syvivo_tracker.Call("_trackAction",actionDataObject);

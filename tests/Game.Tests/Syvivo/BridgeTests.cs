@@ -68,6 +68,11 @@ namespace Game.Tests.Syvivo
         [Fact]
         public void DataObjectEventsBuildTheJavaObjectThenTrackIt()
         {
+            var action = new SYVIVOActionDataObject();
+            action.setActionLabel("door_found");
+            action.setJsonData("{\"door\":\"red\"}");
+            action.setUri("app://doors");
+            SYVIVOAnalyticsBridge.trackAction(action);
             var search = new SYVIVOSearchDataObject();
             search.setSearchQuery("doors");
             search.setJsonData("{}");
@@ -78,6 +83,11 @@ namespace Game.Tests.Syvivo
             SYVIVOAnalyticsBridge.trackConnection(null);
 
             Assert.Equal(new[] {
+                "[Android] new com.alvotia.model.SYVIVOActionDataObject()",
+                "[Android] com.alvotia.model.SYVIVOActionDataObject.setActionLabel(\"door_found\")",
+                "[Android] com.alvotia.model.SYVIVOActionDataObject.setJsonData(\"{\"door\":\"red\"}\")",
+                "[Android] com.alvotia.model.SYVIVOActionDataObject.setUri(\"app://doors\")",
+                PLUGIN + "_trackAction(com.alvotia.model.SYVIVOActionDataObject)",
                 "[Android] new com.alvotia.model.SYVIVOSearchDataObject()",
                 "[Android] com.alvotia.model.SYVIVOSearchDataObject.setSearchQuery(\"doors\")",
                 "[Android] com.alvotia.model.SYVIVOSearchDataObject.setJsonData(\"{}\")",
